@@ -1,0 +1,49 @@
+using System.Xml.Serialization;
+
+namespace Caldalix.Net
+{
+	/// <summary>
+	/// Summary description for HttpRequestProfileList.
+	/// </summary>
+	public class HttpRequestProfileList : IRequestProfileList
+	{
+		private System.Collections.Generic.ICollection<IRequestProfile> RequestProfiles;
+		private string ServerUrl;
+		private string Database;
+
+		public HttpRequestProfileList()
+		{
+		}
+
+
+		#region IRequestProfileList Members
+
+		public void Init(System.Collections.Generic.ICollection<IRequestProfile> profiles)
+		{
+			if ( profiles == null )
+            {
+				return;
+			}
+
+			RequestProfiles = profiles;
+		}
+
+		public string RequestServerUrl
+		{
+			set
+			{
+				ServerUrl = value; 
+			}
+		}
+
+		public string RequestDatabase
+		{
+			set
+			{
+				Database = value; 
+			}
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,10 @@
+namespace Caldalix.Suite.Data
+{
+	public enum Serializer_Type
+	{
+        /// <summary>
+        /// Xml is the only serializer type.
+        /// </summary>
+        Xml         = 0
+	}
+}

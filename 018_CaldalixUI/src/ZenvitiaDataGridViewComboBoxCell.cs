@@ -1,0 +1,85 @@
+using System;
+using System.Windows.Forms;
+using System.ComponentModel;
+using System.Security.Permissions;
+using NullableTypes;
+using Caldalix.Properties;
+
+namespace Caldalix.UI
+{
+    /// <summary>
+    /// Guidelines:
+    /// - If derived from an existing one, retain all/most properties.
+    /// - Remove those properties that are not relevant.
+    /// - Still require every constructor in the base class.
+    /// - Display="Never" is an attempt to suppress these controls from being used inside the visual designer experience.
+    /// - Start the naming convention with "Chambers".
+    /// </summary>
+    [ToolboxItem(false)]
+    public class ZenvitiaDataGridViewComboBoxCell : DataGridViewComboBoxCell
+    {
+        /// <summary>
+        /// Stores DBNull as NullableInt32.Null when the cell's value type is NullableInt32, so the
+        /// bound value never holds DBNull in that case. Every other value passes through unchanged.
+        /// </summary>
+        protected override bool SetValue(int rowIndex, object value)
+        {
+            // Convert System.DBNull values into NullableInt32.Null
+            if (ValueType == typeof(NullableInt32) && value is DBNull)
+            {
+                return base.SetValue(rowIndex, NullableInt32.Null);
+            }
+            return base.SetValue(rowIndex, value);
+        }
+
+        protected override object GetValue(int rowIndex)
+        {
+            return base.GetValue(rowIndex);
+        }
+
+        /// <summary>
+        /// Formats a NullableString as a plain string, and a null NullableString as an empty
+        /// string, before base formatting. Whether to unwrap is decided from the value held in row
+        /// 0, not from rowIndex.
+        /// </summary>
+        protected override object GetFormattedValue(
+            object value,
+            int rowIndex, ref DataGridViewCellStyle cellStyle,
+            TypeConverter valueTypeConverter,
+            TypeConverter formattedValueTypeConverter,
+            DataGridViewDataErrorContexts context)
+        {
+            object v = GetValue(0);
+            if (v is NullableString)
+            {
+                NullableString ns = (NullableString)value;
+                string s = ns.IsNull ? "" : ((NullableString)value).Value;
+                return base.GetFormattedValue(s, rowIndex, ref cellStyle, valueTypeConverter, formattedValueTypeConverter, context);
+            }
+            else
+            {
+                return base.GetFormattedValue(value, rowIndex, ref cellStyle, valueTypeConverter, formattedValueTypeConverter, context);
+            }
+        }
+
+        /// <summary>
+        /// Converts data typed value into an appropriate System.String
+        /// before passing it along to the base class.
+        /// </summary>
+        public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+        {
+            // When row 0 holds a NullableString or NullableInt32, parsing uses a
+            // StringTypeConverterExt in place of the supplied formatted-value converter. Otherwise
+            // both supplied converters are passed on as given.
+            object v = GetValue(0);
+            if (v is NullableString || v is NullableInt32)
+            {
+                return base.ParseFormattedValue(formattedValue, cellStyle, new StringTypeConverterExt(), valueTypeConverter);
+            }
+            else
+            {
+                return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+            }
+        }
+    }
+}
