@@ -2,14 +2,39 @@ using System.Collections;
 
 namespace Caldalix
 {
-	public enum DatabasePlatform
+	public class DatabasePlatform
 	{
-		SqlServer,
-		MsJet,
-		Oracle,
-		ODBC,
-		Web,
-		FoxPro
+		public static readonly DatabasePlatform SqlServer = new DatabasePlatform("SQL Server", "SqlServer");
+		public static readonly DatabasePlatform Oracle = new DatabasePlatform("Oracle", "Oracle");
+
+		private string displayText;
+		private string valueText;
+
+		private DatabasePlatform(string displayText, string valueText)
+		{
+			this.displayText = displayText;
+			this.valueText = valueText;
+		}
+
+		public string DisplayText
+		{
+			get { return displayText; }
+		}
+
+		public string ValueText
+		{
+			get { return valueText; }
+		}
+
+		public static DatabasePlatform[] GetAll()
+		{
+			return new DatabasePlatform[] { SqlServer, Oracle };
+		}
+
+		public override string ToString()
+		{
+			return valueText;
+		}
 	}
 
 	public abstract class AppCredentials

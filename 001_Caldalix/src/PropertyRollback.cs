@@ -171,6 +171,12 @@ namespace Caldalix
 		{
 		}
 
+
+		public PropertyRollback(object @object, string propertyName, object newPropertyValue, Delegate onPropertyChange)
+			: this(@object, new string[] { propertyName }, new object[] { newPropertyValue }, onPropertyChange)
+		{
+		}
+
 		#endregion Constructors and Factories
 
 		#region Implements IDisposable

@@ -50,12 +50,12 @@ namespace Caldalix
                     // e.g. "Age" becomes "_Age".
                     FieldBuilder fb = tb.DefineField("_" + propName, propType, FieldAttributes.Private);
 
-                    PropertyBuilder pb = tb.DefineProperty(propName, PropertyAttributes.None, propType, null);
+                    System.Reflection.Emit.PropertyBuilder pb = tb.DefineProperty(propName, PropertyAttributes.None, propType, null);
 
                     MethodAttributes getSetAttr = MethodAttributes.Public;
 
                     // The setter is named "Set"+name, not "set_"+name, unlike the getter.
-                    MethodBuilder mbSetProp = tb.DefineMethod("Set" + propName, getSetAttr, null, new Type[] { propType });
+                    System.Reflection.Emit.MethodBuilder mbSetProp = tb.DefineMethod("Set" + propName, getSetAttr, null, new Type[] { propType });
 
                     ILGenerator setIL = mbSetProp.GetILGenerator();
                     // Setter body: this, value, store into field, return.
@@ -65,7 +65,7 @@ namespace Caldalix
                     setIL.Emit(OpCodes.Ret);
                     pb.SetSetMethod(mbSetProp);
 
-                    MethodBuilder mbGetProp = tb.DefineMethod("get_" + propName, getSetAttr, propType, Type.EmptyTypes);
+                    System.Reflection.Emit.MethodBuilder mbGetProp = tb.DefineMethod("get_" + propName, getSetAttr, propType, Type.EmptyTypes);
 
                     ILGenerator getIL = mbGetProp.GetILGenerator();
                     // Getter body: this, load field, return.

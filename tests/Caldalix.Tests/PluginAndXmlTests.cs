@@ -1,0 +1,87 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Text;
+using System.Xml;
+using Caldalix;
+using Xunit;
+
+namespace Caldalix.Tests
+{
+	public class PluginAndXmlTests
+	{
+		static XmlTraverser Traverser(string xml)
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(xml);
+			return new XmlTraverser(doc);
+		}
+
+		[Fact]
+		public void InitPluginsReadsEachPluginRowIntoASection()
+		{
+			string xml = "<ROOT><PLUGINS>"
+				+ "<ROW><NAME>LookupModule</NAME><ASSEMBLY>Caldalix.Suite.Admin.Lookup</ASSEMBLY></ROW>"
+				+ "<ROW><NAME>TypesModule</NAME><ASSEMBLY>Caldalix.Suite.Admin.Types</ASSEMBLY></ROW>"
+				+ "<ROW/></PLUGINS></ROOT>";
+			PluginConfigurator configurator = PluginConfigurator.GetInstance();
+			configurator.InitPlugins("test-plugins", new MemoryStream(Encoding.UTF8.GetBytes(xml)));
+
+			Assert.Equal(2, configurator.GetAllConfigSections("test-plugins").Count);
+			ConfigSection section = configurator.GetConfigSection("test-plugins", "TypesModule");
+			Assert.Equal("Caldalix.Suite.Admin.Types", section.Assembly);
+			Assert.Null(configurator.GetConfigSection("test-plugins", "Missing"));
+			Assert.Null(configurator.GetAllConfigSections("no-such-key"));
+		}
+
+		[Fact]
+		public void TraverserReadsRowsAndRepeatedTags()
+		{
+			XmlTraverser t = Traverser("<ROOT><USERS>"
+				+ "<ROW><ID>1</ID><NAME>SYSTEM</NAME><ROLE>a</ROLE><ROLE>b</ROLE><EMPTY/></ROW>"
+				+ "<ROW><ID>2</ID><NAME>GUEST</NAME></ROW></USERS></ROOT>");
+
+			IDictionary first = t.Get("USERS");
+			Assert.Equal("SYSTEM", first["NAME"]);
+			Assert.Equal(new ArrayList { "a", "b" }, first["ROLE"]);
+			Assert.False(first.Contains("EMPTY"));
+
+			Assert.Equal("GUEST", t.GetAll("USERS")[1]["NAME"]);
+			Assert.Equal(2, t.GetAll("USERS.ROW").Count);
+		}
+
+		[Fact]
+		public void TraverserRaisesOrRecordsTheServerError()
+		{
+			XmlTraverser t = Traverser("<ROOT><ERRORMESSAGE><ROW><STRINGVALUE>Access denied</STRINGVALUE></ROW></ERRORMESSAGE></ROOT>");
+			Exception e = Assert.Throws<Exception>(() => t.Get("USERS"));
+			Assert.Contains("Access denied", e.Message);
+
+			t.RaiseException = false;
+			Assert.Null(t.GetAll("USERS"));
+			Assert.Equal("Access denied", t.Error);
+		}
+
+		[Fact]
+		public void StreamUtilReadsCompressedAndPlainReplies()
+		{
+			MemoryStream zipped = new MemoryStream();
+			using (ICSharpCode.SharpZipLib.GZip.GZipOutputStream gz = new ICSharpCode.SharpZipLib.GZip.GZipOutputStream(zipped))
+			{
+				byte[] data = Encoding.UTF8.GetBytes("<ROOT/>");
+				gz.Write(data, 0, data.Length);
+			}
+			Assert.Equal("<ROOT/>", new StreamUtil(new MemoryStream(zipped.ToArray())).ConvertToString(true));
+			Assert.Equal("<ROOT/>", new StreamUtil(new MemoryStream(Encoding.UTF8.GetBytes("\uFEFF<ROOT/>"))).ConvertToString(false));
+		}
+
+		[Fact]
+		public void EncryptedStringsComeBackWithTheSameKeyOnly()
+		{
+			string enc = NORLANIACryptRC4MD5.EncryptString("secret", "key");
+			Assert.NotEqual("secret", enc);
+			Assert.Equal("secret", NORLANIACryptRC4MD5.DecryptString(enc, "key"));
+			Assert.NotEqual("secret", NORLANIACryptRC4MD5.DecryptString(enc, "other"));
+		}
+	}
+}
