@@ -60,6 +60,7 @@ namespace Caldalix
 	public enum PKCryptPasswordHashAlgorithm
 	{
 		MD5,
-		SHA1
+		SHA1,
+		Unencoded
 	}
 }
