@@ -46,6 +46,8 @@ namespace Caldalix
 				Convert.ToBase64String(asmX.GetName().GetPublicKeyToken());
 			if (pubToken.Length > 0) {
 				pubToken = "63f46e32a2ee5962";
+			} else {
+				pubToken = "null";
 			}
 			string fullName = asmName + ", Version=" +
 				ver + ", Culture=neutral, PublicKeyToken=" + pubToken;

@@ -460,7 +460,7 @@ namespace Caldalix.Net
 		{
 			if ( val == null ) return null;
 
-			String decryptedVal = NORLANIACryptRC4SHA1.DecryptString(val, "");
+			String decryptedVal = NORLANIACryptRC4SHA1.DecryptString(val, "ENCRYPTION_KEY_PLACEHOLDER");
 			if (decryptedVal == null || decryptedVal == "") return "";
 
 			if (decryptedVal.IndexOf("DENALIDARWINPAD") > -1)
