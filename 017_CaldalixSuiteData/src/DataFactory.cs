@@ -31,6 +31,30 @@ namespace Caldalix.Suite.Data
 		/// </summary>
 		private ICollection<DatabaseTableAccessException> tableAccessExceptions;
 
+		/// <summary>
+		/// The error text of the last syncItems call that failed.
+		/// </summary>
+		public string syncError;
+
+		/// <summary>
+		/// What syncItems sends to legal hold.
+		/// </summary>
+		public enum syncType
+		{
+			MatterTypes = 0,
+			PeopleStatus = 1,
+			PlayerRole = 2
+		}
+
+		/// <summary>
+		/// The syncType values as the int syncItems takes.
+		/// </summary>
+		public class SyncItemsType
+		{
+			public const int MatterTypes = (int)syncType.MatterTypes;
+			public const int PeopleStatus = (int)syncType.PeopleStatus;
+		}
+
 		public DataFactory() 
 		{
 			executor = new ServerLogicExecutor();
@@ -304,6 +328,33 @@ namespace Caldalix.Suite.Data
 		public void ChangeItems(ChangeRequest changeRequest, string serverSideObject)
 		{
 			ChangeItems(changeRequest, serverSideObject, new Dictionary<string, string>());
+		}
+
+		/// <summary>
+		/// Sends the ids of the lookup codes to sync to legal hold ("4,9", or "4|T,9|F" with the
+		/// mapped status for people statuses). Returns false and keeps the server's error text in
+		/// syncError when the server reports a failure.
+		/// </summary>
+		public bool syncItems(string ids, int type, DataTemplate template, string extra)
+		{
+			executor.ServerSideObject = template.ServerSideObject;
+			executor.AddServerParam("cmd", "synclhlookups");
+			executor.AddServerParam("ids", ids);
+			executor.AddServerParam("synctype", type.ToString());
+			if (extra != null && extra != "")
+				executor.AddServerParam("extra", extra);
+			executor.Execute();
+
+			try
+			{
+				executor.ProcessServerStatus();
+			}
+			catch (Exception ex)
+			{
+				syncError = ex.Message;
+				return false;
+			}
+			return true;
 		}
 
 		/// <summary>

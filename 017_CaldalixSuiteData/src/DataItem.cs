@@ -12,7 +12,7 @@ namespace Caldalix.Suite.Data
 	/// Base record that compares its public properties against a snapshot to detect and cancel
 	/// edits. Nested DataItems and collections of DataItems are checked recursively.
 	/// </summary>
-	public class DataItem : ICloneable
+	public partial class DataItem : ICloneable
 	{
 		private NullableString friendlyName;
 		private NullableString createdBy;

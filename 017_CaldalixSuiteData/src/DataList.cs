@@ -28,6 +28,11 @@ namespace Caldalix.Suite.Data
 
 		public DataList() {}
 
+		public int Add(object item)
+		{
+			return List.Add(item);
+		}
+
 
 		public DataListManager Manager
 		{

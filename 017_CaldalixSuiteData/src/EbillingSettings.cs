@@ -315,7 +315,7 @@ namespace Caldalix.Suite.Data
 			if (values.Contains("EBILLINGPROXY"))
 			{
 				// Overwrites the shared static list for all instances.
-				this.ebillingProxyList = ProxySettings.Read((XmlNode)values["EBILLINGPROXY"]);
+				ebillingProxyList = ProxySettings.Read((XmlNode)values["EBILLINGPROXY"]);
 			}
 
 			if(values.Contains("VENDORS"))

@@ -5,7 +5,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using NullableTypes;
 using Caldalix.Suite;
-using Caldalix.Suite.Apps;
 using System.ComponentModel;
 using System.Security.Policy;
 using System.Text.RegularExpressions;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
 using Caldalix.Suite;
-using Caldalix.Suite.Apps;
 using System.Security.Policy;
 using Caldalix;
 using NullableTypes;

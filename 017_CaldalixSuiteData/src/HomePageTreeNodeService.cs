@@ -1,8 +1,5 @@
 using System.Windows.Forms;
-using Caldalix.Suite.Apps;
-using Caldalix.Suite.Controls;
 using NullableTypes;
-using Caldalix.Suite.Forms;
 
 namespace Caldalix.Suite.Data
 {

@@ -1,10 +1,7 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using Caldalix.Suite.Apps;
-using Caldalix.Suite.Narratives;
 using NullableTypes;
-using Caldalix.Suite.Controls;
 using Caldalix.Suite;
 
 namespace Caldalix.Suite.Data

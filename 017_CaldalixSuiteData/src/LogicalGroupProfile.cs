@@ -2,10 +2,7 @@ using System;
 using System.Xml;
 using System.Collections;
 using System.Windows.Forms;
-using Caldalix.Suite.Apps;
-using Caldalix.Suite.Narratives;
 using NullableTypes;
-using Caldalix.Suite.Controls;
 using Caldalix.Suite;
 
 namespace Caldalix.Suite.Data

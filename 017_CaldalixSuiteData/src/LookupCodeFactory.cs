@@ -5,7 +5,6 @@ using System.Xml.Xsl;
 using System.Collections.Generic;
 
 using Caldalix;
-using Multinational;
 using NullableTypes;
 
 namespace Caldalix.Suite.Data

@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using System.Collections;
 using System.Collections.Generic;
-using Multinational;
 using NullableTypes;
 using Caldalix;
 

@@ -18,7 +18,7 @@ namespace Caldalix.Suite.Data
 
             IAppHelper helper = AppManager.AppHelper;
 
-            IAppDataHelper dataHelper = (IAppDataHelper)helper[HelperType.APP_DATA];
+            IAppDataHelper dataHelper = (IAppDataHelper)helper[HelperType.Data];
             // The helper is required, so a missing data helper fails loudly instead of sending a
             // request to no target.
             if (dataHelper == null)

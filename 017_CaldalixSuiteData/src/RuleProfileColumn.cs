@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Xml;
 using Caldalix;
-using Caldalix.Accessor;
 using NullableTypes;
 using System.Collections.Generic;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Xml;
 using NullableTypes;
 using Caldalix;
-using Caldalix.Accessor;
 
 namespace Caldalix.Suite.Data
 {

@@ -1,6 +1,5 @@
 using System;
 using Caldalix;
-using Caldalix.Accessor;
 using NullableTypes;
 
 namespace Caldalix.Suite.Data

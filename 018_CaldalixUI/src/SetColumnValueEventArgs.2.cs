@@ -5,7 +5,7 @@ namespace Caldalix.UI {
 	/// <summary>
 	/// Event handler must fill in necessary column value and return it in GridColumnBase.BoundValue
 	/// </summary>
-	public class SetColumnValueEventArgs : EventArgs {
+	public partial class SetColumnValueEventArgs : EventArgs {
 		/// <summary>
 		/// Source starts null and RowNum 0 until the code raising the event sets them.
 		/// </summary>

@@ -4,8 +4,6 @@ namespace Caldalix.UI {
     /// <summary>
     /// Carries the row index and currency manager of a cell just set by ZenvitiaDataGridBoolColumn.
     /// </summary>
-    public class SetColumnValueEventArgs {
-        public int RowNum { set; get; }
-        public CurrencyManager Source { set; get; }
+    public partial class SetColumnValueEventArgs {
     }
 }

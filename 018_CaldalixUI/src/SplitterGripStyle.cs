@@ -19,5 +19,13 @@ namespace Caldalix.UI {
 		/// Show an icon that can be used to collapse the panel to the right.
 		/// </summary>
 		RightArrow,
+		/// <summary>
+		/// Show no grip; the whole splitter drags.
+		/// </summary>
+		None,
+		/// <summary>
+		/// Show a sunken circle.
+		/// </summary>
+		Circle,
 	}
 }

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Security.Permissions;
 using NullableTypes;
-using Caldalix.Properties;
 
 namespace Caldalix.UI
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Caldalix.Properties;
 using System.ComponentModel;
 
 namespace Caldalix.UI

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
-using Caldalix.Properties;
 
 namespace Caldalix.UI
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Reflection;
-using Caldalix.Properties;
 using System.ComponentModel;
 using NullableTypes;
 

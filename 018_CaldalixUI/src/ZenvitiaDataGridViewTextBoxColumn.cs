@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Security.Permissions;
-using Caldalix.Properties;
 using System.ComponentModel;
 
 namespace Caldalix.UI

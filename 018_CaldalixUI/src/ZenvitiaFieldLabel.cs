@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
-using Caldalix.Properties;
 using System.Text.RegularExpressions;
 
 namespace Caldalix.UI

@@ -512,11 +512,12 @@ namespace Caldalix.UI
         {
             get
             {
-                // While the hint is displayed, callers read null rather than the bracketed hint.
-                // When the control is disabled, the raw text is returned.
+                // While the hint is displayed, callers read empty text rather than the bracketed
+                // hint (not null: Mono's text box reads Text itself and fails on null). When the
+                // control is disabled, the raw text is returned.
                 if (Enabled && HintIsCurrentlyShowing())
                 {
-                    return null;
+                    return "";
                 }
                 else
                 {
@@ -597,7 +598,12 @@ namespace Caldalix.UI
         {
             Exceptions.ThrowIfNull(e, "e");
 
-            RefreshAppearance();
+            // Mono's TextBox constructor sets BackColor before this constructor has created the
+            // button, so the refresh waits until there is one.
+            if (button != null)
+            {
+                RefreshAppearance();
+            }
 
             base.OnBackColorChanged(e);
         }
@@ -649,7 +655,7 @@ namespace Caldalix.UI
         {
             Exceptions.ThrowIfNull(e, "e");
 
-            // Text is null while the hint shows, so Enter on an empty or hint-only box is passed
+            // Text is empty while the hint shows, so Enter on an empty or hint-only box is passed
             // through. Handled keeps the key from the text box, and SelectAll lets the next typing
             // replace the accepted text.
             if (e.KeyCode == Keys.Return && Text != null && Text.Length > 0)
@@ -846,7 +852,7 @@ namespace Caldalix.UI
 
         bool HintIsCurrentlyShowing()
         {
-            // Reads base.Text because the overridden Text returns null while the hint shows.
+            // Reads base.Text because the overridden Text returns empty text while the hint shows.
             return base.Text == GetFormattedHintText();
         }
 

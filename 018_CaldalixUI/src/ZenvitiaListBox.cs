@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Caldalix;
-using Caldalix.DebugLog;
 
 namespace Caldalix.UI
 {

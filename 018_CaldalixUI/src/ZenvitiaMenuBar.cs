@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Caldalix;
-using Caldalix.DebugLog;
 
 namespace Caldalix.UI
 {

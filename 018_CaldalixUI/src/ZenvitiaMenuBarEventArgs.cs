@@ -1,6 +1,5 @@
 using System;
 using Caldalix;
-using Caldalix.DebugLog;
 
 namespace Caldalix.UI
 {

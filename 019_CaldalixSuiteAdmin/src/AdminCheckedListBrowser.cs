@@ -276,7 +276,7 @@ namespace Caldalix.Suite.Admin {
                         isDirty = false;
                         SetStatusText("Data saved", false);
                     }
-                } catch (Caldalix.ServerLogicException exception) {
+                } catch (Caldalix.Suite.ServerLogicException exception) {
                     // Only ServerLogicException is caught and shown. The dirty flag stays as it
                     // was, so the page still cannot close.
                     TraceUtil.TraceException(exception, true);

@@ -293,7 +293,7 @@ namespace Caldalix.Suite.Admin {
                         else
                             SetStatusText("Problem saving data", true);
                     }
-                } catch (Caldalix.ServerLogicException exception) {
+                } catch (Caldalix.Suite.ServerLogicException exception) {
                     TraceUtil.TraceException(exception, true);
                     // Unlike the list page, this also passes the exception details to the status.
                     SetStatusText("Problem saving data: " + exception.Message, exception.ExceptionDetails, true);

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Caldalix;
-using Caldalix.Suite.Admin.Controls;
 using Caldalix.UI;
 
 namespace Caldalix.Suite.Admin
@@ -283,6 +282,14 @@ namespace Caldalix.Suite.Admin
             ServiceContainer container = form.ServiceContainer;
             IStatusService result = ( ( IStatusService ) ( container.GetService( typeof(Caldalix.UI.IStatusService) ) ) );
             return result;
+        }
+
+        /// <summary>
+        /// Sets the status shown in the form status line, as information.
+        /// </summary>
+        public void SetStatusText(string status)
+        {
+            SetStatusText(status, false);
         }
 
         /// <summary>

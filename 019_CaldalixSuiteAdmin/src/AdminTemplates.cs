@@ -1641,5 +1641,42 @@ namespace Caldalix.Suite.Admin
             myTemplate.ServerClass = "com.norlania.dataclasses.bsicommon.LobbyProfile_WorkflowProfile";
             return myTemplate;
         }
+
+        /// <summary>
+        /// Return the Template used for the matter types synced to legal hold
+        /// </summary>
+        public static DataTemplate GetMatterTypeSyncLHTemplate()
+        {
+            return GetLhLookupCodesTemplate();
+        }
+        /// <summary>
+        /// Return the Template used for the people statuses synced to legal hold
+        /// </summary>
+        public static DataTemplate GetPeopleStatusTemplate()
+        {
+            return GetLhLookupCodesTemplate();
+        }
+        /// <summary>
+        /// Return the Template used for the player roles synced to legal hold
+        /// </summary>
+        public static DataTemplate GetPlayerRolesSyncLHTemplate()
+        {
+            return GetLhLookupCodesTemplate();
+        }
+        /// <summary>
+        /// The three legal hold sync lists are lookup codes listed by "getlhlookups", which the
+        /// callers pass with infotoget = mattertypes, peoplestatuses or playerroles.
+        /// </summary>
+        private static DataTemplate GetLhLookupCodesTemplate()
+        {
+            DataTemplate myTemplate = new DataTemplate();
+            myTemplate.DataItemType = typeof(LhLookupCodes);
+            myTemplate.ListCommand = "getlhlookups";
+            myTemplate.KeyField = "LookupCode_ID";
+            myTemplate.ServerSideObject = "com.norlania.servlets.AdminServlet";
+            myTemplate.Source = "LHLOOKUPCODES";
+            myTemplate.ServerClass = "com.norlania.dataclasses.bsicommon.LhLookupCodes";
+            return myTemplate;
+        }
     }
 }

@@ -204,7 +204,7 @@ namespace Caldalix.Suite.Admin
             try
             {
                 exec.Execute();
-                exec.ProcessNewLegalHoldStatus();
+                exec.ProcessLegalHoldStatus();
             }
             catch (Exception error)
             {

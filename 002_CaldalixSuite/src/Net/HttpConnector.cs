@@ -61,7 +61,7 @@ namespace Caldalix.Suite.Net
                 // Any non-empty file list switches the post to multipart; clearing the list does
                 // not switch it back.
                 if (files != null && files.Count > 0)
-                    contentType = PostContentType.FORM_DATA;
+                    contentType = PostContentType.MultiPartFormData;
             }
         }
 
@@ -220,7 +220,7 @@ namespace Caldalix.Suite.Net
         // Holds the internal cookie container.
         private static CookieContainer internalCookie;
 
-        private PostContentType contentType = PostContentType.FORM_URLENCODED;
+        private PostContentType contentType = PostContentType.FormData;
         private String multiPartDataBoundary = "--" + boundary;
 
         private String lastUri = "";
@@ -339,7 +339,7 @@ namespace Caldalix.Suite.Net
             postData = "";
             int count = 0;
 
-            if (contentType == PostContentType.FORM_DATA)
+            if (contentType == PostContentType.MultiPartFormData)
                 postData = multiPartDataBoundary + "\r\n";
 
             String val;
@@ -349,7 +349,7 @@ namespace Caldalix.Suite.Net
                 val = serverParams[key];
                 if (key == "cmd")
                     TraceUtil.TraceMessage(key + ": " + val);
-                if (contentType == PostContentType.FORM_URLENCODED)
+                if (contentType == PostContentType.FormData)
                 {
                     // Pairs are joined with "&" and only the values are url-encoded; keys are sent
                     // as given.
@@ -357,7 +357,7 @@ namespace Caldalix.Suite.Net
                         postData += "&";
                     postData += key + "=" + System.Web.HttpUtility.UrlEncode(val);
                 }
-                else if (contentType == PostContentType.FORM_DATA)
+                else if (contentType == PostContentType.MultiPartFormData)
                 {
                     // Each multipart text field is followed by a closing boundary with "--", and
                     // the file parts appended later use the same boundary string.
@@ -522,7 +522,7 @@ namespace Caldalix.Suite.Net
             }
             else
                 completeUrl = serverUrl + serverSideObject;
-            InitRequest(completeUrl, "POST", (contentType == PostContentType.FORM_URLENCODED ?
+            InitRequest(completeUrl, "POST", (contentType == PostContentType.FormData ?
                 "application/x-www-form-urlencoded" : "multipart/form-data; boundary=" + HttpConnector.boundary));
         }
 
@@ -758,7 +758,7 @@ namespace Caldalix.Suite.Net
                             postInputStream = new MemoryStream();
                             postInputStream.Write(postArray, 0, postArray.Length);
                             // append file data to form to send if any.
-                            if (contentType == PostContentType.FORM_DATA)
+                            if (contentType == PostContentType.MultiPartFormData)
                                 AppendFileData(postInputStream);
 
                             postLength = postInputStream.Length;
@@ -1120,7 +1120,7 @@ namespace Caldalix.Suite.Net
             {
                 // Disposing wait puts back the previous wait cursor on every exit path.
                 if (wait != null)
-                    wait.Dispose();
+                    ((IDisposable)wait).Dispose();
             }
         }
 

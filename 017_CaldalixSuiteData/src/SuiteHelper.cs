@@ -1,0 +1,12 @@
+namespace Caldalix.Suite.Data
+{
+	/// <summary>
+	/// Base of the suite's helper classes (see SuiteDataHelper).
+	/// </summary>
+	public class SuiteHelper
+	{
+		public SuiteHelper()
+		{
+		}
+	}
+}

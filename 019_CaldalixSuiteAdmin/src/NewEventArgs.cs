@@ -1,0 +1,33 @@
+using System.ComponentModel;
+
+namespace Caldalix.Suite.Admin
+{
+    /// <summary>
+    /// Raised by the admin browsers for the new verb. A handler sets Cancel to report that the
+    /// verb did not go through, and Status to the text the browser shows.
+    /// </summary>
+    public class NewEventArgs : CancelEventArgs
+    {
+        private object data;
+        private string status;
+
+        public NewEventArgs()
+        {
+        }
+
+        /// <summary>
+        /// Holds the new item, when a handler creates one.
+        /// </summary>
+        public object Data
+        {
+            get { return data; }
+            set { data = value; }
+        }
+
+        public string Status
+        {
+            get { return status; }
+            set { status = value; }
+        }
+    }
+}
