@@ -55,6 +55,7 @@ public class Commands
 			case "synclhlookups": return SyncLegalHoldLookups();
 			case "checkreportadminaccess": return ReportAdminAccess();
 			case "automatternumberpreview": return MatterNumberPreview();
+			case "matterplayerroletypelist": return PlayerRoleTypes();
 		}
 
 		if (templates.TryCommand(cmd, out var map, out var action))
@@ -585,6 +586,32 @@ public class Commands
 		if (On(request["useSuffix"]))
 			number = number + request["suffixSeparator"] + request["suffix"];
 		return new Reply().Value("MATTERNUMBER", number).Status("SERVERSTATUS", true);
+	}
+
+	/// <summary>The LOOKUPCODE rows of the category with that CATEGORYNAME.</summary>
+	private List<Row> LookupCodes(string category)
+	{
+		string id = store.Get("LOOKUPCODECATEGORY").Find("CATEGORYNAME", category)?.Get("LOOKUPCODECATEGORY_ID");
+		return store.Get("LOOKUPCODE").Rows.Where(r => id != null && r.Get("LOOKUPCODECATEGORY_ID") == id).ToList();
+	}
+
+	/// <summary>
+	/// matterplayerroletypelist: MATTERPLAYERTYPE = the lookup codes of the "Player Type" category; for each type id N,
+	/// MATTERPLAYERROLES_N = one ROW/SUBCODE per "Player Role" code whose PLAYERTYPE is the type's CODENAME.
+	/// </summary>
+	private Reply PlayerRoleTypes()
+	{
+		var types = LookupCodes("Player Type");
+		var roles = LookupCodes("Player Role");
+		var reply = new Reply().Rows("MATTERPLAYERTYPE", types);
+		foreach (var type in types)
+		{
+			var list = new XElement("MATTERPLAYERROLES_" + type.Get("LOOKUPCODE_ID"));
+			foreach (var role in roles.Where(r => string.Equals(r.Get("PLAYERTYPE"), type.Get("CODENAME"), StringComparison.OrdinalIgnoreCase)))
+				list.Add(new XElement("ROW", new XElement("SUBCODE", role.Where(c => c.Value != "").Select(c => new XElement(c.Key, c.Value)))));
+			reply.Root.Add(list);
+		}
+		return reply.Status("SERVERSTATUS", true);
 	}
 
 	#endregion

@@ -669,7 +669,6 @@ namespace Caldalix.Suite.Authentication {
             // 
             this.AcceptButton = this.loginButton;
             this.AutoScaleBaseSize = new System.Drawing.Size(5, 14);
-            this.AutoSize = true;
             this.AutoSizeMode = AutoSizeMode.GrowAndShrink;
             this.CancelButton = this.cancelButton;
             this.ClientSize = new System.Drawing.Size(446, 333);

@@ -54,7 +54,6 @@ namespace Caldalix.Suite.Authentication
 
 		public string LoginName
 		{
-			get { return this.loginName; }
 			set { this.loginName = value; }
 		}
 
@@ -65,25 +64,21 @@ namespace Caldalix.Suite.Authentication
 
 		public bool IsHashedPassword
 		{
-			get { return this.isHashedPassword; }
 			set { this.isHashedPassword = value; }
 		}
 
 		public string Database
 		{
-			get { return this.database; }
 			set { this.database = value; }
 		}
 
 		public DatabasePlatform Platform
 		{
-			get { return this.platform; }
 			set { this.platform = value; }
 		}
 
 		public string ApplicationName
 		{
-			get { return this.applicationName; }
 			set { this.applicationName = value; }
 		}
 
@@ -92,19 +87,16 @@ namespace Caldalix.Suite.Authentication
 		/// </summary>
 		public bool Debug
 		{
-			get { return this.debug; }
 			set { this.debug = value; }
 		}
 
 		public IStatusUpdater StatusUpdater
 		{
-			get { return this.statusUpdater; }
 			set { this.statusUpdater = value; }
 		}
 
 		public AppCredentialsFactory CredentialsFactory
 		{
-			get { return this.credentialsFactory; }
 			set { this.credentialsFactory = value; }
 		}
 
