@@ -8,7 +8,7 @@ namespace Caldalix.UI
 	/// </summary>
 	public class UpdateErrorForm : ZenvitiaInfoDialog
 	{
-		public UpdateErrorForm()
+		private UpdateErrorForm()
 		{
 			this.Text = "Error";
 		}

@@ -1272,6 +1272,12 @@ namespace Caldalix.UI
         {
             get { return base.CellTemplate; }
             set {
+                // Mono's base constructor sets a plain check-box cell through this property; it
+                // stands until the constructor above replaces it.
+                if (base.CellTemplate == null && value is DataGridViewCheckBoxCell) {
+                    base.CellTemplate = value;
+                    return;
+                }
                 // Only the custom check-box cell is accepted, because the grid's click toggling
                 // and the "T"/"F" value conversion rely on that cell type.
                 if (value == null || !(value is ZenvitiaDataGridViewCheckBoxCell)) {

@@ -38,6 +38,13 @@ namespace Caldalix.UI
             }
             set
             {
+                // Mono's base constructor sets a plain combo box cell through this property; it
+                // stands until the constructor above replaces it.
+                if (base.CellTemplate == null && value is DataGridViewComboBoxCell)
+                {
+                    base.CellTemplate = value;
+                    return;
+                }
                 // Null or any other cell type throws ArgumentException. Every cell cloned from the
                 // template is therefore a ZenvitiaDataGridViewComboBoxCell with its DBNull and
                 // NullableString handling.

@@ -28,6 +28,8 @@ namespace Caldalix.UI
 
         private bool allowUnsafeSqlLiteral;
 
+        private bool allowFocusInMultiTabForm;
+
         #endregion
 
         #region -- Constructors ------------------
@@ -38,6 +40,7 @@ namespace Caldalix.UI
         public ZenvitiaTextBox()
         {
             allowUnsafeSqlLiteral = defaultAllowUnsafeSqlLiteral;
+            allowFocusInMultiTabForm = true;
         }
 
         #endregion
@@ -57,6 +60,21 @@ namespace Caldalix.UI
             set
             {
                 allowUnsafeSqlLiteral = value;
+            }
+        }
+
+        [Description("Determines whether a form with several tabs may move the focus to the text box.")]
+        [Category("Behavior")]
+        [DefaultValue(true)]
+        public bool AllowFocusInMultiTabForm
+        {
+            get
+            {
+                return allowFocusInMultiTabForm;
+            }
+            set
+            {
+                allowFocusInMultiTabForm = value;
             }
         }
 
