@@ -14,7 +14,7 @@ namespace Caldalix.Suite.Admin.Authentication
         /// one key cannot be read with another, so changing it makes every stored password fail to
         /// decrypt, and the password then becomes null.
         /// </summary>
-        private const string constLdapPasswordKey = "LDAP_PASSWORD_KEY_PLACEHOLDER";
+        private const string constLdapPasswordKey = "<ldap-password-key>";
 
         public Authentication() { }
 

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using Caldalix;
-using Caldalix.Data;
-using Caldalix.Security;
 using Caldalix.Suite.Admin;
 using Caldalix.Suite.Data;
 namespace Caldalix.Suite.Admin.RuleProfile { }

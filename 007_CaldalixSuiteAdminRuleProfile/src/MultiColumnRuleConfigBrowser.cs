@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Caldalix;
 using Caldalix.UI;
-using Caldalix.Suite.Admin.SystemTables;
 using Caldalix.Suite.Data;
 using Caldalix.Suite;
 

@@ -6,6 +6,7 @@ using Caldalix;
 using Caldalix.Suite.Admin;
 using Caldalix.Suite.Data;
 using Caldalix.UI;
+using NullableTypes;
 
 namespace Caldalix.Suite.Admin.RuleProfile
 {

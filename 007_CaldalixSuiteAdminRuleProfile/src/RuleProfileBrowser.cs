@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Caldalix.Suite.Admin.Security;
 using Caldalix.Suite.Data;
 
 using Caldalix.UI;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
-using Caldalix.Suite.Admin.Security;
 using Caldalix.Suite;
 using Caldalix.Suite.Data;
 using NullableTypes;

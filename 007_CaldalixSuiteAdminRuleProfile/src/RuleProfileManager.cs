@@ -8,13 +8,7 @@ using Caldalix;
 using Caldalix.Suite;
 using Caldalix.Suite.Data;
 using Caldalix.Suite.Net;
-using Caldalix.Suite.Security;
-using Caldalix.Suite.Security.All;
-using Caldalix.Suite.Security.Common;
-using Caldalix.Suite.Security.Utility;
-using Caldalix.SuiteGUIComponent.Recorder;
 using Caldalix.UI;
-using Caldalix.Utility;
 
 namespace Caldalix.Suite.Admin.RuleProfile {
 
@@ -334,7 +328,7 @@ namespace Caldalix.Suite.Admin.RuleProfile {
                   if (tabView.Hidden.IsNull || tabView.Hidden.IsEmpty || tabView.Hidden.Value == "F")
                     if (tabView.ReadOnly.IsNull || tabView.ReadOnly.IsEmpty || tabView.ReadOnly.Value == "F") {
                       if (!tabView.RuleProfile_Tabs_id.IsNull)
-                        request.AddRequest(tabView, ChangeRequest_Type.REMOVE);
+                        request.AddRequest(tabView, ChangeRequest_Type.Delete);
                       continue;
                     }
               rp.TabView.Add(tabView);
@@ -353,7 +347,7 @@ namespace Caldalix.Suite.Admin.RuleProfile {
                           if (column.HasDefaultValue.IsNull || column.HasDefaultValue.IsEmpty || column.HasDefaultValue.Value == "F")
                             if (column.LookupCategory.IsNull || column.LookupCategory.Value <= 0) {
                               if (!column.RuleProfileColumn_id.IsNull)
-                                request.AddRequest(column, ChangeRequest_Type.REMOVE);
+                                request.AddRequest(column, ChangeRequest_Type.Delete);
                               continue;
                             }
               rp.ColumnView.Add(column);
@@ -362,7 +356,7 @@ namespace Caldalix.Suite.Admin.RuleProfile {
         }
         // Removals are queued first, so the profile update and deletions go to the server in one
         // request.
-        request.AddRequest(rp, ChangeRequest_Type.UPDATE);
+        request.AddRequest(rp, ChangeRequest_Type.Update);
         factory.ChangeItems(request, "com.norlania.servlets.AdminServlet", null);
         request.AcceptChanges();
         // Saved configurations are discarded so the next edit reloads them from the server.

@@ -1,10 +1,7 @@
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
-using Caldalix.Suite.Security;
-using Caldalix.Suite.Security.Common;
 
-using Caldalix.Suite.Security.Utility;
 using Caldalix.UI;
 
 namespace Caldalix.Suite.Admin.RuleProfile {

@@ -2,9 +2,7 @@ using System.Windows.Forms;
 using Caldalix.UI;
 using Caldalix.Suite;
 using Caldalix.Suite.Data;
-using Caldalix.Suite.Security.Common;
 using NullableTypes;
-using Caldalix.Utility;
 
 namespace Caldalix.Suite.Admin.RuleProfile {
 	public class RuleProfileTypeDocklet : AdminIncludeListBrowser {

@@ -120,7 +120,7 @@ namespace Caldalix.Suite.Admin.RuleProfile
                 // The profile id is set just before the insert, which also lets
                 // assocList_OnAddItem mark the row as included after the reload.
                 ap.RuleProfile_id = ruleProfile.RuleProfile_id;
-                cr.AddRequest(ap, ChangeRequest_Type.insert);
+                cr.AddRequest(ap, ChangeRequest_Type.Update);
             }
             // associations pulled off should be removed from db
             foreach (RuleProfile_LookupCode ap in this.GetNewlyExcludedItems())
@@ -129,7 +129,7 @@ namespace Caldalix.Suite.Admin.RuleProfile
                 // linked elsewhere is left untouched.
                 if (!ap.RuleProfile_id.IsNull && ap.RuleProfile_id == ruleProfile.RuleProfile_id)
                 {
-                    cr.AddRequest(ap, ChangeRequest_Type.delete);
+                    cr.AddRequest(ap, ChangeRequest_Type.Delete);
                 }
             }
             DataFactory df = new DataFactory();

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Caldalix.UI;
-using Caldalix.Utility;
 
 namespace Caldalix.Suite.Admin.Scheduler
 {

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Caldalix.UI;
-using Caldalix.Utility;
 using Caldalix.Suite.Data;
 namespace Caldalix.Suite.Admin.Scheduler
 {

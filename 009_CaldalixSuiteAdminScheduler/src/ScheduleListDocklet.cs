@@ -64,6 +64,14 @@ namespace Caldalix.Suite.Admin.Scheduler
 		}
 	}
 
+	/// <summary>
+	/// Hides the Delete button, for managers whose schedules may not be deleted.
+	/// </summary>
+	public void SetDisallowDelete()
+	{
+		this.DeleteButton.Visible = false;
+	}
+
 	#region Events
 
 		/// <summary>

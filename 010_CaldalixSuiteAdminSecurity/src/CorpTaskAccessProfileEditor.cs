@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using NullableTypes;
-using Caldalix.Data;
-using Caldalix.Services;
 using Caldalix.UI;
 using Caldalix.Suite.Data;
 using Caldalix.Suite;

@@ -1,8 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using Caldalix.Services;
 using Caldalix.UI;
-using Caldalix.Data;
 using Caldalix.Suite.Data;
 using Caldalix.Suite;
 using Caldalix.Suite.Admin;

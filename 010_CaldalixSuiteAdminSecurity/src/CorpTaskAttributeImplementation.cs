@@ -198,10 +198,10 @@ namespace Caldalix.Suite.Admin.Security {
             }
             // NotApplicable and No are answered from the cached flag; only an unknown state
             // queries the server.
-            if( accountAttribute.HasProfileAssociation == AssociatedWithProfile.NotApplicable ) {
+            if( accountAttribute.HasProfileAssociation == AssociatedWithProfile.yes ) {
                 return true;
             }
-            if( accountAttribute.HasProfileAssociation == AssociatedWithProfile.No ) {
+            if( accountAttribute.HasProfileAssociation == AssociatedWithProfile.no ) {
                 return false;
             }
             Boolean ret = false;
@@ -215,7 +215,7 @@ namespace Caldalix.Suite.Admin.Security {
             }
             // The result is cached on the attribute, so later calls return early through the
             // checks above without a server round trip.
-            accountAttribute.HasProfileAssociation = (ret == false) ? AssociatedWithProfile.No : AssociatedWithProfile.Yes;
+            accountAttribute.HasProfileAssociation = (ret == false) ? AssociatedWithProfile.no : AssociatedWithProfile.yes;
             return ret;
         }
              
@@ -255,7 +255,7 @@ namespace Caldalix.Suite.Admin.Security {
                 }
                 // The inherited profile's rows are calculated on the server from the user's groups
                 // and are read-only.
-                p.Details = f.GetItems(AdminTemplates.GetCorpTaskAccessTemplate(), "inheritedcumulativecorptaskaccesscalculator", ps );
+                p.Details = f.GetItems(AdminTemplates.GetCorpTaskAccessTemplate(), "inheritedcumulativecorptaskaccesscalculator", ps, false );
                 p.Details.AllowNew = false;
                 inheritedProfile = p;
             }
@@ -504,7 +504,7 @@ namespace Caldalix.Suite.Admin.Security {
             if (data is CorpTaskAccessProfile) {
                 DataFactory dataFactory = new DataFactory();
                 ChangeRequest cr = new ChangeRequest();
-                cr.AddRequest((DataItem)data);
+                cr.AddRequest((DataItem)data, ChangeRequest_Type.Update);
                 dataFactory.ChangeItems(cr, "com.norlania.servlets.WizardsServlet");
                 cr.AcceptChanges();
                 // After ChangeItems and AcceptChanges the profile holds its server id, which is

@@ -28,7 +28,7 @@ namespace Caldalix.Suite.Admin.Security
             htRowAccess     = new Hashtable();      // Init record/row access hash table
 
             dbaProfileTemplate           = AdminTemplates.GetDatabaseAccessProfileTemplate();
-            IEventService eventService = UIObject.GetInstance().EventService;
+            EventService eventService = UIObject.GetInstance().EventService;
             eventService.Subscribe("profile_properties_changed", this, true);
 		}
         /*--------------------------------------------------------------------------*/
@@ -277,11 +277,11 @@ namespace Caldalix.Suite.Admin.Security
                 return true;
 
             // Association state already known
-            if (AssociatedWithProfile.False == accountAttribute.HasProfileAssociation)
+            if (AssociatedWithProfile.no == accountAttribute.HasProfileAssociation)
                 return true;
 
             // Association state already known
-            if (AssociatedWithProfile.True == accountAttribute.HasProfileAssociation)
+            if (AssociatedWithProfile.yes == accountAttribute.HasProfileAssociation)
                 return false;
 
             // Check if account has associated profile
@@ -301,7 +301,7 @@ namespace Caldalix.Suite.Admin.Security
             }
 
             // Update attribute
-            accountAttribute.HasProfileAssociation = (isConfigured == false ? AssociatedWithProfile.False : AssociatedWithProfile.True);
+            accountAttribute.HasProfileAssociation = (isConfigured == false ? AssociatedWithProfile.no : AssociatedWithProfile.yes);
 
             return isConfigured;
         }
@@ -717,7 +717,7 @@ namespace Caldalix.Suite.Admin.Security
                 }
 
                 // Publish changes
-                IEventService eventService = UIObject.GetInstance().EventService;
+                EventService eventService = UIObject.GetInstance().EventService;
                 eventService.Publish("account_attribute_association_changed", true);
             }
         }
@@ -856,7 +856,7 @@ namespace Caldalix.Suite.Admin.Security
                 DeleteDatabaseAccessProfile(profile);
 
                 // Publish changes
-                IEventService eventService = UIObject.GetInstance().EventService;
+                EventService eventService = UIObject.GetInstance().EventService;
                 eventService.Publish("profile_properties_changed", e.Data);
             }
         }
@@ -1015,6 +1015,56 @@ namespace Caldalix.Suite.Admin.Security
 
         /*--------------------------------------------------------------------------*/
         /// <summary>
+        /// Saves the profile, then its changed table and column access rows under the profile's id.
+        /// </summary>
+        private void SaveDatabaseAccessProfile(object sender, Caldalix.SaveEventArgs e)
+        {
+            object data = e.Data;
+            if (data is DatabaseAccessProfile)
+            {
+                DatabaseAccessProfile profile = (DatabaseAccessProfile)data;
+                DataFactory df = new DataFactory();
+                ChangeRequest pkg = new ChangeRequest();
+                pkg.AddRequest(profile, ChangeRequest_Type.Update);
+                df.ChangeItems(pkg, "com.norlania.servlets.AdminServlet", null);
+                pkg.AcceptChanges();
+                e.Id = profile.DatabaseAccessProfile_id.Value;
+
+                ChangeRequest rights = new ChangeRequest();
+                bool changed = false;
+                foreach (IList list in new IList[] { profile.TableAccess, profile.ColumnAccess })
+                {
+                    if (list == null)
+                        continue;
+                    foreach (DataItem item in list)
+                    {
+                        if (!item.IsChanged)
+                            continue;
+                        if (item is TableAccess)
+                            ((TableAccess)item).DatabaseAccessProfile_id = profile.DatabaseAccessProfile_id;
+                        else if (item is ColumnAccess)
+                            ((ColumnAccess)item).DatabaseAccessProfile_id = profile.DatabaseAccessProfile_id;
+                        rights.AddRequest(item, ChangeRequest_Type.Update);
+                        changed = true;
+                    }
+                }
+                if (changed)
+                {
+                    df.ChangeItems(rights, "com.norlania.servlets.AdminServlet", null);
+                    rights.AcceptChanges();
+                }
+
+                UIObject.GetInstance().EventService.Publish("profile_properties_changed", e.Data);
+                SessionState.GetInstance().SessionDataChanged = true;
+            }
+            else
+            {
+                e.Cancel = true;
+            }
+        }
+
+        /*--------------------------------------------------------------------------*/
+        /// <summary>
         /// Copies a database access profile by specified description.
         /// Copies the database access profile, table dependencies, columnAccess records and recordAccess records.
         /// </summary>
@@ -1046,7 +1096,7 @@ namespace Caldalix.Suite.Admin.Security
                 exec.ProcessServerStatus();
 
                 // Publish changes
-                IEventService eventService = UIObject.GetInstance().EventService;
+                EventService eventService = UIObject.GetInstance().EventService;
                 eventService.Publish("profile_properties_changed", e.Data);
             }
         }

@@ -4,10 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using Caldalix.Suite.Data;
-using Caldalix.UI.Windows;
-using Caldalix.Utility.Components;
-using Caldalix.Utility.Compression;
-using Caldalix.Utility.File;
 using NullableTypes;
 
 namespace Caldalix.Suite.Admin.Security

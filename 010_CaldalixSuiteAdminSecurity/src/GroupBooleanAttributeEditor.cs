@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using NullableTypes;
-using Caldalix.Suite.Core;
 using Caldalix.Suite.Data;
 namespace Caldalix.Suite.Admin.Security
 {

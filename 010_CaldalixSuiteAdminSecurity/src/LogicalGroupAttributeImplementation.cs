@@ -1,11 +1,8 @@
 using Caldalix;
 using Caldalix.Suite.Data;
 using Caldalix.Suite.Net;
-using Caldalix.Suite.Relational;
 using Caldalix.Suite;
 using Caldalix.Suite.Admin;
-using Caldalix.Suite.Admin.Objects;
-using Caldalix.Suite.Admin.Objects.QueryPad;
 using Caldalix.UI;	
 using System;
 using System.Collections.Generic;
@@ -604,7 +601,7 @@ namespace Caldalix.Suite.Admin.Security
 			if (o is LogicalGroupProfile) {
 				DataFactory df = new DataFactory();
 				ChangeRequest cr = new ChangeRequest();
-				cr.AddRequest((LogicalGroupProfile)o, ChangeRequest_Type.UPDATE);
+				cr.AddRequest((LogicalGroupProfile)o, ChangeRequest_Type.Update);
 				// An UPDATE request is used even for a profile that has never been saved. After
 				// the change is accepted, the profile's id is expected to be filled in, because
 				// Value is read without a check.

@@ -1,10 +1,7 @@
 using System.Drawing;
 using Caldalix.UI;
 using NullableTypes;
-using Caldalix.Suite.Core;
 using Caldalix.Suite.Data;
-using Caldalix.Suite.BusinessLayer;
-using Caldalix.Suite.DataLayer;
 
 namespace Caldalix.Suite.Admin.Security
 {

@@ -245,7 +245,7 @@ namespace Caldalix.Suite.Admin.Security
             // The service is built with the rights array held at this moment.
             accessLevelSelectionService = new AccessLevelSelectionService(AccessGrid, rights, AccessColumn, ToggleColumn);
             accessLevelSelectionService.AccessLevelMenuItemSelected += new System.EventHandler(ChangeAccessSelection);
-            accessLevelSelectionService.ToggleAccessLevel += new EventHandler<Caldalix.UI.EditEventArgs>(accessLevelSelectionService_ToggleAccessLevel);
+            accessLevelSelectionService.ToggleAccessLevel += new EventHandler<Caldalix.Suite.Admin.EditEventArgs>(accessLevelSelectionService_ToggleAccessLevel);
         }
 
         public NullableString[] AvailableLGRights

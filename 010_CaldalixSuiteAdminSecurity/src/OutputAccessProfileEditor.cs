@@ -28,8 +28,8 @@ namespace Caldalix.Suite.Admin.Security
 
 		private Caldalix.Suite.Data.OutputAccessProfile profile;
 		private System.String[] rights;
-		public event EventHandler<Caldalix.UI.EditEventArgs> ToggleAccessLevel;
-		private Caldalix.UI.AccessLevelSelectionService accessLevelSelectionService;
+		public event EventHandler<Caldalix.Suite.Admin.EditEventArgs> ToggleAccessLevel;
+		private Caldalix.Suite.Admin.Security.AccessLevelSelectionService accessLevelSelectionService;
 
 		public OutputAccessProfileEditor()
 		{

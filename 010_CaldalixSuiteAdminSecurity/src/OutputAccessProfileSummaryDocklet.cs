@@ -2,7 +2,6 @@ using System.ComponentModel;
 
 using Caldalix;
 using Caldalix.UI;
-using Caldalix.Data;
 
 namespace Caldalix.Suite.Admin.Security
 {

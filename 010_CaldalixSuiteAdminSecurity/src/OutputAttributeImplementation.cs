@@ -247,12 +247,12 @@ namespace Caldalix.Suite.Admin.Security
 
 			// A cached YES or NO answer avoids a server round trip; only an undetermined state
 			// falls through to the lookup below.
-			if (accountAttribute.HasProfileAssociation == AssociatedWithProfile.YES)
+			if (accountAttribute.HasProfileAssociation == AssociatedWithProfile.yes)
 			{
 				return true;
 			}
 
-			if (accountAttribute.HasProfileAssociation == AssociatedWithProfile.NO)
+			if (accountAttribute.HasProfileAssociation == AssociatedWithProfile.no)
 			{
 				return false;
 			}
@@ -270,7 +270,7 @@ namespace Caldalix.Suite.Admin.Security
 				complete = !((SecurityAttribute_Groups_OP)account_OP).OutputAccessProfile_id.IsNull;
 			}
 			// Caches the result on the attribute so later calls return at the checks above.
-			accountAttribute.HasProfileAssociation = (complete) ? AssociatedWithProfile.YES : AssociatedWithProfile.NO;
+			accountAttribute.HasProfileAssociation = (complete) ? AssociatedWithProfile.yes : AssociatedWithProfile.no;
 			return complete;
 		}
 
@@ -689,7 +689,7 @@ namespace Caldalix.Suite.Admin.Security
 				ChangeRequest pkg = new ChangeRequest();
 				// The change request is sent and then accepted so that the profile's id assigned
 				// by the server is readable below.
-				pkg.AddRequest((OutputAccessProfile)data, ChangeRequest_Type.AUTO_GENERATED);
+				pkg.AddRequest((OutputAccessProfile)data, ChangeRequest_Type.Update);
 				df.ChangeItems(pkg, "com.norlania.servlets.AdminServlet", null);
 				pkg.AcceptChanges();
 				

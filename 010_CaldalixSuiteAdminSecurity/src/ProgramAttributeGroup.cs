@@ -47,6 +47,12 @@ namespace Caldalix.Suite.Admin.Security
         }
 
 
+        /// <summary>The program of this group; null for the suite as a whole.</summary>
+        public Program Program
+        {
+            get { return program; }
+        }
+
         #region IAttributeGroup Members
 
         public string GroupName
@@ -355,7 +361,7 @@ namespace Caldalix.Suite.Admin.Security
             foreach (Program_Users user in list)
             {
                 if (user.IsDirty())
-                    req.AddRequest(user, ChangeRequest_Type.UPDATE_REQUEST);
+                    req.AddRequest(user, ChangeRequest_Type.Update);
             }
             DataFactory factory = new DataFactory();
             // All updates go in one request to the admin servlet, not one update per row.
@@ -374,7 +380,7 @@ namespace Caldalix.Suite.Admin.Security
             foreach (Program_Groups group in list)
             {
                 if (group.IsDirty())
-                    req.AddRequest(group, ChangeRequest_Type.UPDATE_REQUEST);
+                    req.AddRequest(group, ChangeRequest_Type.Update);
             }
             DataFactory factory = new DataFactory();
             factory.ChangeItems(req, "com.norlania.servlets.AdminServlet", (IDictionary<string, string>)null);
@@ -652,7 +658,7 @@ namespace Caldalix.Suite.Admin.Security
                     }
                 }
                 if (user.IsDirty())
-                    req.AddRequest(user, ChangeRequest_Type.UPDATE_REQUEST);
+                    req.AddRequest(user, ChangeRequest_Type.Update);
             }
             DataFactory factory = new DataFactory();
             factory.ChangeItems(req, "com.norlania.servlets.AdminServlet", (IDictionary<string, string>)null);
@@ -682,7 +688,7 @@ namespace Caldalix.Suite.Admin.Security
                     }
                 }
                 // Every row in the list is added to the request.
-                req.AddRequest(group, ChangeRequest_Type.UPDATE_REQUEST);
+                req.AddRequest(group, ChangeRequest_Type.Update);
             }
             DataFactory factory = new DataFactory();
             factory.ChangeItems(req, "com.norlania.servlets.AdminServlet", (IDictionary<string, string>)null);

@@ -9,34 +9,18 @@ namespace Caldalix.Suite.Admin.Security
 	/// <summary>
 	/// Summary description for SecurityAttributeBrowser.
 	/// </summary>
-	public partial class SecurityAttributeBrowser : AdminPage
+	public partial class SecurityAttributeBrowser
 	{
-		/// <summary>
-		/// Expanded security attribute tree
-		/// </summary>
-		public Hashtable SecurityGroups
-		{
-			set
-			{
-			    securityGroups = value;
-			    // Setting the groups replaces the GUI manager and sorter before rebuilding, so
-			    // both always match the current table.
-			    saGuiMgr = new SecurityAttributeGuiMgr (securityGroups);
-			    SecurityTreeView.TreeViewNodeSorter = new TreeNodeSecurityAttributeSorter(Sort.Ascend); 
-				BuildTree();
-			}
-		}
-
         private void BuildTree()
         {
-            SecurityTreeView.BeginUpdate();
+            Tree.BeginUpdate();
             AdminUtil.SetCursor(this, Cursors.WaitCursor);
             ArrayList expandedNodes = new ArrayList();
             // Expanded nodes are captured before the tree is cleared so that rebuilding after a
             // refresh keeps what the user had opened.
-            AdminUtil.TreeView_GetExpandedNodes(SecurityTreeView.Nodes, expandedNodes);
-            SecurityTreeView.Nodes.Clear();
-            SecurityTreeView.ImageList = AdminImages.GetImageList();
+            AdminUtil.TreeView_GetExpandedNodes(Tree.Nodes, expandedNodes);
+            Tree.Nodes.Clear();
+            Tree.ImageList = AdminImages.GetImageList();
             // The table nests four levels: program group, attribute group, security attribute,
             // security group; each key becomes a node and each value is the next Hashtable.
             // Hashtable order is arbitrary, so display order comes from the sorter.
@@ -44,14 +28,14 @@ namespace Caldalix.Suite.Admin.Security
             {
                 ProgramAttributeGroup programGroup = (ProgramAttributeGroup)entryProgram.Key;
                 TreeNode nodeProgram = new TreeNode(programGroup.ToString(), (int)AdminTreeIcons.Program, (int)AdminTreeIcons.Program);
-                SecurityTreeView.Nodes.Add(nodeProgram);
+                Tree.Nodes.Add(nodeProgram);
                 Hashtable attributeAttributeTable = (Hashtable)entryProgram.Value;
                 foreach (DictionaryEntry entryAttributeGroup in attributeAttributeTable)
                 {
                     AttributeGroup attributeGroup = (AttributeGroup)entryAttributeGroup.Key;
                     // The attribute group node shows the owning program's name rather than the
                     // group key, and uses the program icon.
-                    TreeNode nodeAttributeGroup = new TreeNode(programGroup.Name, (int)AdminTreeIcons.Program, (int)AdminTreeIcons.Program);
+                    TreeNode nodeAttributeGroup = new TreeNode(programGroup.GroupName, (int)AdminTreeIcons.Program, (int)AdminTreeIcons.Program);
                     nodeProgram.Nodes.Add(nodeAttributeGroup);
                     Hashtable attributeTable = (Hashtable)entryAttributeGroup.Value;
                     foreach (DictionaryEntry entrySecurityAttribute in attributeTable)
@@ -75,13 +59,13 @@ namespace Caldalix.Suite.Admin.Security
                     }
                 }
             }
-            AdminUtil.TreeView_RestoreState(SecurityTreeView.Nodes, expandedNodes);
+            AdminUtil.TreeView_RestoreState(Tree.Nodes, expandedNodes);
             // An empty table still gets a visible "NONE" node; it is added after restoring state,
             // so it never takes part in expansion matching.
             if (securityGroups.Count == 0)
-                SecurityTreeView.Nodes.Add(new TreeNode("NONE", (int)AdminTreeIcons.Empty, (int)AdminTreeIcons.Empty));
+                Tree.Nodes.Add(new TreeNode("NONE", (int)AdminTreeIcons.Empty, (int)AdminTreeIcons.Empty));
             AdminUtil.SetCursor(this, Cursors.Default);
-            SecurityTreeView.EndUpdate();
+            Tree.EndUpdate();
         }
 
 		private SecurityAttributeGuiMgr	saGuiMgr;

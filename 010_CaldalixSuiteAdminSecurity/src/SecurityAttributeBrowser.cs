@@ -12,11 +12,9 @@ namespace Caldalix.Suite.Admin.Security
 	/// <summary>
 	/// Tree of attribute groups. The selected group draws its own settings into AttributePanel.
 	/// </summary>
-	public class SecurityAttributeBrowser : AdminTreePage
+	public partial class SecurityAttributeBrowser : AdminTreePage
 	{
 		ZenvitiaPanel AttributePanel;
-		private IContainer components = null ;
-		private Hashtable securityGroups;
 		public event EventHandler RefreshSecurityGroups ;
 	
 		public SecurityAttributeBrowser()

@@ -9,7 +9,6 @@ using Caldalix.UI;
 using Caldalix.Suite;
 using Caldalix.Suite.Data;
 using Caldalix.Suite.Admin;
-using Caldalix.Suite.Admin.Accounts;
 
 namespace Caldalix.Suite.Admin.Security
 {

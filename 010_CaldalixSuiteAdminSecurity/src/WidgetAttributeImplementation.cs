@@ -255,11 +255,11 @@ namespace Caldalix.Suite.Admin.Security
             }
             else
             {
-                if (accountAttribute.HasProfileAssociation == AssociatedWithProfile.Yes)
+                if (accountAttribute.HasProfileAssociation == AssociatedWithProfile.yes)
                 {
                     return true;
                 }
-                else if (accountAttribute.HasProfileAssociation == AssociatedWithProfile.No)
+                else if (accountAttribute.HasProfileAssociation == AssociatedWithProfile.no)
                 {
                     return false;
                 }
@@ -280,7 +280,7 @@ namespace Caldalix.Suite.Admin.Security
             }
 
             // Results have been determined.  Cache the value for future reference.
-            accountAttribute.HasProfileAssociation = (!hasProfileAssociation) ? AssociatedWithProfile.No : AssociatedWithProfile.Yes;
+            accountAttribute.HasProfileAssociation = (!hasProfileAssociation) ? AssociatedWithProfile.no : AssociatedWithProfile.yes;
             return hasProfileAssociation;
         }
         #endregion public methods

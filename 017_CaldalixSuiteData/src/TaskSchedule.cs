@@ -51,6 +51,9 @@ namespace Caldalix.Suite.Data
 
 		public TaskSchedule()
 		{
+			// A new schedule starts from now: its editor sets only the time of day, and saving sends
+			// the start date.
+			startDate = new NullableDateTime(DateTime.Now);
 		}
 
 		public NullableInt32 Id

@@ -7,6 +7,7 @@ using System.Collections;
 using Caldalix;
 using System.Xml;
 using Caldalix.UI;
+using NullableTypes;
 
 namespace Caldalix.Suite.Admin.SystemSettings
 {
@@ -184,6 +185,9 @@ namespace Caldalix.Suite.Admin.SystemSettings
             this.matterNumbersEditor.Data = settings2;
             this.adminTreePage.AddSubPage(this.matterNumbersEditor);
 
+            this.ebillingManager = new EbillingSettingsManager();
+            this.adminTreePage.AddSubPage(this.ebillingManager.EbillingSettingsDocklet);
+
             // corridor manager
             this.corridorManager = new CorridorSettingsManager();
             this.adminTreePage.AddSubPage(this.corridorManager.CorridorSettingsDocklet);
@@ -200,6 +204,8 @@ namespace Caldalix.Suite.Admin.SystemSettings
 
             this.invoiceSettingsEditor.AssociatePerson += new EventHandler<AssociatePersonEventArgs>(this.InvoiceSettings_OnAssociateApprover);
             this.adminTreePage.AddSubPage(this.invoiceSettingsEditor);
+
+            this.adminTreePage.AddSubPage(new ECMLHMainPanel());
         }
 
         private void ecMessageEditor_OnSave(object sender, SaveEventArgs e)

@@ -11,10 +11,19 @@ namespace Caldalix.Suite.Admin.SystemSettings
 	internal class EbillingSettingsManager
 	{
         private DataTemplate costMngmtTemplate;
+        private EbillingSettingsDocklet ebillSettingsDocklet;
 
 		public EbillingSettingsManager()
 		{
 			costMngmtTemplate = AdminTemplates.GetCostManagementTemplate();
+			ebillSettingsDocklet = new EbillingSettingsDocklet();
+			ebillSettingsDocklet.Data = loadSettings();
+			ebillSettingsDocklet.OnSave += new System.EventHandler<SaveEventArgs>(ebillSettingsDocklet_OnSave);
+		}
+
+		public EbillingSettingsDocklet EbillingSettingsDocklet
+		{
+			get { return ebillSettingsDocklet; }
 		}
 
         #region event handlers

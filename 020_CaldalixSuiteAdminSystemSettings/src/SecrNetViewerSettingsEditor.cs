@@ -5,10 +5,7 @@ using System.Windows.Forms;
 using Caldalix.Suite;
 using Caldalix.Suite.Admin;
 using Caldalix.Suite.Net;
-using Caldalix.Suite.Xml;
 using Caldalix.Suite.Data;
-using Caldalix.Suite.Windows;
-using Caldalix.Suite.Windows.Dialog;
 
 using NullableTypes;
 

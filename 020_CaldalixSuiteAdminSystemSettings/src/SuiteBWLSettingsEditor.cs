@@ -5,6 +5,7 @@ using Caldalix.UI;
 using Caldalix.Suite.Data;
 using Caldalix.Suite;
 using Caldalix.Suite.Net;
+using NullableTypes;
 
 namespace Caldalix.Suite.Admin.SystemSettings
 {

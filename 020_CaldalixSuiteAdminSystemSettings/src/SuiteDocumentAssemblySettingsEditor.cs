@@ -4,9 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using NullableTypes;
-using Caldalix.DataBind;
 using Caldalix.UI;
-using Caldalix.Utility;
 using Caldalix.Suite.Data;
 
 namespace Caldalix.Suite.Admin.SystemSettings

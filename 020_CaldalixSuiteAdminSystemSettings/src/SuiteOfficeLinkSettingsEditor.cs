@@ -6,7 +6,6 @@ using System.Drawing;
 using Caldalix.UI;
 using NullableTypes;
 using Caldalix;
-using Caldalix.Suite.Admin.AdminControls;
 using System.Text.RegularExpressions;
 
 namespace Caldalix.Suite.Admin.SystemSettings

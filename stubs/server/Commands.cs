@@ -7,7 +7,7 @@ using System.Xml.Linq;
 
 namespace Caldalix.Server;
 
-public class Commands
+public partial class Commands
 {
 	/// <summary>Token name of the JavaScriptServlet's answers; the client posts the token under it.</summary>
 	public const string TokenName = "CSRFTOKEN";
@@ -56,6 +56,19 @@ public class Commands
 			case "checkreportadminaccess": return ReportAdminAccess();
 			case "automatternumberpreview": return MatterNumberPreview();
 			case "matterplayerroletypelist": return PlayerRoleTypes();
+			case "lookupcodecategorylistforadmin": return LookupCategoriesForAdmin();
+			case "lookupcodelistforadmin": return LookupCodesForAdmin();
+			case "checkmatterrecordsexist": return LookupCodeRecordsExist("MATTER");
+			case "checkentityrecordsexist": return LookupCodeRecordsExist("ENTITY");
+			case "importanduploadoutputxmltemplates": return ImportTemplate();
+			case "registeredtaskslist": return RegisteredTasks();
+			case "schedulercontrol": return SchedulerControl();
+			case "taskscheduleupd": return TaskScheduleUpdate(templates.All.First(t => t.Update == "taskscheduleupd"));
+			case "ldaptest": return LdapTest(false);
+			case "ldaptestkerb": return LdapTest(true);
+			case "importanduploadoutputsamlxmltemplates": return ImportSamlMetadata();
+			case "generatespmetadata": return GenerateSpMetadata();
+			case "xmlbrowser": return SpMetadataPage();
 		}
 
 		if (templates.TryCommand(cmd, out var map, out var action))
@@ -417,7 +430,7 @@ public class Commands
 			string posted = request[filter.Field];
 			if (string.IsNullOrEmpty(posted) || (filter.Value != null && filter.Value != posted))
 				continue;
-			rows = rows.Where(r => filter.Keeps(r, posted));
+			rows = rows.Where(r => filter.Keeps(r, posted) || filter.KeepsThroughChild(r, posted, store, filter.Unless == null ? null : request[filter.Unless]));
 		}
 		foreach (var field in request.Form)
 		{

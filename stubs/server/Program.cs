@@ -133,7 +133,7 @@ public class Server
 		var response = context.Response;
 		try
 		{
-			if (context.Request.HttpMethod == "GET" && files != null)
+			if (context.Request.HttpMethod == "GET" && files != null && context.Request.QueryString["cmd"] == null)
 			{
 				ServeFile(context);
 				return;
@@ -221,6 +221,10 @@ public class Server
 				string key = eq < 0 ? pair : pair.Substring(0, eq);
 				request.Form[WebUtility.UrlDecode(key)] = eq < 0 ? "" : WebUtility.UrlDecode(pair.Substring(eq + 1));
 			}
+		// A page the client's web browser control opens (GET servlet/<servlet>?cmd=...&appstamp=...).
+		foreach (string key in http.QueryString.AllKeys)
+			if (key != null && !request.Form.ContainsKey(key))
+				request.Form[key] = http.QueryString[key];
 
 		// The session: the JSESSIONID cookie, else the appstamp field, else a new one.
 		lock (gate)

@@ -12,23 +12,33 @@ namespace Caldalix.Server;
 
 /// <summary>
 /// A list field that is not a plain column: FIELD = the posted field, VALUE = only when it has this value,
-/// COLUMNS = the columns (';', any one may match), MATCH = equals | startswith | notempty,
+/// COLUMNS = the columns (';', any one may match), MATCH = equals | startswith | contains | notempty,
 /// EQUALS = the value to compare with (default: the posted value).
+/// CHILD / LINK / CHILDCOLUMNS: a row is kept too when a row of the CHILD table with the same LINK column
+/// matches in CHILDCOLUMNS (e.g. a phase found through its tasks), unless the field UNLESS is posted as T.
 /// </summary>
 public class FilterMap
 {
-	public string Field, Value, Match, EqualsValue;
-	public string[] Columns;
+	public string Field, Value, Match, EqualsValue, Child, Link, Unless;
+	public string[] Columns, ChildColumns;
 
-	public bool Keeps(Row row, string posted)
+	public bool Keeps(Row row, string posted) => Keeps(row, posted, Columns);
+
+	/// <summary>Kept through a CHILD row (see the class); unlessPosted = the posted value of UNLESS.</summary>
+	public bool KeepsThroughChild(Row row, string posted, Store store, string unlessPosted) =>
+		Child != null && unlessPosted != "T" && row.Get(Link) != null
+		&& store.Get(Child).Rows.Any(c => c.Get(Link) == row.Get(Link) && Keeps(c, posted, ChildColumns));
+
+	private bool Keeps(Row row, string posted, string[] columns)
 	{
 		string wanted = EqualsValue ?? posted;
-		return Columns.Any(c =>
+		return columns.Any(c =>
 		{
 			string v = row.Get(c);
 			switch (Match)
 			{
 				case "startswith": return v != null && v.StartsWith(wanted, StringComparison.OrdinalIgnoreCase);
+				case "contains": return v != null && v.IndexOf(wanted, StringComparison.OrdinalIgnoreCase) >= 0;
 				case "notempty": return !string.IsNullOrEmpty(v);
 				default: return string.Equals(v, wanted, StringComparison.OrdinalIgnoreCase);
 			}
@@ -110,6 +120,10 @@ public class Templates
 					Match = (string)f.Attribute("MATCH") ?? "equals",
 					EqualsValue = (string)f.Attribute("EQUALS"),
 					Columns = ((string)f.Attribute("COLUMNS") ?? "").Split(';', StringSplitOptions.RemoveEmptyEntries),
+					Child = (string)f.Attribute("CHILD"),
+					Link = (string)f.Attribute("LINK"),
+					Unless = (string)f.Attribute("UNLESS"),
+					ChildColumns = ((string)f.Attribute("CHILDCOLUMNS") ?? "").Split(';', StringSplitOptions.RemoveEmptyEntries),
 				});
 			All.Add(m);
 			Add(m.List, m, "list");

@@ -11,6 +11,8 @@ using Caldalix.UI;
 
 namespace Caldalix.Suite.Admin.ViewProfile
 {
+	using Tab = Caldalix.Suite.Data.Tab;
+
 	/// <summary>
 	/// Summary description for TabViewBrowser.
 	/// </summary>

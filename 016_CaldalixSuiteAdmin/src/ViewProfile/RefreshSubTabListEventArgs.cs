@@ -4,6 +4,8 @@ using Caldalix.Suite.Data;
 
 namespace Caldalix.Suite.Admin.ViewProfile
 {
+	using Tab = Caldalix.Suite.Data.Tab;
+
 	/// <summary>
 	/// Summary description for RefreshSubTabListEventArgs.
 	/// </summary>

@@ -3,6 +3,8 @@ using Caldalix.Suite.Data;
 
 namespace Caldalix.Suite.Admin.ViewProfile
 {
+	using Tab = Caldalix.Suite.Data.Tab;
+
 	/// <summary>
 	/// Summary description for RefreshTabViewListEventArgs.
 	/// </summary>

@@ -210,7 +210,7 @@ namespace Caldalix.Suite.Admin.ViewProfile
 			this.programsModulesDocklet.Name = "programsModulesDocklet";
 			this.programsModulesDocklet.Size = new System.Drawing.Size(650, 313);
 			this.programsModulesDocklet.TabIndex = 7;
-			this.programsModulesDocklet.SelectedNodeObjectChanged += new System.EventHandler<Caldalix.UI.DataItemEventArgs>(this.programsModulesDocklet_SelectedNodeObjectChanged);
+			this.programsModulesDocklet.SelectedNodeObjectChanged += new System.EventHandler<Caldalix.Suite.Admin.DataItemEventArgs>(this.programsModulesDocklet_SelectedNodeObjectChanged);
 			// 
 			// refreshServerButton
 			// 

@@ -139,12 +139,12 @@ namespace Caldalix.Suite.Admin.ViewProfile
 					{
                         if (!viewProfileGroup.ViewProfile_Groups_id.IsNull)
                         {
-                            request.AddRequest(viewProfileGroup, ChangeRequest_Type.DELETE);
+                            request.AddRequest(viewProfileGroup, ChangeRequest_Type.Delete);
                         }
 					}
 					else if (viewProfileGroup.ViewProfile_Groups_id.IsNull)
 					{
-                        request.AddRequest(viewProfileGroup, ChangeRequest_Type.INSERT);
+                        request.AddRequest(viewProfileGroup, ChangeRequest_Type.Update);
                     }
                 }
             }

@@ -328,7 +328,7 @@ namespace Caldalix.Suite.Admin.ViewProfile
 							}
 
 							//if the record exists, delete it
-							changes.AddRequest(tabViewConfig, ChangeRequest_Type.DELETE);
+							changes.AddRequest(tabViewConfig, ChangeRequest_Type.Delete);
 							continue;
 						}
 
@@ -352,7 +352,7 @@ namespace Caldalix.Suite.Admin.ViewProfile
 								continue;
 							}
 
-							changes.AddRequest(columnViewConfig, ChangeRequest_Type.DELETE);
+							changes.AddRequest(columnViewConfig, ChangeRequest_Type.Delete);
 							continue;
 						}
 						
@@ -362,7 +362,7 @@ namespace Caldalix.Suite.Admin.ViewProfile
 				
 				// The profile is queued after any deletes, so one request carries the removals
 				// together with the profile and its remaining tab and column settings.
-				changes.AddRequest(vp, ChangeRequest_Type.UPDATE);
+				changes.AddRequest(vp, ChangeRequest_Type.Update);
 
 				//update or create the view profile and then tab and column view configurations
 				factory.ChangeItems(changes, "com.norlania.servlets.AdminServlet", null);

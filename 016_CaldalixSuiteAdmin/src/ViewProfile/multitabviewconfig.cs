@@ -9,6 +9,8 @@ using Caldalix.Suite;
 
 namespace Caldalix.Suite.Admin.ViewProfile
 {
+	using Tab = Caldalix.Suite.Data.Tab;
+
 	public class MultiTabViewConfigManager : SMItemManager
 	{
 		Caldalix.Suite.Data.ViewProfile profile;

@@ -82,7 +82,6 @@ namespace Caldalix
 		/// and can be created by using the "using" statement (which will automatically 
 		/// decrement the indent level for you).
 		/// </summary>
-		[DebuggerHidden()]
 		private class MethodTracer : IDisposable
 		{
 			/// <summary>

@@ -1,0 +1,11 @@
+// Written for this build from its caller (SecurityAttributeBrowser.2.cs BuildTree), which only takes
+// it as the key of the tree's second level.
+namespace Caldalix.Suite.Admin.Security
+{
+	/// <summary>
+	/// A group of security attributes within a program.
+	/// </summary>
+	internal class AttributeGroup
+	{
+	}
+}

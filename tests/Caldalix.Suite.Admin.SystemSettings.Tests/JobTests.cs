@@ -1,0 +1,366 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using Caldalix;
+using Caldalix.Suite.Admin;
+using Caldalix.Suite.Data;
+using Caldalix.Tests;
+using Caldalix.UI;
+using NullableTypes;
+using Xunit;
+
+namespace Caldalix.Suite.Admin.SystemSettings.Tests
+{
+	/// <summary>
+	/// The jobs of the System Settings button against the server stand-in, each through the
+	/// module's own classes as SystemSettingsManager joins them.
+	/// </summary>
+	[Collection(ServerFixture.Collection)]
+	public class JobTests
+	{
+		public JobTests(ServerFixture server)
+		{
+			SettingsScreen.SignIn(server);
+		}
+
+		[Fact]
+		public void ThePluginListNamesTheModuleAndItsButtonLaunchesTheThreeSettingsTrees()
+		{
+			new HostManager().Initialize();
+			ConfigSection section = PluginConfigurator.GetInstance().GetConfigSection(SuiteConstants.SUITE_PLUGINS, typeof(SystemSettingsModule).FullName);
+			Assert.Equal("Caldalix.Suite.Admin.SystemSettings", section.Assembly);
+			BaseAdminModule module = (BaseAdminModule)Activator.CreateInstance(ZenvitiaType.GetType(section.Name + "," + section.Assembly));
+			Assert.True(module.IsAvailable);
+			Assert.Equal("System Settings", ((ISMToolBarObject)module).Caption);
+			Assert.NotNull(((SystemSettingsModule)module).Icon);
+
+			using (SettingsScreen screen = new SettingsScreen())
+			{
+				Assert.True(((ISMToolBarObject)module).Launch(screen.Dock));
+				Application.DoEvents();
+				TabControl tabs = SettingsScreen.Field<TabControl>(SettingsScreen.Find<ModuleMainDocklet>(screen.Dock), "PageTabs");
+				Assert.Equal(3, tabs.TabPages.Count);
+				Assert.NotNull(SettingsScreen.Find<SuiteSettingsBrowser>(tabs.TabPages[0]));
+				Assert.NotNull(SettingsScreen.Find<ECSettingsBrowser>(tabs.TabPages[1]));
+				Assert.NotNull(SettingsScreen.Find<SecrSettingsBrowser>(tabs.TabPages[2]));
+				// The suite tree is shown first, so its pages are loaded at once.
+				Assert.NotEmpty(SettingsScreen.SubPages(SettingsScreen.Find<SuiteSettingsBrowser>(tabs.TabPages[0])));
+			}
+		}
+
+		[Fact]
+		public void EachSuiteSettingsEditorSavesWhatItShowsAndLoadsItBack()
+		{
+			object[][] edits =
+			{
+				new object[] { "SuiteEmailSettingsEditor", "SmtpServerAddress", (NullableString)"smtp.example.test" },
+				new object[] { "SuiteCurrencySettingsEditor", "BaseCurrency", (NullableString)"EUR" },
+				new object[] { "SuiteDocumentAssemblySettingsEditor", "HotDocsServerUrl", (NullableString)"http://hotdocs.example.test/" },
+				new object[] { "SuiteBusinessObjectsSettingsEditor", "BOServer", (NullableString)"bo.example.test" },
+				new object[] { "SuiteDocumentIndexingSettingsEditor", "IndexStoragePath", (NullableString)"/var/index" },
+				new object[] { "SuiteOfficeLinkSettingsEditor", "OutlookPluginEnabled", (NullableBoolean)true },
+				new object[] { "SuiteDuplicateNameCheckingSettingsEditor", "EntityDuplicateCheckLegalNameChars", (NullableInt32)5 },
+			};
+			using (SettingsScreen screen = new SettingsScreen(new SuiteSettingsManager().Initialize()))
+			{
+				AdminTreePage tree = SettingsScreen.Find<SuiteSettingsBrowser>(screen.Dock);
+				foreach (object[] edit in edits)
+				{
+					AdminEditor editor = (AdminEditor)SettingsScreen.Open(tree, (string)edit[0]);
+					object settings = editor.Data;
+					SettingsScreen.Set(settings, (string)edit[1], edit[2]);
+
+					SettingsScreen.Save(editor);
+
+					Assert.Equal(edit[2].ToString(), SettingsScreen.Get(SettingsScreen.Reload(settings), (string)edit[1]).ToString());
+				}
+			}
+		}
+
+		[Fact]
+		public void TheDateAndTimeEditorOffersTheServersTimeZones()
+		{
+			using (SettingsScreen screen = new SettingsScreen(new SuiteSettingsManager().Initialize()))
+			{
+				SuiteDateAndTimeSettingsEditor editor = SettingsScreen.Open<SuiteDateAndTimeSettingsEditor>(SettingsScreen.Find<SuiteSettingsBrowser>(screen.Dock));
+				IList zones = SettingsScreen.Field<IList>(editor, "availableTimeZones");
+				Assert.NotEmpty(zones);
+				Assert.IsType<SuiteTimeZone>(zones[0]);
+			}
+		}
+
+		[Fact]
+		public void TheFolderChecksLookAtTheFolderOnTheServersMachine()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "caldalix-storage-" + Guid.NewGuid().ToString("N"));
+			using (SettingsScreen screen = new SettingsScreen(new SuiteSettingsManager().Initialize()))
+			{
+				SuiteSettingsBrowser tree = SettingsScreen.Find<SuiteSettingsBrowser>(screen.Dock);
+				SuiteDocumentStorageSettingsEditor storage = SettingsScreen.Open<SuiteDocumentStorageSettingsEditor>(tree);
+				((SuiteDocumentStorageSettings)storage.Data).DocumentStoragePath = folder;
+				SettingsScreen.Call(storage, "OnVerifyDocumentStoragePath", EventArgs.Empty);
+				Assert.NotEqual("The path was successfully verified.", screen.Status);
+
+				Directory.CreateDirectory(folder);
+				try
+				{
+					SettingsScreen.Call(storage, "OnVerifyDocumentStoragePath", EventArgs.Empty);
+					Assert.Equal("The path was successfully verified.", screen.Status);
+
+					SuiteGeneralSettingsEditor general = SettingsScreen.Open<SuiteGeneralSettingsEditor>(tree);
+					((SuiteGeneralSettings)general.Data).CustomFolderRoot = folder;
+					SettingsScreen.Call(general, "OnVerify", EventArgs.Empty);
+					Assert.Equal("The path was successfully verified.", screen.Status);
+
+					SuiteBWLSettingsEditor bwl = SettingsScreen.Open<SuiteBWLSettingsEditor>(tree);
+					((SuiteBWLSettings)bwl.Data).ReportRepository = folder;
+					SettingsScreen.Call(bwl, "OnVerifyReportRepositoryPath", EventArgs.Empty);
+					Assert.Equal("The path was successfully verified.", screen.Status);
+
+					SuiteDocumentIndexingSettingsEditor indexing = SettingsScreen.Open<SuiteDocumentIndexingSettingsEditor>(tree);
+					((SuiteDocumentIndexingSettings)indexing.Data).IndexStoragePath = folder + "-missing";
+					SettingsScreen.Call(indexing, "OnVerifyIndexStoragePath", EventArgs.Empty);
+					Assert.Equal("The index search storage path could not be verified.", screen.Status);
+				}
+				finally
+				{
+					Directory.Delete(folder);
+				}
+			}
+		}
+
+		[Fact]
+		public void TheDictionarySettingsSaveTheCustomWordsAndReadThemBack()
+		{
+			// The settings are open only where the server has a custom dictionary.
+			new SystemSettingServer().Put("CUSTOM DICTIONARY WORDS", "Caldalix");
+			using (SettingsScreen screen = new SettingsScreen(new SuiteSettingsManager().Initialize()))
+			{
+				SuiteDictionarySettingsDocklet docklet = SettingsScreen.Open<SuiteDictionarySettingsDocklet>(SettingsScreen.Find<SuiteSettingsBrowser>(screen.Dock));
+				SuiteDictionarySettings settings = (SuiteDictionarySettings)docklet.Data;
+				settings.CustomWords = new ArrayList(new[] { "Caldalix", "Galsator" });
+				SettingsScreen.Save(docklet);
+			}
+			using (SettingsScreen screen = new SettingsScreen(new SuiteSettingsManager().Initialize()))
+			{
+				SuiteDictionarySettingsDocklet docklet = SettingsScreen.Open<SuiteDictionarySettingsDocklet>(SettingsScreen.Find<SuiteSettingsBrowser>(screen.Dock));
+				SuiteDictionarySettings reread = (SuiteDictionarySettings)docklet.Data;
+				Assert.True(reread.CustomDictionaryFound);
+				Assert.Equal("Caldalix Galsator", reread.CustomWordsToString);
+			}
+		}
+
+		/// <summary>Presses a button and answers the message boxes it shows with OK; returns their texts.</summary>
+		static List<string> Messages(Action press)
+		{
+			List<string> seen = new List<string>();
+			using (new DialogDriver(form =>
+			{
+				if (form is SettingsScreen.HostForm || form is DetailsForm)
+					return false;
+				seen.Add(DialogDriver.TextOf(form));
+				form.DialogResult = DialogResult.OK;
+				form.Close();
+				return true;
+			}))
+			{
+				press();
+			}
+			return seen;
+		}
+
+		[Fact]
+		public void TheBusinessObjectsTestChecksVersionUserNameAndLoginOnTheServer()
+		{
+			using (SettingsScreen screen = new SettingsScreen(new SuiteSettingsManager().Initialize()))
+			{
+				AdminEditor editor = (AdminEditor)SettingsScreen.Open(SettingsScreen.Find<SuiteSettingsBrowser>(screen.Dock), "SuiteBusinessObjectsSettingsEditor");
+				SettingsScreen.Find<TextBox>(editor, "urlContextText").Text = "http://bo.example.test/";
+				SettingsScreen.Find<TextBox>(editor, "serverText").Text = "bo-cms";
+				Button test = SettingsScreen.Find<Button>(editor, "testButton");
+
+				Assert.Contains("Please input a Business Objects User Name and Password.", Messages(test.PerformClick)[0]);
+
+				SettingsScreen.Find<TextBox>(editor, "userNameText").Text = "boadmin";
+				SettingsScreen.Find<TextBox>(editor, "passwordText").Text = "secret";
+				Assert.Contains("Login information was successfully validated.", Messages(test.PerformClick)[0]);
+			}
+		}
+
+		[Fact]
+		public void TheCalendarIntegrationTestAsksTheServerToReachTheCalendarLink()
+		{
+			using (SettingsScreen screen = new SettingsScreen(new SuiteSettingsManager().Initialize()))
+			{
+				SuiteCalendarIntegrationSettingsEditor editor = SettingsScreen.Open<SuiteCalendarIntegrationSettingsEditor>(SettingsScreen.Find<SuiteSettingsBrowser>(screen.Dock));
+				object exchange = typeof(SuiteCalendarIntegrationSettingsEditor).GetNestedType("CalendarIntegrationType", System.Reflection.BindingFlags.NonPublic)
+					.GetField("CalendarLinkMicrosoftExchange").GetValue(null);
+				SettingsScreen.Field<ComboBox>(editor, "typeCombo").SelectedItem = exchange;
+				SuiteCalendarIntegrationSettings settings = (SuiteCalendarIntegrationSettings)editor.Data;
+				settings.CalendarLinkUrl = "http://calendar.example.test/";
+				settings.CalendarLinkExchangeServerUrl = "https://exchange.example.test/ews";
+				settings.CalendarLinkExchangeServerUser = "service";
+				settings.CalendarLinkExchangeServerPassword = "secret";
+				SettingsScreen.Field<TextBox>(editor, "exchangeServerPasswordText").Text = "secret";
+				SettingsScreen.Field<TextBox>(editor, "exchangeServerPasswordConfirmationText").Text = "secret";
+
+				List<string> messages = Messages(SettingsScreen.Field<Button>(editor, "testCalendarLinkConnectionButton").PerformClick);
+				Assert.Contains("Information was successfully validated.", messages[0]);
+			}
+		}
+
+		[Fact]
+		public void TheECTreeSavesItsSettingsAndItsMatterNumberRules()
+		{
+			ECSettingsManager manager = new ECSettingsManager();
+			using (SettingsScreen screen = new SettingsScreen(manager.Initialize()))
+			{
+				AutoMatterNumber rule = (AutoMatterNumber)new DataFactory().CreateItem(AdminTemplates.GetAutoMatterNumberTemplate());
+				rule.Type_Cat = 38;
+				rule.Type_CD = "Litigation";
+				rule.UsePrefix = "T";
+				rule.Prefix = "LIT";
+				rule.PrefixSeparator = "-";
+				rule.Sequence = 7;
+				rule.LastNumber = 7;
+				rule.ZeroFill = "T";
+				rule.ZeroFillSize = 4;
+				manager.Save(rule);
+				Assert.Equal("LIT-0007", manager.GenerateMatterNumberPreview(ECMatterNumbersSettings.GenerationStyle.ByMatterType, rule));
+
+				IList rules = new DataFactory().GetItems(AdminTemplates.GetAutoMatterNumberTemplate(), new Dictionary<string, string> { { "matterNumberGenerationStyle", "1" } }, true);
+				AutoMatterNumber saved = null;
+				foreach (AutoMatterNumber item in rules)
+					if (item.Type_CD.ToString() == "Litigation")
+						saved = item;
+				Assert.NotNull(saved);
+				manager.Delete(saved);
+				Assert.Empty(new DataFactory().GetItems(AdminTemplates.GetAutoMatterNumberTemplate(), new Dictionary<string, string> { { "matterNumberGenerationStyle", "1" } }, false));
+
+				ECSettingsBrowser tree = SettingsScreen.Find<ECSettingsBrowser>(screen.Dock);
+				ECInvoiceSettingsEditor invoice = SettingsScreen.Open<ECInvoiceSettingsEditor>(tree);
+				((ECInvoiceSettings)invoice.Data).AutoLoadApprovers = true;
+				SettingsScreen.Save(invoice);
+				Assert.True(((ECInvoiceSettings)SettingsScreen.Reload(invoice.Data)).AutoLoadApprovers.IsTrue);
+
+				ECGeneralSettingsEditor general = SettingsScreen.Open<ECGeneralSettingsEditor>(tree);
+				((ECGeneralSettings)general.Data).UsePrimaryContactInfo = true;
+				SettingsScreen.Save(general);
+				Assert.True(((ECGeneralSettings)SettingsScreen.Reload(general.Data)).UsePrimaryContactInfo.IsTrue);
+
+				List<string> pages = new List<string>();
+				foreach (IAdminPage page in SettingsScreen.SubPages(SettingsScreen.Find<ECSettingsBrowser>(screen.Dock)))
+					pages.Add(page.GetType().Name);
+				Assert.Equal(new[] { "SuiteHomePageMessageSettingsEditor", "ECGeneralSettingsEditor", "ECMatterNumbersSettingsEditor",
+					"EbillingSettingsDocklet", "CorridorSettingsDocklet", "ECInvoiceSettingsEditor", "ECMLHMainPanel" }, pages);
+			}
+		}
+
+		[Fact]
+		public void TheLegalHoldPageSyncsTheTickedMatterTypes()
+		{
+			using (SettingsScreen screen = new SettingsScreen(new ECMLHMainPanel()))
+			{
+				ECLegalHoldSyncMatterTypes matterTypes = SettingsScreen.Find<ECLegalHoldSyncMatterTypes>(screen.Dock);
+				IList rows = (IList)SettingsScreen.Field<DataGridView>(matterTypes, "GridViewMT").DataSource;
+				Assert.NotEmpty(rows);
+				((LhLookupCodes)rows[0]).SyncToLH = true;
+				SettingsScreen.Call(matterTypes, "SaveData");
+				Assert.Equal("Data synced.", screen.Status);
+			}
+			using (SettingsScreen screen = new SettingsScreen(new ECMLHMainPanel()))
+			{
+				ECLegalHoldSyncMatterTypes matterTypes = SettingsScreen.Find<ECLegalHoldSyncMatterTypes>(screen.Dock);
+				IList rows = (IList)SettingsScreen.Field<DataGridView>(matterTypes, "GridViewMT").DataSource;
+				Assert.True(((LhLookupCodes)rows[0]).SyncToLH);
+			}
+		}
+
+		[Fact]
+		public void TheEBillingAndCorridorSettingsAreSavedAndReadBack()
+		{
+			ECSettingsManager manager = new ECSettingsManager();
+			using (SettingsScreen screen = new SettingsScreen(manager.Initialize()))
+			{
+				ECSettingsBrowser tree = SettingsScreen.Find<ECSettingsBrowser>(screen.Dock);
+				EbillingSettingsDocklet ebilling = SettingsScreen.Open<EbillingSettingsDocklet>(tree);
+				((EbillingSettings)ebilling.Data).OutgoingMessageHost = "smtp.ebilling.test";
+				SettingsScreen.Save(ebilling);
+
+				CorridorSettingsDocklet corridor = SettingsScreen.Open<CorridorSettingsDocklet>(tree);
+				((CorridorSettings)corridor.Data).WebsiteURL = "https://corridor.example.test/";
+				((CorridorSettings)corridor.Data).ClientUser = "collab-user";
+				SettingsScreen.Save(corridor);
+			}
+
+			ECSettingsManager again = new ECSettingsManager();
+			using (SettingsScreen screen = new SettingsScreen(again.Initialize()))
+			{
+				ECSettingsBrowser tree = SettingsScreen.Find<ECSettingsBrowser>(screen.Dock);
+				Assert.Equal("smtp.ebilling.test", ((EbillingSettings)SettingsScreen.Open<EbillingSettingsDocklet>(tree).Data).OutgoingMessageHost.ToString());
+				CorridorSettings corridor = (CorridorSettings)SettingsScreen.Open<CorridorSettingsDocklet>(tree).Data;
+				Assert.Equal("https://corridor.example.test/", corridor.WebsiteURL.ToString());
+				Assert.Equal("collab-user", corridor.ClientUser.ToString());
+			}
+		}
+
+		[Fact]
+		public void TheSecrTreeSavesItsHomePageMessageOwnershipAndNetViewerSettings()
+		{
+			using (SettingsScreen screen = new SettingsScreen(new SecrSettingsManager().Initialize()))
+			{
+				SecrSettingsBrowser tree = SettingsScreen.Find<SecrSettingsBrowser>(screen.Dock);
+				SuiteHomePageMessageSettingsEditor message = SettingsScreen.Open<SuiteHomePageMessageSettingsEditor>(tree);
+				((HomePageMessage)message.Data).Message = "Quarterly filings are due.";
+				SettingsScreen.Save(message);
+				IList saved = new DataFactory().GetItems(AdminTemplates.GetHomePageMessageTemplate(), new Dictionary<string, string> { { "program_id", "2" } }, false);
+				Assert.Equal("Quarterly filings are due.", ((HomePageMessage)saved[0]).Message.ToString());
+
+				SecrOwnershipSettingsEditor ownership = SettingsScreen.Open<SecrOwnershipSettingsEditor>(tree);
+				((SecrOwnershipSettings)ownership.Data).EntityOwnershipLimitTo100Percent = true;
+				SettingsScreen.Save(ownership);
+				Assert.True(((SecrOwnershipSettings)SettingsScreen.Reload(ownership.Data)).EntityOwnershipLimitTo100Percent.IsTrue);
+
+				SecrNetViewerSettingsEditor editor = SettingsScreen.Open<SecrNetViewerSettingsEditor>(tree);
+				SecrNetViewerSettings settings = (SecrNetViewerSettings)editor.Data;
+				settings.NetViewerUrl = "http://netviewer.example.test/";
+				SettingsScreen.Save(editor);
+
+				Assert.Equal("http://netviewer.example.test/", ((SecrNetViewerSettings)SettingsScreen.Reload(settings)).NetViewerUrl.ToString());
+			}
+		}
+
+		[Fact]
+		public void TheCorridorConfigurationActivatesTheCompanyWithTheService()
+		{
+			using (CorridorConfiguration wizard = new CorridorConfiguration())
+			{
+				wizard.MyCompanyName = "Caldalix Holdings";
+				wizard.TaxID = "12-3456789";
+				wizard.EmailAddress = "admin@example.test";
+				SettingsScreen.Call(wizard, "connectButton_Click", wizard, EventArgs.Empty);
+				Assert.True(wizard.CompanyActivated);
+			}
+		}
+
+		[Fact]
+		public void ThePeopleSearchFindsPeopleByTheBeginningOfTheirName()
+		{
+			ECSettingsManager manager = new ECSettingsManager();
+			PeopleSearchBrowser browser = new PeopleSearchBrowser();
+			browser.Search += (s, e) => SettingsScreen.Call(manager, "MasterApproverBrowser_OnSearch", s, e);
+			using (SettingsScreen screen = new SettingsScreen(browser))
+			{
+				SettingsScreen.Field<ZenvitiaHintTextBox>(browser, "searchText").Text = "love";
+				SettingsScreen.Call(browser, "OnSearch", EventArgs.Empty);
+				Assert.Equal("Lovelace", ((Caldalix.Suite.Data.Person)Assert.Single(browser.Data)).LastName.ToString());
+
+				SettingsScreen.Field<ZenvitiaHintTextBox>(browser, "searchText").Text = "Zz";
+				SettingsScreen.Call(browser, "OnSearch", EventArgs.Empty);
+				Assert.Empty(browser.Data);
+			}
+		}
+	}
+}
