@@ -239,7 +239,7 @@ namespace Caldalix.Suite.Admin.Account
                 // An existing user, or a new user with no person link, is saved in one
                 // insert-or-update request.
                 ChangeRequest request = new ChangeRequest();
-                request.AddRequest(user, ChangeRequest_Type.INSERT_OR_UPDATE);
+                request.AddRequest(user, ChangeRequest_Type.Update);
                 df.ChangeItems(request, "com.norlania.servlets.AdminServlet", null);
             }
 
@@ -769,7 +769,7 @@ namespace Caldalix.Suite.Admin.Account
                 //
                 // Show the dialog. If the user indicates to cancel, don't copy, and return.
                 //
-                UserCopy2 userCopyDialog = new UserCopy2();
+                UserCopy userCopyDialog = new UserCopy();
                 if (userCopyDialog.ShowDialog() != DialogResult.OK)
                 {
                     return;

@@ -46,11 +46,11 @@ namespace Caldalix.Suite.Admin.Account
 
 			// A null program stands for the suite-wide group and maps to program id 0.
 			program_id = program == null ? 0 : (int)program.Program_id.Value;
-			accountProgramTemplate = this.accountType == Account_Type.USER ? AdminTemplates.GetUserProgramTemplate() : AdminTemplates.GetGroupProgramTemplate();
-			acctSecAttrsTemplate = this.accountType == Account_Type.USER ? AdminTemplates.GetSecurityAttribute_UsersTemplate() : AdminTemplates.GetSecurityAttribute_GroupsTemplate();
-			accountIdField = this.accountType == Account_Type.USER ? "user_id" : "groups_id";
+			accountProgramTemplate = this.accountType == Account_Type.at_user ? AdminTemplates.GetUserProgramTemplate() : AdminTemplates.GetGroupProgramTemplate();
+			acctSecAttrsTemplate = this.accountType == Account_Type.at_user ? AdminTemplates.GetSecurityAttribute_UsersTemplate() : AdminTemplates.GetSecurityAttribute_GroupsTemplate();
+			accountIdField = this.accountType == Account_Type.at_user ? "user_id" : "groups_id";
 			// Any account type other than GROUPS publishes the user event after SaveAllAttributes.
-			eventConst = this.accountType == Account_Type.GROUPS ? "group_securityattributes_changed" : "user_securityattributes_changed";
+			eventConst = this.accountType == Account_Type.at_group ? "group_securityattributes_changed" : "user_securityattributes_changed";
 			// Subscribed without immediate delivery; EditProgramAttribute polls this event with
 			// GetAndClearEventData after its dialog closes.
 			UIObject.GetInstance().EventService.Subscribe("account_attribute_association_changed", this, false);
@@ -103,11 +103,11 @@ namespace Caldalix.Suite.Admin.Account
 			// the new instance.
 			home.Controls.Clear();
 
-			paDocklet = accountType == Account_Type.USER ? (AccountProgramAttributeBrowser)new UserProgramAttributeBrowser() : (AccountProgramAttributeBrowser)new GroupProgramAttributeBrowser();
+			paDocklet = accountType == Account_Type.at_user ? (AccountProgramAttributeBrowser)new UserProgramAttributeBrowser() : (AccountProgramAttributeBrowser)new GroupProgramAttributeBrowser();
 			paDocklet.OnEdit += EditProgramAttribute;
 			paDocklet.OnEditProgramAccessLevel += EditProgramAccessLevel;
 			paDocklet.OnSaveAll += SaveAllAttributes;
-			if(accountType == Account_Type.USER)
+			if(accountType == Account_Type.at_user)
 			{
 				// Cumulative attribute access is wired only for users.
 				paDocklet.CalculateCumulativeAccess += SecurityUtil.CalculateCumulativeAttributeAccess;
@@ -236,7 +236,7 @@ namespace Caldalix.Suite.Admin.Account
 		{
 			DetailsForm form = new DetailsForm();
 			UIObject.GetInstance().BreadCrumbTrail = UIObject.GetInstance().GetBookmarkedTrail(this);
-			if(accountType == Account_Type.USER)
+			if(accountType == Account_Type.at_user)
 			{
 				// The cast relies on GetProgramAccess returning Program_Users for users and
 				// Program_Groups otherwise.
@@ -314,7 +314,7 @@ namespace Caldalix.Suite.Admin.Account
                 if (!attr.SecurityAttribute_id.IsNull)
 				{
 					DataItem item = (DataItem)attr;
-					req.AddRequest(item, ChangeRequest_Type.UPDATE);
+					req.AddRequest(item, ChangeRequest_Type.Update);
 					
 				}
 			}

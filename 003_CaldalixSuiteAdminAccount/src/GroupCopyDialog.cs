@@ -28,6 +28,8 @@ namespace Caldalix.Suite.Admin.Account
 		private ZenvitiaCheckBox CopyWizardCheckbox;
 		private ZenvitiaCheckBox CopyProgramAccessCheckbox;
 		private ZenvitiaCheckBox CopySecAttribAccessCheckbox;
+		private ZenvitiaButton OkButton;
+		private ZenvitiaButton CancelButton2;
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -72,12 +74,16 @@ namespace Caldalix.Suite.Admin.Account
 			this.CopyLogicalGroupAccessCheckBox = new ZenvitiaCheckBox();
 			this.CopyOutputCheckBox = new ZenvitiaCheckBox();
 			this.CopyWizardCheckbox = new ZenvitiaCheckBox();
+			this.OkButton = new ZenvitiaButton();
+			this.CancelButton2 = new ZenvitiaButton();
 			this.BackPanel.SuspendLayout();
 			this.AlsoCopyGroupBox.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// BackPanel
 			// 
+			this.BackPanel.Controls.Add(this.OkButton);
+			this.BackPanel.Controls.Add(this.CancelButton2);
 			this.BackPanel.Controls.Add(this.AlsoCopyGroupBox);
 			this.BackPanel.Controls.Add(this.CopyOutputCheckBox);
 			this.BackPanel.Controls.Add(this.CopyDatabaseAccessCheckBox);
@@ -216,6 +222,22 @@ namespace Caldalix.Suite.Admin.Account
 			this.CopyWizardCheckbox.TabIndex = 13;
 			this.CopyWizardCheckbox.Text = "Wizard Access Rights:";
 			this.CopyWizardCheckbox.Visible = false;
+			// 
+			// OkButton
+			// 
+			this.OkButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.OkButton.Location = new System.Drawing.Point(200, 196);
+			this.OkButton.Name = "OkButton";
+			this.OkButton.TabIndex = 14;
+			this.OkButton.Text = "Ok";
+			// 
+			// CancelButton2
+			// 
+			this.CancelButton2.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.CancelButton2.Location = new System.Drawing.Point(288, 196);
+			this.CancelButton2.Name = "CancelButton2";
+			this.CancelButton2.TabIndex = 15;
+			this.CancelButton2.Text = "Cancel";
 			// 
 			// GroupCopyDialog
 			// 

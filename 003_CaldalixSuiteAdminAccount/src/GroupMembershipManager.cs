@@ -100,7 +100,7 @@ namespace Caldalix.Suite.Admin.Account
                 {
                     // Insert new record
                     gr.Groups_id = group.Groups_id; // new record for group
-                    cr.AddRequest(gr, ChangeRequest_Type.Insert);
+                    cr.AddRequest(gr, ChangeRequest_Type.Update);
                 }
                 else if ((!gr.Groups_Users_id.IsNull) && memberDocklet.Excluded.AllUsers.Contains(gr.User))
                 {

@@ -65,7 +65,7 @@ namespace Caldalix.Suite.Admin.Account
             Hashtable userSga = new Hashtable();
 
             AccountProgramAttributeGroup sg = 
-                new AccountProgramAttributeGroup(Account_Type.Groups, groups_id, groups.Description.Value, null);
+                new AccountProgramAttributeGroup(Account_Type.at_group, groups_id, groups.Description.Value, null);
             IList prgms = GetPrograms();
 
             // The list is fetched before this check because fetching is what sets the flag.
@@ -79,7 +79,7 @@ namespace Caldalix.Suite.Admin.Account
             {
                 Program prg = (Program)it.Current;
                 AccountProgramAttributeGroup sag = 
-                    new AccountProgramAttributeGroup(Account_Type.Groups, groups_id, groups.Description.Value, prg);
+                    new AccountProgramAttributeGroup(Account_Type.at_group, groups_id, groups.Description.Value, prg);
 
                 Hashtable sgs = new Hashtable();
 

@@ -259,7 +259,7 @@ namespace Caldalix.Suite.Admin.Account
                 if (vgp == null)
                     return;
 
-                ViewProfile vp = vgp.ViewProfile;
+                Caldalix.Suite.Data.ViewProfile vp = vgp.ViewProfile;
                 eea.Data = vp;
 
                 handler(this, eea);

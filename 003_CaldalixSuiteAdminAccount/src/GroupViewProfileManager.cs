@@ -178,7 +178,7 @@ namespace Caldalix.Suite.Admin.Account
                         if (vpg.ViewProfile_Groups_id.IsNull)
                         {
                             // this is an insert - a new assignment - since there was originally no groups_id
-                            cr.AddRequest(vpg, ChangeRequest_Type.New);
+                            cr.AddRequest(vpg, ChangeRequest_Type.Update);
                             continue;
                         }
                     }

@@ -155,7 +155,7 @@ namespace Caldalix.Suite.Admin.Account
 						}
 					} else if (groupUser.Groups_Users_id.IsNull)
 					{
-						request.AddRequest(groupUser, ChangeRequest_Type.Insert);
+						request.AddRequest(groupUser, ChangeRequest_Type.Update);
 					}
 				}
 			}

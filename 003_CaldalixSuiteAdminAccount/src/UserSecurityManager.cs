@@ -53,7 +53,7 @@ namespace Caldalix.Suite.Admin.Account
 
             // group for all(*) programs
             AccountProgramAttributeGroup groupAll = new AccountProgramAttributeGroup(
-                Account_Type.USER, user_id, acctName, null);
+                Account_Type.at_user, user_id, acctName, null);
             Hashtable relatedAttributes = new Hashtable();
 
             // The program list is passed through DataUtil.SecureProgramList before use, so only
@@ -62,7 +62,7 @@ namespace Caldalix.Suite.Admin.Account
             foreach (Program program in programs)
             {
                 AccountProgramAttributeGroup group= new AccountProgramAttributeGroup(
-                    Account_Type.USER, user_id, acctName, program);
+                    Account_Type.at_user, user_id, acctName, program);
                 // Each per-program group is nested under the all-programs group with its own empty
                 // attribute table; the returned table always holds exactly one top-level key.
                 relatedAttributes.Add(group, new Hashtable());

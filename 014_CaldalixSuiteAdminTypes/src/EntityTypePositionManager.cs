@@ -157,7 +157,7 @@ namespace Caldalix.Suite.Admin.Types
 					else
 					{
 						if (permRel.PermanentRelationship_id.IsNull)
-							changeRequest.AddRequest(permRel, ChangeRequest_Type.Insert);	// add it
+							changeRequest.AddRequest(permRel, ChangeRequest_Type.Update);	// add it
 					}
 				}
 			}

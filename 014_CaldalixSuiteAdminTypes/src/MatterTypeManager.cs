@@ -31,7 +31,7 @@ namespace Caldalix.Suite.Admin.Types
 			this.browser.OnCopy += this.CopyEntityType;
 			this.browser.OnSummary += this.DisplayMatterTypeSummary;
 			this.InitMatterTypes();
-			this.browser.Data = (object)this.matterTypes;
+			this.browser.Data = this.matterTypes;
 			return (IAdminPage)this.browser;
 		}
 
@@ -75,7 +75,7 @@ namespace Caldalix.Suite.Admin.Types
 				// copy appears.
 				cc.ProcessServerStatus();
 				this.InitMatterTypes();
-				this.browser.Data = (object)this.matterTypes;
+				this.browser.Data = this.matterTypes;
 			}
 		}
 
@@ -98,7 +98,7 @@ namespace Caldalix.Suite.Admin.Types
 			// abandoned.
 			this.EditMatterType(newMatterType);
 			this.InitMatterTypes();
-			this.browser.Data = (object)this.matterTypes;
+			this.browser.Data = this.matterTypes;
 		}
 
 		private void EditMatterType(object sender, EditEventArgs e)

@@ -8,7 +8,7 @@ namespace Caldalix.Suite.Admin.Types
 	/// <summary>
 	/// Check list of work phases for one matter type; a ticked phase is one linked to that type.
 	/// </summary>
-	public class MatterTypePhaseDocklet : Caldalix.UI.AdminCheckedListBrowser
+	public class MatterTypePhaseDocklet : Caldalix.Suite.Admin.AdminCheckedListBrowser
 	{
 		private System.ComponentModel.IContainer components = null;
 		ArrayList typePhases;

@@ -141,7 +141,7 @@ namespace Caldalix.Suite.Admin.Types
 						// However, if there IS an ID, remove it... 
 						if(!ph.MatterTypePhase_id.IsNull)
 						{
-							changeRequest.AddRequest(ph, Caldalix.Suite.Data.ChangeRequest_Type.DELETE);
+							changeRequest.AddRequest(ph, Caldalix.Suite.Data.ChangeRequest_Type.Delete);
 						}
 						continue;
 					}
@@ -149,7 +149,7 @@ namespace Caldalix.Suite.Admin.Types
 					// left unchanged.
 					if(ph.MatterTypePhase_id.IsNull)
 					{
-						changeRequest.AddRequest(ph, Caldalix.Suite.Data.ChangeRequest_Type.ADD);
+						changeRequest.AddRequest(ph, Caldalix.Suite.Data.ChangeRequest_Type.Update);
 					}
 				}
 			}

@@ -4,7 +4,7 @@ using AxSHDocVw;
 
 namespace Caldalix.Suite.Admin.Types
 {
-	public class MatterTypeSummaryDocklet : Caldalix.UI.AdminSummary
+	public class MatterTypeSummaryDocklet : Caldalix.Suite.Admin.AdminSummary
 	{
 		private string matterType_cd;
 		private System.ComponentModel.IContainer components = null;

@@ -6,7 +6,7 @@ using Caldalix.UI;
 
 namespace Caldalix.Suite.Admin.Types
 {
-	public class TypeRuleProfileDocklet : Caldalix.UI.AdminEditor
+	public class TypeRuleProfileDocklet : Caldalix.Suite.Admin.AdminEditor
 	{
 		private Caldalix.UI.ZenvitiaLabel RuleProfileLabel;
 		private Caldalix.UI.ZenvitiaComboBox RuleProfileCombo;

@@ -1,7 +1,6 @@
 using System.Reflection;
 using System.Windows.Forms;
 using Caldalix.UI;
-using Caldalix.UI.Controls;
 using System.Drawing;
 using System.Resources;
 using Caldalix.Suite;

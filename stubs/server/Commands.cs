@@ -69,7 +69,23 @@ public partial class Commands
 			case "importanduploadoutputsamlxmltemplates": return ImportSamlMetadata();
 			case "generatespmetadata": return GenerateSpMetadata();
 			case "xmlbrowser": return SpMetadataPage();
+			case "typecodecopy": return TypeCodeCopy();
+			case "getruleprofileassociationfortype": return RuleProfileAssociationForType(templates.All.First(t => t.List == "getruleprofileassociationfortype"));
+			case "mattertypesummaryassociations": return TypeSummary(true);
+			case "entitytypesummaryassociations": return TypeSummary(false);
 		}
+		Reply rulesEngine = RulesEngineCommand(cmd?.ToLowerInvariant());
+		if (rulesEngine != null)
+			return rulesEngine;
+		Reply viewProfile = ViewProfileCommand(cmd?.ToLowerInvariant());
+		if (viewProfile != null)
+			return viewProfile;
+		Reply tabCommand = TabCommand(cmd?.ToLowerInvariant());
+		if (tabCommand != null)
+			return tabCommand;
+		Reply account = AccountCommand(cmd?.ToLowerInvariant());
+		if (account != null)
+			return account;
 
 		if (templates.TryCommand(cmd, out var map, out var action))
 		{
@@ -441,6 +457,16 @@ public partial class Commands
 				continue;
 			string value = field.Value;
 			rows = rows.Where(r => string.Equals(r.Get(column), value, StringComparison.OrdinalIgnoreCase));
+		}
+		// condition (ServerLogicExecutor.Conditions): "column$op$value" triples joined by '$'; eq and starts with.
+		string[] cond = (request["condition"] ?? "").Split('$');
+		for (int i = cond[0] == "" && cond.Length > 3 ? 1 : 0; i + 2 < cond.Length; i += 3)
+		{
+			string column = cond[i].ToUpperInvariant(), op = cond[i + 1], value = cond[i + 2];
+			if (op == "eq")
+				rows = rows.Where(r => string.Equals(r.Get(column), value, StringComparison.OrdinalIgnoreCase));
+			else if (op == "starts with")
+				rows = rows.Where(r => (r.Get(column) ?? "").StartsWith(value, StringComparison.OrdinalIgnoreCase));
 		}
 		var reply = new Reply().Rows(map.Source, rows.ToList(), map.Class).Status("SERVERSTATUS", true);
 		// The time of the answer, which the client sends back as requestToken.

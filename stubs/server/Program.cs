@@ -23,6 +23,8 @@ public class Request
 	public string Path;
 	public Dictionary<string, string> Form = new(StringComparer.OrdinalIgnoreCase);
 	public Dictionary<string, byte[]> Files = new(StringComparer.OrdinalIgnoreCase);
+	/// <summary>The posted file names of Files, by field (the rules engine's script import names its rule by it).</summary>
+	public Dictionary<string, string> FileNames = new(StringComparer.OrdinalIgnoreCase);
 	public Session Session;
 	public bool FetchToken;
 
@@ -267,6 +269,7 @@ public class Server
 			if (file.Success)
 			{
 				request.Files[name.Groups[1].Value] = latin.GetBytes(content);
+				request.FileNames[name.Groups[1].Value] = file.Groups[1].Value;
 				request.Form[name.Groups[1].Value] = file.Groups[1].Value;
 			}
 			else

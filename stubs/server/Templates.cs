@@ -12,7 +12,7 @@ namespace Caldalix.Server;
 
 /// <summary>
 /// A list field that is not a plain column: FIELD = the posted field, VALUE = only when it has this value,
-/// COLUMNS = the columns (';', any one may match), MATCH = equals | startswith | contains | notempty,
+/// COLUMNS = the columns (';', any one may match), MATCH = equals | startswith | contains | notempty | empty,
 /// EQUALS = the value to compare with (default: the posted value).
 /// CHILD / LINK / CHILDCOLUMNS: a row is kept too when a row of the CHILD table with the same LINK column
 /// matches in CHILDCOLUMNS (e.g. a phase found through its tasks), unless the field UNLESS is posted as T.
@@ -40,6 +40,7 @@ public class FilterMap
 				case "startswith": return v != null && v.StartsWith(wanted, StringComparison.OrdinalIgnoreCase);
 				case "contains": return v != null && v.IndexOf(wanted, StringComparison.OrdinalIgnoreCase) >= 0;
 				case "notempty": return !string.IsNullOrEmpty(v);
+				case "empty": return string.IsNullOrEmpty(v);
 				default: return string.Equals(v, wanted, StringComparison.OrdinalIgnoreCase);
 			}
 		});

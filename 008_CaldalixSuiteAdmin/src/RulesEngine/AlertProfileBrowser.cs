@@ -281,6 +281,14 @@ namespace Caldalix.Suite.Admin.RulesEngine
     }
     #endregion
 
+    public void SetDisallowNew() {
+      this.NewButton.Visible = false;
+    }
+
+    public void SetDisallowDelete() {
+      this.DeleteButton.Visible = false;
+    }
+
     public void SetDisallowProfilingToggling() {
       this.ProfilingCheckbox.Enabled = false;
     }

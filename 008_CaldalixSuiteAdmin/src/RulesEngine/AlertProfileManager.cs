@@ -3,10 +3,10 @@ using System.Windows.Forms;
 using System.Xml.Schema;
 
 using Caldalix;
-using Caldalix.Desktop;
+
 using Caldalix.Suite.Data;
 using Caldalix.Suite.Net;
-using Caldalix.Suite.SystemSettings;
+using Caldalix.Suite.Admin.SystemSettings;
 using Caldalix.UI;
 using NullableTypes;
 

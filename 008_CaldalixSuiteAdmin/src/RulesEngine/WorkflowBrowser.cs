@@ -243,6 +243,14 @@ namespace Caldalix.Suite.Admin.RulesEngine
         /// <summary>
         /// These Set... calls only disable or hide. Nothing in this class reverses them.
         /// </summary>
+        public void SetDisallowNew()
+        {
+            this.NewButton.Visible = false;
+        }
+        public void SetDisallowDelete()
+        {
+            this.DeleteButton.Visible = false;
+        }
         public void SetDisallowProfilingToggling()
         {
             this.ProfilingCheckbox.Enabled = false;

@@ -26,7 +26,7 @@ namespace Caldalix.Suite.Admin.RulesEngine
             InitializeComponent();
 
             host = new DataPanelHost();
-            host.mainCaption = "Properties";
+            this.mainCaption = "Properties";
         }
 
         Color initialColor;
@@ -56,7 +56,7 @@ namespace Caldalix.Suite.Admin.RulesEngine
             sortRows();
 
             host = new DataPanelHost();
-            host.mainCaption = "Properties";
+            this.mainCaption = "Properties";
 
             // Runs after the sort so the red and struck-out styles land on the rows in their
             // sorted order.

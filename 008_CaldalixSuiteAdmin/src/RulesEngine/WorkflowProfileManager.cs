@@ -3,8 +3,8 @@ using Caldalix.Suite.Data;
 using System.Windows.Forms;
 using Caldalix.Suite.Net;
 using Caldalix.Suite.Admin;
-using Caldalix.Suite.Common.Admin;
-using Caldalix.Suite.Workflow;
+
+using NullableTypes;
 using Caldalix;
 using Caldalix.UI;
 

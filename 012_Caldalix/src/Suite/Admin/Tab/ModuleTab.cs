@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
-using System.Reflection;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;

@@ -241,7 +241,7 @@ namespace Caldalix.Suite.Admin.Tab
 		{
 			IList includedItems = GetNewlyIncludedItems();
 			IList excludedItems = GetNewlyExcludedItems();
-			AdminCategoryTemplate template = AdminTemplates.GetOutputTabsTemplate();
+			DataTemplate template = AdminTemplates.GetOutputTabsTemplate();
 			ChangeRequest request = new ChangeRequest();
 			DataFactory dataFactory = new DataFactory();
 
@@ -250,7 +250,7 @@ namespace Caldalix.Suite.Admin.Tab
 				// New links take this tab's id before they are sent, because rows loaded by the
 				// cumulative query may not carry it.
 				dataItem.Tab_id = tab.Tab_id;
-				request.AddRequest(dataItem, ChangeRequest_Type.Create);
+				request.AddRequest(dataItem, ChangeRequest_Type.Update);
 			}
 
 			foreach (OutputTabs dataItem in excludedItems)
@@ -271,14 +271,14 @@ namespace Caldalix.Suite.Admin.Tab
 		{
 			IList includedItems = GetNewlyIncludedDocumentItems();
 			IList excludedItems = GetNewlyExcludedDocumentItems();
-			AdminCategoryTemplate template = AdminTemplates.GetOutputDocumentTabsTemplate();
+			DataTemplate template = AdminTemplates.GetOutputDocumentTabsTemplate();
 			ChangeRequest request = new ChangeRequest();
 			DataFactory dataFactory = new DataFactory();
 
 			foreach (OutputDocumentTabs dataItem in includedItems)
 			{
 				dataItem.Tab_id = tab.Tab_id;
-				request.AddRequest(dataItem, ChangeRequest_Type.Create);
+				request.AddRequest(dataItem, ChangeRequest_Type.Update);
 			}
 
 			foreach (OutputDocumentTabs dataItem in excludedItems)
@@ -381,14 +381,14 @@ namespace Caldalix.Suite.Admin.Tab
 		{
 			IList includedItems = GetNewlyIncludedWidgetItems();
 			IList excludedItems = GetNewlyExcludedWidgetItems();
-			AdminCategoryTemplate template = AdminTemplates.GetWidgetTabsTemplate();
+			DataTemplate template = AdminTemplates.GetWidgetTabsTemplate();
 			ChangeRequest request = new ChangeRequest();
 			DataFactory dataFactory = new DataFactory();
 
 			foreach (WidgetTabs dataItem in includedItems)
 			{
 				dataItem.Tab_id = tab.Tab_id;
-				request.AddRequest(dataItem, ChangeRequest_Type.Create);
+				request.AddRequest(dataItem, ChangeRequest_Type.Update);
 			}
 
 			foreach (WidgetTabs dataItem in excludedItems)
@@ -532,7 +532,7 @@ namespace Caldalix.Suite.Admin.Tab
 				}
 				else
 				{
-					request.AddRequest(entity, ChangeRequest_Type.Create);
+					request.AddRequest(entity, ChangeRequest_Type.Update);
 				}
 			}
 			factory.ChangeItems(request, "com.norlania.servlets.AdminServlet");
@@ -608,7 +608,7 @@ namespace Caldalix.Suite.Admin.Tab
 				}
 				else
 				{
-					request.AddRequest(entity, ChangeRequest_Type.Create);
+					request.AddRequest(entity, ChangeRequest_Type.Update);
 				}
 
 			}

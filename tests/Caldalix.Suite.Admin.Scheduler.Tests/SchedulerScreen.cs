@@ -1,0 +1,193 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using Caldalix.Suite.Admin;
+using Caldalix.Suite.Authentication;
+using Caldalix.Suite.Data;
+using Caldalix.Tests;
+using Caldalix.UI;
+using Xunit;
+
+namespace Caldalix.Suite.Admin.Scheduler.Tests
+{
+	/// <summary>
+	/// The Scheduler module as the main window runs it: signed in as SYSTEM, launched through its
+	/// toolbar entry into the dock area of a shown window; plays the user on its three pages.
+	/// </summary>
+	internal sealed class SchedulerScreen : IDisposable
+	{
+		public readonly Form Host = new Form();
+		public readonly SchedulerModule Module = new SchedulerModule();
+		public readonly ScheduleListDocklet Schedules;
+		public readonly TaskListDocklet Tasks;
+		public readonly TaskSchedulerServiceDocklet Service;
+
+		public static void SignIn(ServerFixture server)
+		{
+			LoginManager login = new LoginManager(server.Settings, false);
+			login.LoginName = ServerFixture.Login;
+			login.Password = ServerFixture.Password;
+			login.Database = "CALDALIX";
+			Assert.True(login.LoginUser());
+		}
+
+		public SchedulerScreen()
+		{
+			Panel dock = new Panel();
+			dock.Dock = DockStyle.Fill;
+			Host.Size = new Size(1000, 700);
+			Host.Controls.Add(dock);
+			Host.Show();
+			Assert.True(((ISMToolBarObject)Module).Launch(dock));
+			Application.DoEvents();
+			Schedules = Find<ScheduleListDocklet>(dock);
+			Tasks = Find<TaskListDocklet>(dock);
+			Service = Find<TaskSchedulerServiceDocklet>(dock);
+		}
+
+		/// <summary>The schedule names (descriptions) the schedule page lists.</summary>
+		public List<string> ScheduleNames()
+		{
+			List<string> names = new List<string>();
+			foreach (TaskSchedule s in Schedules.Data)
+				names.Add(s.Description.ToString());
+			return names;
+		}
+
+		/// <summary>The registered tasks the template page lists.</summary>
+		public List<HeaderContentPanel> TaskPanels()
+		{
+			List<HeaderContentPanel> panels = new List<HeaderContentPanel>();
+			Collect(Tasks.ListDockSite, panels);
+			return panels;
+		}
+
+		private static void Collect(Control parent, List<HeaderContentPanel> panels)
+		{
+			foreach (Control c in parent.Controls)
+			{
+				if (c is HeaderContentPanel)
+					panels.Add((HeaderContentPanel)c);
+				else
+					Collect(c, panels);
+			}
+		}
+
+		/// <summary>The panel of the registered task of that name.</summary>
+		public HeaderContentPanel TaskPanel(string name)
+		{
+			foreach (HeaderContentPanel panel in TaskPanels())
+				if (((RunnableTask)panel.Data).Name.Value == name)
+					return panel;
+			return null;
+		}
+
+		/// <summary>Selects the schedule of that name in the grid, as a click on its row does.</summary>
+		public TaskSchedule Select(string name)
+		{
+			IList data = Schedules.Data;
+			for (int i = 0; i < data.Count; i++)
+				if (((TaskSchedule)data[i]).Description.ToString() == name)
+					((CurrencyManager)Schedules.BindingContext[data, ""]).Position = i;
+			Application.DoEvents();
+			return (TaskSchedule)Schedules.SelectedItem;
+		}
+
+		/// <summary>Calls a page's verb or button handler (NewItem, EditSelectedItem, pauseZenvitiaButton_Click...).</summary>
+		public static void Command(Control page, string name, params object[] args)
+		{
+			Call(page, name, args);
+			Application.DoEvents();
+		}
+
+		/// <summary>Answers every message box with the given result and keeps its text.</summary>
+		public static DialogDriver Answer(DialogResult result, List<string> said)
+		{
+			return new DialogDriver(delegate(Form form)
+			{
+				if (!(form is ZenvitiaMessageBox))
+					return false;
+				said.Add(DialogDriver.TextOf(form));
+				// A details form closed after a refused save asks about its unsaved changes: drop them.
+				form.DialogResult = form.Text == "Unsaved Changes" ? DialogResult.No : result;
+				return true;
+			});
+		}
+
+		/// <summary>
+		/// Plays the user on the schedule editor of the details form, then closes the form. (The
+		/// message boxes it raises meanwhile are answered by a driver of their own: see Answer.)
+		/// </summary>
+		public static DialogDriver Edit(Action<TaskScheduleEditor> play)
+		{
+			return new DialogDriver(delegate(Form form)
+			{
+				TaskScheduleEditor editor = form is DetailsForm ? Find<TaskScheduleEditor>(form) : null;
+				if (editor == null)
+					return false;
+				play(editor);
+				form.Close();
+				return true;
+			});
+		}
+
+		/// <summary>Presses the editor's Save button; returns the details form's status line.</summary>
+		public static string Save(AdminEditor editor)
+		{
+			Field<Button>(editor, "SaveButton").PerformClick();
+			Application.DoEvents();
+			return Field<Label>(Field<StatusDocklet>(editor.FindForm(), "statusDocklet"), "StatusLabel").Text;
+		}
+
+		/// <summary>The stored schedules, read from the server.</summary>
+		public static TaskSchedule Stored(string name)
+		{
+			foreach (TaskSchedule s in new DataFactory().GetItems(AdminTemplates.GetTaskScheduleTemplate(), true))
+				if (s.Description.ToString() == name)
+					return s;
+			return null;
+		}
+
+		public static T Find<T>(Control parent) where T : Control
+		{
+			foreach (Control c in parent.Controls)
+			{
+				if (c is T)
+					return (T)c;
+				T inner = Find<T>(c);
+				if (inner != null)
+					return inner;
+			}
+			return null;
+		}
+
+		public static T Field<T>(object o, string name)
+		{
+			for (Type type = o.GetType(); type != null; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+				if (field != null)
+					return (T)field.GetValue(o);
+			}
+			throw new MissingFieldException(o.GetType().Name, name);
+		}
+
+		public static object Call(object o, string name, params object[] args)
+		{
+			for (Type type = o.GetType(); type != null; type = type.BaseType)
+				foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
+					if (method.Name == name && method.GetParameters().Length == args.Length)
+						return method.Invoke(o, args);
+			throw new MissingMethodException(o.GetType().Name, name);
+		}
+
+		public void Dispose()
+		{
+			Host.Close();
+			Host.Dispose();
+		}
+	}
+}
