@@ -48,6 +48,8 @@ namespace Caldalix.Admin
 			// dockArea
 			// 
 			this.dockArea.Dock = DockStyle.Fill;
+			// The toolbar scrolls when its module buttons are wider than the window.
+			this.toolBar.AutoScroll = true;
 			this.dockArea.Name = "dockArea";
 			// 
 			// statusLabel
