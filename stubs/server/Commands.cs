@@ -80,6 +80,9 @@ public partial class Commands
 		Reply viewProfile = ViewProfileCommand(cmd?.ToLowerInvariant());
 		if (viewProfile != null)
 			return viewProfile;
+		Reply ruleProfile = RuleProfileCommand(cmd?.ToLowerInvariant());
+		if (ruleProfile != null)
+			return ruleProfile;
 		Reply tabCommand = TabCommand(cmd?.ToLowerInvariant());
 		if (tabCommand != null)
 			return tabCommand;
@@ -87,6 +90,9 @@ public partial class Commands
 		if (account != null)
 			return account;
 
+		Reply security = SecurityCommand(cmd?.ToLowerInvariant());
+		if (security != null)
+			return security;
 		if (templates.TryCommand(cmd, out var map, out var action))
 		{
 			switch (action)
@@ -458,15 +464,20 @@ public partial class Commands
 			string value = field.Value;
 			rows = rows.Where(r => string.Equals(r.Get(column), value, StringComparison.OrdinalIgnoreCase));
 		}
-		// condition (ServerLogicExecutor.Conditions): "column$op$value" triples joined by '$'; eq and starts with.
+		// condition (ServerLogicExecutor.Conditions): "column$op$value" triples joined by '$'; eq and starts with
+		// (like the fields above, a column no row of the table has is not filtered on).
 		string[] cond = (request["condition"] ?? "").Split('$');
 		for (int i = cond[0] == "" && cond.Length > 3 ? 1 : 0; i + 2 < cond.Length; i += 3)
 		{
 			string column = cond[i].ToUpperInvariant(), op = cond[i + 1], value = cond[i + 2];
+			if (!table.HasColumn(column))
+				continue;
 			if (op == "eq")
 				rows = rows.Where(r => string.Equals(r.Get(column), value, StringComparison.OrdinalIgnoreCase));
 			else if (op == "starts with")
 				rows = rows.Where(r => (r.Get(column) ?? "").StartsWith(value, StringComparison.OrdinalIgnoreCase));
+			else if (op == "is null")
+				rows = rows.Where(r => string.IsNullOrEmpty(r.Get(column)));
 		}
 		var reply = new Reply().Rows(map.Source, rows.ToList(), map.Class).Status("SERVERSTATUS", true);
 		// The time of the answer, which the client sends back as requestToken.

@@ -27,7 +27,9 @@ public partial class Commands
 		if (source == null)
 			return new Reply().Status("SERVERSTATUS", false).Value("SERVERERROR", "No lookup code " + request["lookupCode_id"] + ".");
 		string category = source.Get("LOOKUPCODECATEGORY_ID"), oldName = source.Get("CODENAME");
-		if (name == "" || codes.Rows.Any(r => r.Get("LOOKUPCODECATEGORY_ID") == category && string.Equals(r.Get("CODENAME"), name, StringComparison.OrdinalIgnoreCase)))
+		if (name == "")
+			return new Reply().Status("SERVERSTATUS", false).Value("SERVERERROR", "A new code name is needed.");
+		if (codes.Rows.Any(r => r.Get("LOOKUPCODECATEGORY_ID") == category && string.Equals(r.Get("CODENAME"), name, StringComparison.OrdinalIgnoreCase)))
 			return new Reply().Status("SERVERSTATUS", false).Value("SERVERERROR", "The code name '" + name + "' is already used in this category.");
 
 		Row copy = Copy(codes, "LOOKUPCODE_ID", source);

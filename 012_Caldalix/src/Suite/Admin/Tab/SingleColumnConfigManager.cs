@@ -47,6 +47,24 @@ namespace Caldalix.Suite.Admin.Tab
 			return df;
 		}
 
+		/// <summary>
+		/// Opens the settings of an ad hoc field (a user field profile): the field of its tab whose column
+		/// name is the profile's id.
+		/// </summary>
+		public static void ConfigureAdhocField(UserFieldProfile field)
+		{
+			TabColumn column = new TabColumn();
+			column.ColumnName = field.UserFieldProfile_id.Value.ToString();
+			column.DisplayName = field.Description;
+			Caldalix.Suite.Data.Program program = field.RelatedModule.Program;
+			if (program == null)
+			{
+				program = new Caldalix.Suite.Data.Program();
+			}
+			SingleColumnConfigManager manager = new SingleColumnConfigManager(program, field.RelatedModule, field.RelatedTab, column);
+			manager.InitUI().ShowDialog();
+		}
+
 		private IExtBindingList GetColumnData(DataTemplate template, string command)
 		{
 			DataFactory factory = new DataFactory();

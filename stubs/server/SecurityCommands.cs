@@ -1,0 +1,339 @@
+// Stand-in for the suite's application server (which can't be had here): the commands of the Security
+// Settings module (010 Caldalix.Suite.Admin.Security) that commands.xml can't answer.
+// Access levels are text; "Unspecified" or empty = not set. The most permissive of several levels wins:
+// Allow = Yes = Unlimited > Limited > Deny = No = None.
+// - securityattributeaccessforallusers / -groups: every user (group) with its level of one attribute;
+//   usersecurityattributecalculator / groupsecurityattributecalculator: one account's levels of the attributes
+//   (of a program), or, with securityAttribute_id and overrideAccessLevel, of one attribute as if it had that override.
+//   A user's inherited level is the most permissive level of its groups (GROUPS_USERS); its cumulative level
+//   is the override when set, else the inherited level when set, else the attribute's DEFAULTACCESSLEVEL.
+// - programaccessforallusers / -groups, userprogramaccesscalculator / groupprogramaccesscalculator: the same
+//   over PROGRAM_USERS / PROGRAM_GROUPS (default "Allow").
+// - <kind>profilelist: the generic list, each profile row with its SECURITYATTRIBUTE nested (the editors read it).
+// - <kind>profilecopy: a profile row copied under newDescription with its detail rows.
+// - cumulative<kind>access: a profile's detail rows, one per catalogue row (CORPTASK, OUTPUT, WIDGET);
+//   cumulativetableaccess / cumulativecolumnaccess / cumulativerowaccess: a database profile's rows.
+// - <kind>profileassociationforaccount: the account's profile association row of an attribute.
+// - inheritedcumulative<kind>accesscalculator: per catalogue row the most permissive level of the profiles the
+//   user's groups hold with level Limited.
+// - tableaccessselectcarry: the value given to the start table's rows of a database profile.
+using System.Xml.Linq;
+
+namespace Caldalix.Server;
+
+public partial class Commands
+{
+	private Reply SecurityCommand(string cmd)
+	{
+		switch (cmd)
+		{
+			case "corptaskaccessprofilelist":
+			case "logicalgroupprofilelist":
+			case "outputaccessprofilelist":
+			case "widgetaccessprofilelist":
+			case "databaseaccessprofilelist":
+				return ProfileList(cmd);
+			case "securityattributeaccessforallusers":
+			{
+				Row attribute = store.Get("SECURITYATTRIBUTE").Find("SECURITYATTRIBUTE_ID", request["securityAttribute_id"] ?? "");
+				var rows = attribute == null ? new List<Row>() : store.Get("USERS").Rows.Select(u => UserAttribute(u, attribute, null)).ToList();
+				return Listed("SECURITYATTRIBUTE_USERS", rows, "SecurityAttribute_Users");
+			}
+			case "securityattributeaccessforallgroups":
+			{
+				Row attribute = store.Get("SECURITYATTRIBUTE").Find("SECURITYATTRIBUTE_ID", request["securityAttribute_id"] ?? "");
+				var rows = attribute == null ? new List<Row>() : store.Get("GROUPS").Rows.Select(g => GroupAttribute(g, attribute)).ToList();
+				return Listed("SECURITYATTRIBUTE_GROUPS", rows, "SecurityAttribute_Groups");
+			}
+			case "usersecurityattributecalculator":
+			{
+				Row user = store.Get("USERS").Find("USER_ID", request["user_id"] ?? "");
+				var rows = user == null ? new List<Row>()
+					: ProgramAttributes().Select(a => UserAttribute(user, a, request["overrideAccessLevel"])).ToList();
+				return Listed("SECURITYATTRIBUTE_USERS", rows, "SecurityAttribute_Users");
+			}
+			case "groupsecurityattributecalculator":
+			{
+				Row group = store.Get("GROUPS").Find("GROUPS_ID", request["groups_id"] ?? "");
+				var rows = group == null ? new List<Row>() : ProgramAttributes().Select(a => GroupAttribute(group, a)).ToList();
+				return Listed("SECURITYATTRIBUTE_GROUPS", rows, "SecurityAttribute_Groups");
+			}
+			case "programaccessforallusers":
+			case "userprogramaccesscalculator":
+			{
+				Row program = store.Get("PROGRAM").Find("PROGRAM_ID", request["program_id"] ?? "");
+				var users = store.Get("USERS").Rows.Where(u => request["user_id"] == null || u.Get("USER_ID") == request["user_id"]);
+				var rows = program == null ? new List<Row>() : users.Select(u => UserProgram(u, program, request["overrideAccessLevel"])).ToList();
+				return Listed("PROGRAM_USERS", rows, "Program_Users");
+			}
+			case "programaccessforallgroups":
+			case "groupprogramaccesscalculator":
+			{
+				Row program = store.Get("PROGRAM").Find("PROGRAM_ID", request["program_id"] ?? "");
+				var groups = store.Get("GROUPS").Rows.Where(g => request["groups_id"] == null || g.Get("GROUPS_ID") == request["groups_id"]);
+				var rows = program == null ? new List<Row>() : groups.Select(g => GroupProgram(g, program)).ToList();
+				return Listed("PROGRAM_GROUPS", rows, "Program_Groups");
+			}
+			case "corptaskaccessprofilecopy": return CopyProfile("CORPTASKACCESSPROFILE", "corpTaskAccessProfile_id", "CORPTASKACCESS");
+			case "logicalgroupprofilecopy": return CopyProfile("LOGICALGROUPPROFILE", "logicalGroupProfile_id", "LOGICALGROUPACCESS");
+			case "outputaccessprofilecopy": return CopyProfile("OUTPUTACCESSPROFILE", "outputAccessProfile_id", "OUTPUTACCESS");
+			case "widgetaccessprofilecopy": return CopyProfile("WIDGETACCESSPROFILE", "widgetAccessProfile_id", "WIDGETACCESS");
+			case "databaseaccessprofilecopy":
+				return CopyProfile("DATABASEACCESSPROFILE", "databaseAccessProfile_id",
+					request["copyTableAccess"] == "true" ? "TABLEACCESS" : null,
+					request["copyColumnAccess"] == "true" ? "COLUMNACCESS" : null,
+					request["copyRowAccess"] == "true" ? "ROWACCESS" : null);
+			case "cumulativecorptaskaccess": return ProfileDetails("CORPTASKACCESS", "CORPTASKACCESSPROFILE_ID", "CORPTASK", "CorpTaskAccess");
+			case "cumulativeoutputaccess": return ProfileDetails("OUTPUTACCESS", "OUTPUTACCESSPROFILE_ID", "OUTPUT", "OutputAccess");
+			case "cumulativewidgetaccess": return ProfileDetails("WIDGETACCESS", "WIDGETACCESSPROFILE_ID", "WIDGET", "WidgetAccess");
+			case "cumulativelogicalgroupaccess": return ProfileDetails("LOGICALGROUPACCESS", "LOGICALGROUPPROFILE_ID", "LOGICALGROUP", "LogicalGroupAccess");
+			case "cumulativetableaccess": return DatabaseDetails("TABLEACCESS", "TableAccess");
+			case "cumulativecolumnaccess": return DatabaseDetails("COLUMNACCESS", "ColumnAccess");
+			case "cumulativerowaccess": return DatabaseDetails("ROWACCESS", "RowAccess");
+			case "corptaskaccessprofileassociationforaccount": return Association("CTP");
+			case "widgetaccessprofileassociationforaccount": return Association("WP");
+			case "databaseaccessprofileassociationforaccount": return Association("DP");
+			case "logicalgroupprofileassociationforaccount": return Association("LP");
+			case "outputaccessprofileassociationforaccount": return Association("OP");
+			case "inheritedcumulativecorptaskaccesscalculator": return Inherited("CTP", "CORPTASKACCESS", "CORPTASKACCESSPROFILE_ID", "CORPTASK", "CorpTaskAccess");
+			case "inheritedcumulativelogicalgroupaccesscalculator": return Inherited("LP", "LOGICALGROUPACCESS", "LOGICALGROUPPROFILE_ID", "LOGICALGROUP", "LogicalGroupAccess");
+			case "inheritedcumulativeoutputaccesscalculator": return Inherited("OP", "OUTPUTACCESS", "OUTPUTACCESSPROFILE_ID", "OUTPUT", "OutputAccess");
+			case "inheritedcumulativewidgetaccesscalculator": return Inherited("WP", "WIDGETACCESS", "WIDGETACCESSPROFILE_ID", "WIDGET", "WidgetAccess");
+			case "tableaccessselectcarry":
+			{
+				foreach (var row in store.Get("TABLEACCESS").Rows.Where(r => r.Get("DATABASEACCESSPROFILE_ID") == request["databaseAccessProfile_id"]
+					&& string.Equals(r.Get("TABLENAME"), request["startTableName"], StringComparison.OrdinalIgnoreCase)))
+					row["CANSELECT"] = request["value"] ?? "";
+				store.Save();
+				return new Reply().Status("SERVERSTATUS", true);
+			}
+		}
+		return null;
+	}
+
+	private static int Rank(string level)
+	{
+		switch (level)
+		{
+			case "Allow": case "Yes": case "Unlimited": return 3;
+			case "Limited": return 2;
+			case "Deny": case "No": case "None": return 1;
+			default: return 0;
+		}
+	}
+
+	private static bool IsSet(string level) => Rank(level) > 0;
+
+	private Reply Listed(string element, List<Row> rows, string itemType) =>
+		new Reply().Rows(element, rows, templates.All.FirstOrDefault(t => t.ItemType == itemType)?.Class).Status("SERVERSTATUS", true);
+
+	private static XElement SecurityNested(string tag, Row row) =>
+		new XElement(tag, row.Where(c => c.Value != "").Select(c => new XElement(c.Key, c.Value)));
+
+	/// <summary>The attributes of the posted securityAttribute_id, else of the posted program_id, else all.</summary>
+	private IEnumerable<Row> ProgramAttributes()
+	{
+		var attributes = store.Get("SECURITYATTRIBUTE").Rows.AsEnumerable();
+		if (!string.IsNullOrEmpty(request["securityAttribute_id"]))
+			return attributes.Where(a => a.Get("SECURITYATTRIBUTE_ID") == request["securityAttribute_id"]);
+		if (!string.IsNullOrEmpty(request["program_id"]))
+			return attributes.Where(a => a.Get("PROGRAM_ID") == request["program_id"]);
+		return attributes;
+	}
+
+	/// <summary>The most permissive level the user's groups give in table (by the id column), and the group giving it.</summary>
+	private (string level, string group) FromGroups(string userId, string table, string idColumn, string id)
+	{
+		var groupIds = store.Get("GROUPS_USERS").Rows.Where(m => m.Get("USER_ID") == userId).Select(m => m.Get("GROUPS_ID")).ToList();
+		var best = store.Get(table).Rows
+			.Where(r => r.Get(idColumn) == id && groupIds.Contains(r.Get("GROUPS_ID")) && IsSet(r.Get("ACCESSLEVEL")))
+			.OrderByDescending(r => Rank(r.Get("ACCESSLEVEL"))).FirstOrDefault();
+		if (best == null)
+			return (null, null);
+		return (best.Get("ACCESSLEVEL"), store.Get("GROUPS").Find("GROUPS_ID", best.Get("GROUPS_ID"))?.Get("DESCRIPTION"));
+	}
+
+	private Row AccountLevels(Row row, string over, (string level, string group) inherited, string fallback)
+	{
+		row["OVERRIDEACCESSLEVEL"] = IsSet(over) ? over : "Unspecified";
+		row["INHERITEDACCESSLEVEL"] = inherited.level ?? "Unspecified";
+		row["CUMULATIVEACCESSLEVEL"] = IsSet(over) ? over : inherited.level ?? fallback ?? "";
+		row["INHERITEDACCESSLEVELEXPLANATION"] = inherited.group == null ? "" : "Inherited from the group " + inherited.group + ".";
+		return row;
+	}
+
+	/// <summary>A user's row of an attribute; postedOverride (when not null) stands in for the stored override.</summary>
+	private Row UserAttribute(Row user, Row attribute, string postedOverride)
+	{
+		string userId = user.Get("USER_ID"), attributeId = attribute.Get("SECURITYATTRIBUTE_ID");
+		Row stored = store.Get("SECURITYATTRIBUTE_USERS").Rows.FirstOrDefault(r => r.Get("USER_ID") == userId && r.Get("SECURITYATTRIBUTE_ID") == attributeId);
+		var row = new Row
+		{
+			["SECURITYATTRIBUTE_USERS_ID"] = stored?.Get("SECURITYATTRIBUTE_USERS_ID") ?? "0",
+			["SECURITYATTRIBUTE_ID"] = attributeId,
+			["USER_ID"] = userId,
+		};
+		AccountLevels(row, postedOverride ?? stored?.Get("OVERRIDEACCESSLEVEL"),
+			FromGroups(userId, "SECURITYATTRIBUTE_GROUPS", "SECURITYATTRIBUTE_ID", attributeId), attribute.Get("DEFAULTACCESSLEVEL"));
+		row.Nested["USER"] = SecurityNested("USER", user);
+		row.Nested["SECURITYATTRIBUTE"] = SecurityNested("SECURITYATTRIBUTE", attribute);
+		return row;
+	}
+
+	private Row GroupAttribute(Row group, Row attribute)
+	{
+		string groupId = group.Get("GROUPS_ID"), attributeId = attribute.Get("SECURITYATTRIBUTE_ID");
+		Row stored = store.Get("SECURITYATTRIBUTE_GROUPS").Rows.FirstOrDefault(r => r.Get("GROUPS_ID") == groupId && r.Get("SECURITYATTRIBUTE_ID") == attributeId);
+		var row = new Row
+		{
+			["SECURITYATTRIBUTE_GROUPS_ID"] = stored?.Get("SECURITYATTRIBUTE_GROUPS_ID") ?? "0",
+			["SECURITYATTRIBUTE_ID"] = attributeId,
+			["GROUPS_ID"] = groupId,
+			["ACCESSLEVEL"] = IsSet(stored?.Get("ACCESSLEVEL")) ? stored.Get("ACCESSLEVEL") : "Unspecified",
+		};
+		row.Nested["GROUPS"] = SecurityNested("GROUPS", group);
+		row.Nested["SECURITYATTRIBUTE"] = SecurityNested("SECURITYATTRIBUTE", attribute);
+		return row;
+	}
+
+	private Row UserProgram(Row user, Row program, string postedOverride)
+	{
+		string userId = user.Get("USER_ID"), programId = program.Get("PROGRAM_ID");
+		Row stored = store.Get("PROGRAM_USERS").Rows.FirstOrDefault(r => r.Get("USER_ID") == userId && r.Get("PROGRAM_ID") == programId);
+		var row = new Row
+		{
+			["PROGRAM_USERS_ID"] = stored?.Get("PROGRAM_USERS_ID") ?? "0",
+			["PROGRAM_ID"] = programId,
+			["USER_ID"] = userId,
+		};
+		AccountLevels(row, postedOverride ?? stored?.Get("OVERRIDEACCESSLEVEL"), FromGroups(userId, "PROGRAM_GROUPS", "PROGRAM_ID", programId), "Allow");
+		row.Nested["USER"] = SecurityNested("USER", user);
+		row.Nested["PROGRAM"] = SecurityNested("PROGRAM", program);
+		return row;
+	}
+
+	private Row GroupProgram(Row group, Row program)
+	{
+		string groupId = group.Get("GROUPS_ID"), programId = program.Get("PROGRAM_ID");
+		Row stored = store.Get("PROGRAM_GROUPS").Rows.FirstOrDefault(r => r.Get("GROUPS_ID") == groupId && r.Get("PROGRAM_ID") == programId);
+		var row = new Row
+		{
+			["PROGRAM_GROUPS_ID"] = stored?.Get("PROGRAM_GROUPS_ID") ?? "0",
+			["PROGRAM_ID"] = programId,
+			["GROUPS_ID"] = groupId,
+			["ACCESSLEVEL"] = IsSet(stored?.Get("ACCESSLEVEL")) ? stored.Get("ACCESSLEVEL") : "Unspecified",
+		};
+		row.Nested["GROUPS"] = SecurityNested("GROUPS", group);
+		row.Nested["PROGRAM"] = SecurityNested("PROGRAM", program);
+		return row;
+	}
+
+	/// <summary>Copies the profile whose id is posted under idField, with DESCRIPTION = newDescription, and its rows in each detail table.</summary>
+	private Reply CopyProfile(string table, string idField, params string[] details)
+	{
+		string key = table + "_ID", id = request[idField] ?? "";
+		var profiles = store.Get(table);
+		Row source = profiles.Find(key, id);
+		if (source == null)
+			return new Reply().Status("SERVERSTATUS", false).Value("SERVERERROR", "No " + table + " record " + id + ".");
+		var copy = new Row();
+		foreach (var c in source)
+			copy[c.Key] = c.Value;
+		copy[key] = profiles.NewId(key).ToString();
+		copy["DESCRIPTION"] = request["newDescription"] ?? "";
+		profiles.Rows.Add(copy);
+		foreach (string detail in details.Where(d => d != null))
+		{
+			var rows = store.Get(detail);
+			foreach (var row in rows.Rows.Where(r => r.Get(key) == id).ToList())
+			{
+				var copied = new Row();
+				foreach (var c in row)
+					copied[c.Key] = c.Value;
+				copied[detail + "_ID"] = rows.NewId(detail + "_ID").ToString();
+				copied[key] = copy[key];
+				rows.Rows.Add(copied);
+			}
+		}
+		store.Save();
+		return new Reply().Status("SERVERSTATUS", true);
+	}
+
+	/// <summary>One detail row per catalogue row: the profile's own row, else a new one with no level.</summary>
+	private Reply ProfileDetails(string table, string profileColumn, string catalogue, string itemType)
+	{
+		string profileId = request[profileColumn] ?? "";
+		string itemColumn = catalogue + "_ID";
+		var rows = new List<Row>();
+		foreach (var item in store.Get(catalogue).Rows)
+		{
+			Row stored = profileId == "" ? null : store.Get(table).Rows.FirstOrDefault(r => r.Get(profileColumn) == profileId && r.Get(itemColumn) == item.Get(itemColumn));
+			var row = new Row
+			{
+				[table + "_ID"] = stored?.Get(table + "_ID") ?? "0",
+				[profileColumn] = profileId,
+				[itemColumn] = item.Get(itemColumn),
+				["ACCESSLEVEL"] = stored?.Get("ACCESSLEVEL") ?? "",
+			};
+			row.Nested[catalogue] = SecurityNested(catalogue, item);
+			rows.Add(row);
+		}
+		return Listed(table, rows, itemType);
+	}
+
+	private Reply DatabaseDetails(string table, string itemType)
+	{
+		string profileId = request["databaseAccessProfile_id"] ?? "";
+		var rows = store.Get(table).Rows.Where(r => r.Get("DATABASEACCESSPROFILE_ID") == profileId
+			&& (string.IsNullOrEmpty(request["tableName"]) || string.Equals(r.Get("TABLENAME"), request["tableName"], StringComparison.OrdinalIgnoreCase)));
+		return Listed(table, rows.ToList(), itemType);
+	}
+
+	/// <summary>The account's association row (SECURITYATTRIBUTE_USERS_&lt;kind&gt; / _GROUPS_&lt;kind&gt;) of the posted attribute.</summary>
+	private Reply Association(string kind)
+	{
+		bool user = !string.IsNullOrEmpty(request["user_id"]);
+		string account = user ? "SECURITYATTRIBUTE_USERS" : "SECURITYATTRIBUTE_GROUPS";
+		string accountColumn = user ? "USER_ID" : "GROUPS_ID";
+		Row link = store.Get(account).Rows.FirstOrDefault(r => r.Get(accountColumn) == request[user ? "user_id" : "groups_id"]
+			&& r.Get("SECURITYATTRIBUTE_ID") == request["securityAttribute_id"]);
+		string table = account + "_" + kind;
+		var rows = link == null ? new List<Row>() : store.Get(table).Rows.Where(r => r.Get(account + "_ID") == link.Get(account + "_ID")).ToList();
+		return Listed(table, rows, (user ? "SecurityAttribute_Users_" : "SecurityAttribute_Groups_") + kind);
+	}
+
+	/// <summary>Per catalogue row, the most permissive level in the profiles of the user's groups' Limited associations of a kind.</summary>
+	private Reply Inherited(string kind, string table, string profileColumn, string catalogue, string itemType)
+	{
+		var groupIds = store.Get("GROUPS_USERS").Rows.Where(m => m.Get("USER_ID") == request["user_id"]).Select(m => m.Get("GROUPS_ID")).ToList();
+		var limited = store.Get("SECURITYATTRIBUTE_GROUPS").Rows
+			.Where(r => groupIds.Contains(r.Get("GROUPS_ID")) && r.Get("ACCESSLEVEL") == "Limited").Select(r => r.Get("SECURITYATTRIBUTE_GROUPS_ID")).ToList();
+		var profiles = store.Get("SECURITYATTRIBUTE_GROUPS_" + kind).Rows
+			.Where(r => limited.Contains(r.Get("SECURITYATTRIBUTE_GROUPS_ID"))).Select(r => r.Get(profileColumn)).ToList();
+		string itemColumn = catalogue + "_ID";
+		var rows = new List<Row>();
+		foreach (var item in store.Get(catalogue).Rows)
+		{
+			Row best = store.Get(table).Rows.Where(r => profiles.Contains(r.Get(profileColumn)) && r.Get(itemColumn) == item.Get(itemColumn))
+				.OrderByDescending(r => Rank(r.Get("ACCESSLEVEL"))).FirstOrDefault();
+			var row = new Row { [table + "_ID"] = "0", [itemColumn] = item.Get(itemColumn), ["ACCESSLEVEL"] = best?.Get("ACCESSLEVEL") ?? "" };
+			row.Nested[catalogue] = SecurityNested(catalogue, item);
+			rows.Add(row);
+		}
+		return Listed(table, rows, itemType);
+	}
+
+	private Reply ProfileList(string cmd)
+	{
+		if (!templates.TryCommand(cmd, out var map, out _))
+			return null;
+		Reply reply = List(map);
+		foreach (var row in reply.Root.Element(map.Source)?.Elements("ROW") ?? Enumerable.Empty<XElement>())
+		{
+			Row attribute = store.Get("SECURITYATTRIBUTE").Find("SECURITYATTRIBUTE_ID", (string)row.Element("SECURITYATTRIBUTE_ID") ?? "");
+			if (attribute != null && row.Element("SECURITYATTRIBUTE") == null)
+				row.Add(SecurityNested("SECURITYATTRIBUTE", attribute));
+		}
+		return reply;
+	}
+}

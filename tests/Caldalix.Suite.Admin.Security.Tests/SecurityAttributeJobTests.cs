@@ -1,0 +1,280 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Caldalix.Suite.Admin;
+using Caldalix.Suite.Admin.Security;
+using Caldalix.Suite.Data;
+using Caldalix.UI;
+using Xunit;
+
+namespace Caldalix.Tests
+{
+	/// <summary>The attribute tree and the profiles of its attributes, against the server stand-in.</summary>
+	[Collection(ServerFixture.Collection)]
+	public class SecurityAttributeJobTests
+	{
+		public SecurityAttributeJobTests(ServerFixture server)
+		{
+			Person.SignIn(server);
+		}
+
+		internal static SecurityAttribute Attribute(int id)
+		{
+			foreach (SecurityAttribute attribute in new DataFactory().GetItems(AdminTemplates.GetSecurityAttributeTemplate(), true))
+				if (attribute.SecurityAttribute_id.Value == id)
+					return attribute;
+			return null;
+		}
+
+		static ArrayList Descriptions(IList rows)
+		{
+			ArrayList names = new ArrayList();
+			foreach (object row in rows)
+			{
+				if (row is SecurityAttribute)
+					names.Add(((SecurityAttribute)row).Description.Value);
+				else if (row is CorpTaskAccessProfile)
+					names.Add(((CorpTaskAccessProfile)row).Description.Value);
+			}
+			names.Sort();
+			return names;
+		}
+
+		[Fact]
+		public void TheTreeListsTheSuitesAttributesAndThoseOfTheSelectedProgram()
+		{
+			using (Form host = Person.Host((Control)new SecurityAttributeManager().InitUI()))
+			{
+				ProgramAttributeBrowser suite = Person.Find<ProgramAttributeBrowser>(host);
+				Assert.Equal(new ArrayList { "Change Own Password", "Database Access", "Widget Access" }, Descriptions(suite.Data));
+
+				ProgramAttributeBrowser eCounsel = ShowProgram(host, "eCounsel");
+				Assert.Equal(new ArrayList { "Delete Matters", "Matter Logical Group Access", "Report Access", "Wizard Access" }, Descriptions(eCounsel.Data));
+			}
+		}
+
+		static ProgramAttributeBrowser ShowProgram(Form host, string program)
+		{
+			TreeView tree = Person.Find<TreeView>(host);
+			foreach (TreeNode node in tree.Nodes[0].Nodes)
+				if (node.Text == program)
+					tree.SelectedNode = node;
+			Application.DoEvents();
+			return Person.Find<ProgramAttributeBrowser>(host);
+		}
+
+		[Fact]
+		public void AUsersAccessToAnAttributeIsToggledAndSaved()
+		{
+			using (Form host = Person.Host((Control)new SecurityAttributeManager().InitUI()))
+			{
+				ProgramAttributeBrowser attributes = ShowProgram(host, "eCounsel");
+				int deleteMatters = 0;
+				while (((SecurityAttribute)attributes.Data[deleteMatters]).Description.Value != "Delete Matters")
+					deleteMatters++;
+				Person.Select(attributes, attributes.Data, deleteMatters);
+				string inherited = null;
+				Person.WhenShown<DetailsForm>(delegate(DetailsForm form)
+				{
+					SecurityAttributeUserAccessBrowser users = Person.Find<SecurityAttributeUserAccessBrowser>(form);
+					int row = 0;
+					while (((SecurityAttribute_Users)users.Data[row]).User.LoginName.Value != "JDOE")
+						row++;
+					SecurityAttribute_Users jdoe = (SecurityAttribute_Users)users.Data[row];
+					inherited = jdoe.InheritedAccessLevel.Value;
+					DataGridView grid = Person.Find<DataGridView>(users);
+					int toggle = grid.Columns["ToggleColumn"].Index;
+					Person.ClickCell(grid, toggle, row);
+					Person.ClickCell(grid, toggle, row);
+					Assert.Equal("No", jdoe.OverrideAccessLevel.Value);
+					Person.Click(users, "SaveButton");
+					form.Close();
+				});
+				Person.Failure = null;
+				using (Person.StrayForms stray = new Person.StrayForms(15, host))
+				{
+					Person.Click(attributes, "EditButton");
+					Assert.Empty(stray.Closed);
+				}
+				Assert.Null(Person.Failure);
+				Assert.Equal("Yes", inherited);
+				foreach (SecurityAttribute_Users access in SecurityUtil.GetAccountAttributes(Account_Type.at_user, 2, 1))
+					if (access.SecurityAttribute_id.Value == 1)
+						Assert.Equal("No", access.CumulativeAccessLevel.Value);
+			}
+		}
+
+		[Fact]
+		public void CumulativeAccessIsTheOverrideElseTheGroupsElseTheDefault()
+		{
+			CumulativeAccessCalculatorEventArgs e = new CumulativeAccessCalculatorEventArgs();
+			using (Person.StrayForms stray = new Person.StrayForms(10, null))
+			{
+				SecurityUtil.CalculateCumulativeAttributeAccess(2, 7, "Deny", e);
+				Assert.Equal("Deny", e.CumulativeAccessLevel);
+				SecurityUtil.CalculateCumulativeAttributeAccess(2, 1, "Unspecified", e);
+				Assert.Equal("Yes", e.CumulativeAccessLevel);
+				SecurityUtil.CalculateCumulativeAttributeAccess(1, 1, "Unspecified", e);
+				Assert.Equal("No", e.CumulativeAccessLevel);
+				Assert.Empty(stray.Closed);
+			}
+		}
+
+		[Fact]
+		public void AGroupsAccessToAProgramIsSavedAndPassesToItsMembers()
+		{
+			using (Form host = Person.Host((Control)new SecurityAttributeManager().InitUI()))
+			{
+				ProgramAttributeBrowser attributes = ShowProgram(host, "Secretariat");
+				Person.Failure = null;
+				Person.WhenShown<DetailsForm>(delegate(DetailsForm form)
+				{
+					ProgramGroupAccessBrowser groups = Person.Find<ProgramGroupAccessBrowser>(form);
+					Person.ShowTabOf(groups);
+					Program_Groups counsel = (Program_Groups)groups.Data[0];
+					Assert.Equal("Unspecified", counsel.AccessLevel.Value);
+					counsel.AccessLevel = "Deny";
+					Person.Click(groups, "SaveButton");
+					Person.Answers(DialogResult.No);
+					form.Close();
+					Person.StopAnswering();
+				});
+				using (Person.StrayForms stray = new Person.StrayForms(15, host))
+				{
+					LinkLabel programAccess = Person.Field<LinkLabel>(attributes, "ProgramAccessLabel");
+					typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+						.Invoke(programAccess, new object[] { new LinkLabelLinkClickedEventArgs(null) });
+					Assert.Empty(stray.Closed);
+				}
+				Assert.Null(Person.Failure);
+
+				Assert.Equal("Deny", SecurityUtil.GetProgramAccessLevel(SecurityUtil.GetProgramAccess(Account_Type.at_user, 2, 2)));
+			}
+		}
+
+		[Fact]
+		public void ALogicalGroupProfileIsEditedAndSaved()
+		{
+			SecurityAttribute groups = Attribute(3);
+			AdminGridBrowser browser = (AdminGridBrowser)SecurityUtil.GetSecurityAttributeImplementation(groups).GetAttributeDetailsUI(groups);
+			using (Form host = Person.Host(browser))
+			{
+				Person.Select(browser, browser.Data, 0);
+				Person.Failure = null;
+				Person.WhenShown<DetailsForm>(delegate(DetailsForm form)
+				{
+					LogicalGroupProfileEditor editor = Person.Find<LogicalGroupProfileEditor>(form);
+					Person.ShowTabOf(editor);
+					LogicalGroupProfile profile = (LogicalGroupProfile)editor.Data;
+					Assert.NotEmpty(profile.Details);
+					profile.Description = "Matter groups (edited)";
+					Person.Click(editor, "SaveButton");
+					Person.Answers(DialogResult.No);
+					form.Close();
+					Person.StopAnswering();
+				});
+				using (Person.StrayForms stray = new Person.StrayForms(15, host))
+				{
+					Person.Click(browser, "EditButton");
+					Assert.Empty(stray.Closed);
+				}
+				Assert.Null(Person.Failure);
+
+				LogicalGroupProfile saved = (LogicalGroupProfile)new DataFactory().GetItems(AdminTemplates.GetLogicalGroupProfileTemplate(), true)[0];
+				Assert.Equal("Matter groups (edited)", saved.Description.Value);
+			}
+		}
+
+		/// <summary>Edits the first profile of an attribute in its details form: change sets the profile up, then Save, then close.</summary>
+		static void EditFirstProfile<TEditor>(AdminGridBrowser browser, string button, System.Action<DataItem> change) where TEditor : AdminEditor
+		{
+			Person.Select(browser, browser.Data, 0);
+			Person.Failure = null;
+			Person.WhenShown<DetailsForm>(delegate(DetailsForm form)
+			{
+				TEditor editor = Person.Find<TEditor>(form);
+				Person.ShowTabOf(editor);
+				change((DataItem)editor.Data);
+				Person.Click(editor, "SaveButton");
+				Person.Answers(DialogResult.No);
+				form.Close();
+				Person.StopAnswering();
+			});
+			using (Person.StrayForms stray = new Person.StrayForms(15, browser.FindForm()))
+			{
+				Person.Click(browser, button);
+				Assert.Empty(stray.Closed);
+			}
+			Assert.Null(Person.Failure);
+		}
+
+		[Fact]
+		public void ADatabaseAccessProfileIsEditedAndSaved()
+		{
+			SecurityAttribute database = Attribute(6);
+			AdminGridBrowser browser = (AdminGridBrowser)SecurityUtil.GetSecurityAttributeImplementation(database).GetAttributeDetailsUI(database);
+			using (Form host = Person.Host(browser))
+			{
+				EditFirstProfile<DBAccessProfileEditor>(browser, "EditButton", delegate(DataItem profile)
+				{
+					((DatabaseAccessProfile)profile).Description = "Read only (edited)";
+				});
+
+				DatabaseAccessProfile saved = (DatabaseAccessProfile)new DataFactory().GetItems(AdminTemplates.GetDatabaseAccessProfileTemplate(), true)[0];
+				Assert.Equal("Read only (edited)", saved.Description.Value);
+			}
+		}
+
+		[Fact]
+		public void ANewWidgetAccessProfileIsSavedForItsAttribute()
+		{
+			SecurityAttribute widgets = Attribute(5);
+			AdminGridBrowser browser = (AdminGridBrowser)SecurityUtil.GetSecurityAttributeImplementation(widgets).GetAttributeDetailsUI(widgets);
+			using (Form host = Person.Host(browser))
+			{
+				EditFirstProfile<WidgetAccessProfileEditor>(browser, "NewButton", delegate(DataItem profile)
+				{
+					Assert.True(((WidgetAccessProfile)profile).WidgetAccessProfile_id.IsNull);
+					((WidgetAccessProfile)profile).Description = "Dashboard widgets";
+				});
+
+				List<string> names = new List<string>();
+				foreach (WidgetAccessProfile profile in new DataFactory().GetItems(AdminTemplates.GetWidgetAccessProfileTemplate(), true))
+					if (profile.SecurityAttribute_id.Value == 5)
+						names.Add(profile.Description.Value);
+				Assert.Contains("Dashboard widgets", names);
+			}
+		}
+
+		[Fact]
+		public void WizardAccessProfilesAreListedCopiedAndDeleted()
+		{
+			SecurityAttribute wizards = Attribute(2);
+			IAccountAttributeImplementation impl = SecurityUtil.GetSecurityAttributeImplementation(wizards);
+			Assert.IsType<CorpTaskAttributeImplementation>(impl);
+			AdminGridBrowser browser = (AdminGridBrowser)impl.GetAttributeDetailsUI(wizards);
+			using (Form host = Person.Host(browser))
+			{
+				Assert.Equal(new ArrayList { "Litigation wizards" }, Descriptions(browser.Data));
+
+				Person.WhenShown<CorpTaskAccessProfileCopy>(delegate(CorpTaskAccessProfileCopy dialog)
+				{
+					Person.Field<TextBox>(dialog, "DescriptionText").Text = "Copied wizards";
+					Person.Field<Button>(dialog, "OkButton").PerformClick();
+				});
+				Person.Select(browser, browser.Data, 0);
+				using (Person.StrayForms stray = new Person.StrayForms(15, host))
+				{
+					Person.Click(browser, "CopyButton");
+					Assert.Empty(stray.Closed);
+				}
+				Assert.Equal(new ArrayList { "Copied wizards", "Litigation wizards" }, Descriptions(browser.Data));
+
+				Person.Select(browser, browser.Data, ((CorpTaskAccessProfile)browser.Data[0]).Description.Value == "Copied wizards" ? 0 : 1);
+				Person.Answers(DialogResult.Yes);
+				Person.Click(browser, "DeleteButton");
+				Assert.Equal(new ArrayList { "Litigation wizards" }, Descriptions(browser.Data));
+			}
+		}
+	}
+}
