@@ -55,7 +55,7 @@ namespace Caldalix.Suite.Admin
         {
             DataFactory dataFactory = new DataFactory();
             IExtBindingList programs = dataFactory.GetItems(AdminTemplates.GetProgramTemplate(), false);
-            IExtBindingList modules = dataFactory.GetItems(AdminTemplates.GetModuleTemplate(), false);
+            IExtBindingList modules = new DataFactory().GetItems(AdminTemplates.GetModuleTemplate(), false);
 
             Dictionary<int, Program> programsById = new Dictionary<int, Program>();
             foreach (Program program in programs)

@@ -1,0 +1,70 @@
+using System.Windows.Forms;
+using Caldalix.Suite.Admin;
+using Caldalix.Suite.Admin.Account;
+using Caldalix.Suite.Data;
+using Xunit;
+
+namespace Caldalix.Tests
+{
+	/// <summary>The rules the Users/Groups jobs rest on.</summary>
+	[Collection(ServerFixture.Collection)]
+	public class RuleTests
+	{
+		public RuleTests(ServerFixture server)
+		{
+			Person.SignIn();
+		}
+
+		static User NewUser(string login, string name, string inactive)
+		{
+			User user = new User();
+			user.LoginName = login;
+			user.UserName = name;
+			user.Inactive = inactive;
+			return user;
+		}
+
+		static UserListControl ListOf(params User[] users)
+		{
+			UserListControl control = new UserListControl();
+			IExtBindingList all = new BindingList();
+			foreach (User user in users)
+				all.Add(user);
+			new UserListManager().Attach(control);
+			control.AllUsers = all;
+			return control;
+		}
+
+		[Fact]
+		public void InactiveUsersAreHiddenUntilAskedFor()
+		{
+			UserListControl list = ListOf(NewUser("SYSTEM", "System", "F"), NewUser("OLD", "Old Timer", "t"), NewUser("AB", null, null));
+			Assert.Equal(2, list.FilteredUsers.Count);
+			list.showInactiveCheck.Checked = true;
+			Assert.Equal(3, list.FilteredUsers.Count);
+		}
+
+		[Fact]
+		public void SearchMatchesLoginOrNameStartOrAWordInTheName()
+		{
+			UserListControl list = ListOf(NewUser("JDOE", "Jane Doe", "F"), NewUser("MSMITH", "Mary Smith", "F"), NewUser("BOB", null, "F"));
+			Person.Find<Caldalix.UI.ZenvitiaHintTextBox>(list).Text = "sMi";
+			list.AllUsers = list.AllUsers;
+			Assert.Equal("MSMITH", ((User)Assert.Single(list.FilteredUsers)).LoginName.Value);
+			Person.Find<Caldalix.UI.ZenvitiaHintTextBox>(list).Text = "jd";
+			list.AllUsers = list.AllUsers;
+			Assert.Equal("JDOE", ((User)Assert.Single(list.FilteredUsers)).LoginName.Value);
+		}
+
+		[Fact]
+		public void AnUnsavedGroupIsNotDeleted()
+		{
+			AccountManager manager = new AccountManager(new AccountModule());
+			DeleteEventArgs args = new DeleteEventArgs();
+			args.Data = new DataFactory().CreateItem(AdminTemplates.GetGroupTemplate());
+			manager.DeleteGroup(this, args);
+			Assert.True(args.Cancel);
+			Assert.Equal("You must select a group to delete", args.Status);
+		}
+	}
+}

@@ -1,0 +1,188 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Caldalix;
+using Caldalix.Suite.Admin;
+using Caldalix.Suite.Admin.RuleProfile;
+using Caldalix.Suite.Data;
+using Caldalix.Tests;
+using Caldalix.UI;
+using Xunit;
+
+namespace Caldalix.Suite.Admin.Tab.Tests
+{
+	using Tab = Caldalix.Suite.Data.Tab;
+
+	/// <summary>
+	/// The jobs of the Modules/Tabs button against the server stand-in, each through the module's own
+	/// classes as ModuleTabManager and Program_ModuleManager join them.
+	/// </summary>
+	[Collection(ServerFixture.Collection)]
+	public class JobTests
+	{
+		public JobTests(ServerFixture server)
+		{
+			TabScreen.SignIn(server);
+		}
+
+		private static IList StoredTabs(string moduleId)
+		{
+			Dictionary<string, string> filter = new Dictionary<string, string>();
+			filter.Add("module_id", moduleId);
+			return new DataFactory().GetItems(AdminTemplates.GetTabTemplate(), filter, true);
+		}
+
+		[Fact]
+		public void ThePluginListNamesTheModuleAndItsButtonOpensTheProgramsAndModules()
+		{
+			new HostManager().Initialize();
+			ConfigSection section = PluginConfigurator.GetInstance().GetConfigSection(SuiteConstants.SUITE_PLUGINS, typeof(TabModule).FullName);
+			Assert.Equal("Caldalix.Suite.Admin.Tab", section.Assembly);
+			BaseAdminModule module = (BaseAdminModule)Activator.CreateInstance(Type.GetType(section.Name + ", " + section.Assembly, true));
+			Assert.True(module.IsAvailable);
+			Assert.Equal("Modules/Tabs", ((ISMToolBarObject)module).Caption);
+			Assert.NotNull(((ISMToolBarObject)module).Icon);
+
+			using (TabScreen screen = new TabScreen())
+			{
+				Assert.NotNull(screen.Page);
+				List<string> tree = screen.TreeTexts();
+				Assert.Contains("eCounsel", tree);
+				Assert.Contains(" Matters", tree);
+				screen.Select("eCounsel");
+				ModuleBrowser modules = TabScreen.Find<ModuleBrowser>(screen.Page);
+				Assert.Equal(new[] { "Matters", "Contact" }, TabScreen.Column(modules.Data, "Name").ToArray());
+			}
+		}
+
+		[Fact]
+		public void TheModulesOfAProgramAreSaved()
+		{
+			using (TabScreen screen = new TabScreen())
+			{
+				screen.Open("Secretariat", null);
+				ModuleBrowser modules = TabScreen.Find<ModuleBrowser>(screen.Page);
+				((Module)modules.Data[0]).Caption = "Companies";
+				TabScreen.Press(modules, "SaveButton");
+
+				screen.Select("eCounsel");
+				screen.Open("Secretariat", null);
+				modules = TabScreen.Find<ModuleBrowser>(screen.Page);
+				Assert.Equal(new[] { "Companies" }, TabScreen.Column(modules.Data, "Caption").ToArray());
+			}
+		}
+
+		[Fact]
+		public void AModuleListsItsTabsAndTheFieldsOfTheSelectedTab()
+		{
+			using (TabScreen screen = new TabScreen())
+			{
+				screen.Open("eCounsel", "Matters");
+				TabBrowser tabs = TabScreen.Find<TabBrowser>(screen.Page);
+				Assert.Equal(new[] { "General", "Dates", "Dates-Deadlines", "Notes" }, TabScreen.Column(tabs.Data, "Caption").ToArray());
+				ColumnBrowser fields = TabScreen.Find<ColumnBrowser>(screen.Page.LowerDockSite);
+				Assert.Equal(new[] { "Matter Name", "Matter Type", "Region" }, TabScreen.Column(fields.Data, "DisplayName").ToArray());
+
+				// Only an on-demand tab is edited or deleted.
+				TabScreen.SelectRow(tabs, 0);
+				Assert.False(TabScreen.Field<Button>(tabs, "EditButton").Enabled);
+				TabScreen.SelectRow(tabs, 3);
+				Assert.True(TabScreen.Field<Button>(tabs, "EditButton").Enabled);
+			}
+		}
+
+		[Fact]
+		public void ATabIsAddedEditedAndDeleted()
+		{
+			using (TabScreen screen = new TabScreen())
+			{
+				screen.Open("eCounsel", "Matters");
+				TabBrowser tabs = TabScreen.Find<TabBrowser>(screen.Page);
+				using (TabScreen.Details(delegate(DetailsForm form)
+				{
+					TabEditor editor = TabScreen.Find<TabEditor>(form);
+					((Tab)editor.Data).Caption = "Billing";
+					((Tab)editor.Data).Description = "Billing details";
+					TabScreen.Press(editor, "SaveButton");
+				}))
+					TabScreen.Press(tabs, "NewButton");
+				List<string> captions = TabScreen.Column(tabs.Data, "Caption");
+				Assert.Contains("Billing", captions);
+				Assert.Contains("Billing", TabScreen.Column(StoredTabs("1"), "Caption"));
+
+				TabScreen.SelectRow(tabs, captions.IndexOf("Billing"));
+				using (TabScreen.Details(delegate(DetailsForm form)
+				{
+					TabEditor editor = TabScreen.Find<TabEditor>(form);
+					((Tab)editor.Data).Caption = "Billing Info";
+					TabScreen.Press(editor, "SaveButton");
+				}))
+					TabScreen.Press(tabs, "EditButton");
+				captions = TabScreen.Column(tabs.Data, "Caption");
+				Assert.Contains("Billing Info", captions);
+
+				TabScreen.SelectRow(tabs, captions.IndexOf("Billing Info"));
+				TabScreen.Press(tabs, "DeleteButton");
+				Assert.DoesNotContain("Billing Info", TabScreen.Column(tabs.Data, "Caption"));
+				Assert.DoesNotContain("Billing Info", TabScreen.Column(StoredTabs("1"), "Caption"));
+			}
+		}
+
+		[Fact]
+		public void ATabWithoutCaptionIsRefusedWithTheCodesMessage()
+		{
+			int before = StoredTabs("1").Count;
+			using (TabScreen screen = new TabScreen())
+			{
+				screen.Open("eCounsel", "Matters");
+				TabBrowser tabs = TabScreen.Find<TabBrowser>(screen.Page);
+				List<string> asked = new List<string>();
+				using (TabScreen.Answer(asked))
+				using (TabScreen.Details(delegate(DetailsForm form)
+				{
+					TabEditor editor = TabScreen.Find<TabEditor>(form);
+					TabScreen.Press(editor, "SaveButton");
+				}))
+					TabScreen.Press(tabs, "NewButton");
+				Assert.Contains("Enter a description and caption for the tab.", asked[0]);
+			}
+			Assert.Equal(before, StoredTabs("1").Count);
+		}
+
+		[Fact]
+		public void ATabsSettingsListTheProfilesAndSaveItsReportsDocumentsAndWidgets()
+		{
+			using (TabScreen screen = new TabScreen())
+			{
+				screen.Open("eCounsel", "Matters");
+				TabBrowser tabs = TabScreen.Find<TabBrowser>(screen.Page);
+				TabScreen.SelectRow(tabs, 0);
+				List<string> views = null, rules = null, shown = new List<string>();
+				using (TabScreen.Details(delegate(DetailsForm form)
+				{
+					views = TabScreen.Column(TabScreen.Find<Caldalix.Suite.Admin.Tab.SingleTabViewConfigBrowser>(form).Data, "Description");
+					rules = TabScreen.Column(TabScreen.Find<SingleTabRuleConfigBrowser>(form).Data, "RuleProfile_id");
+
+					SingleTabOutputConfigBrowser reports = TabScreen.Find<SingleTabOutputConfigBrowser>(form);
+					shown.Add(reports.IncludedList.Count + "/" + reports.ExcludedList.Count);
+					TabScreen.Press(reports, "IncludeAllButton");
+					TabScreen.Press(reports, "SaveButton");
+					shown.Add(reports.IncludedList.Count + "/" + reports.ExcludedList.Count);
+
+					SingleTabWidgetConfigBrowser widgets = TabScreen.Find<SingleTabWidgetConfigBrowser>(form);
+					shown.Add(widgets.IncludedList[0].ToString());
+					TabScreen.Press(widgets, "ExcludeAllButton");
+					TabScreen.Press(widgets, "SaveButton");
+					shown.Add(widgets.IncludedList.Count + "/" + widgets.ExcludedList.Count);
+				}))
+					TabScreen.Press(tabs, "ConfigureButton");
+				Assert.Empty(TabScreen.Unexpected);
+				Assert.Contains("Litigation View", views);
+				Assert.Contains("Standard View", views);
+				Assert.Contains("1", rules);
+				Assert.Equal(new[] { "1/1", "2/0", "Key Dates", "0/2" }, shown.ToArray());
+			}
+		}
+	}
+}

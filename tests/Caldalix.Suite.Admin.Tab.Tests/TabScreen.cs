@@ -1,0 +1,227 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using Caldalix.Suite.Admin;
+using Caldalix.Suite.Authentication;
+using Caldalix.Suite.Data;
+using Caldalix.Tests;
+using Caldalix.UI;
+using Xunit;
+
+namespace Caldalix.Suite.Admin.Tab.Tests
+{
+	/// <summary>
+	/// The Modules/Tabs module as the main window runs it: signed in as SYSTEM, launched through its
+	/// toolbar entry into the dock area of a shown window; plays the user on its pages.
+	/// </summary>
+	internal sealed class TabScreen : IDisposable
+	{
+		public sealed class HostForm : ZenvitiaForm
+		{
+		}
+
+		public readonly HostForm Host = new HostForm();
+		public readonly TabModule Module = new TabModule();
+		public readonly Program_ModuleBrowser Page;
+
+		/// <summary>Signs in as SYSTEM, as the login form does.</summary>
+		public static void SignIn(ServerFixture server)
+		{
+			LoginManager login = new LoginManager(server.Settings, false);
+			login.LoginName = ServerFixture.Login;
+			login.Password = ServerFixture.Password;
+			login.Database = "CALDALIX";
+			Assert.True(login.LoginUser());
+		}
+
+		/// <summary>Texts of the unexpected windows (error boxes) the screen closed.</summary>
+		public static readonly List<string> Unexpected = new List<string>();
+		private static readonly Dictionary<Form, DateTime> seen = new Dictionary<Form, DateTime>();
+		private readonly DialogDriver unexpected = new DialogDriver(delegate(Form form)
+		{
+			if (form is HostForm || form is DetailsForm)
+				return false;
+			// A message box a test answers is left to it for a while.
+			if (form is ZenvitiaMessageBox)
+			{
+				if (!seen.ContainsKey(form))
+					seen[form] = DateTime.Now;
+				if (DateTime.Now - seen[form] < TimeSpan.FromSeconds(5))
+					return false;
+			}
+			Unexpected.Add(form.GetType().Name + ": " + DialogDriver.TextOf(form));
+			Console.WriteLine("UNEXPECTED " + Unexpected[Unexpected.Count - 1]);
+			form.Close();
+			return true;
+		});
+
+		public TabScreen()
+		{
+			Panel dock = new Panel();
+			dock.Dock = DockStyle.Fill;
+			Host.Size = new Size(1000, 700);
+			Host.Controls.Add(dock);
+			Host.Show();
+			Assert.True(((ISMToolBarObject)Module).Launch(dock));
+			Application.DoEvents();
+			Page = Find<Program_ModuleBrowser>(dock);
+			// What the launch showed (the tree's loading) is the first job's business; the others start clean.
+			Unexpected.Clear();
+		}
+
+		/// <summary>Picks a program or a module in the tree by its text, as a click does.</summary>
+		public void Select(string text)
+		{
+			TreeView tree = Field<TreeView>(Page, "Tree");
+			tree.SelectedNode = Node(tree.Nodes, text);
+			Application.DoEvents();
+			Assert.Empty(Unexpected);
+		}
+
+		/// <summary>
+		/// Picks a program (module null) or one of its modules as the tree's selection does: the records read
+		/// from the server, the module under its program, handed to the page's selection change.
+		/// </summary>
+		public void Open(string programName, string moduleName)
+		{
+			Caldalix.Suite.Data.Program program = null;
+			foreach (Caldalix.Suite.Data.Program p in new DataFactory().GetItems(AdminTemplates.GetProgramTemplate(), false))
+				if (p.ProgramName.Value == programName)
+					program = p;
+			DataItem selected = program;
+			if (moduleName != null)
+				foreach (Caldalix.Suite.Data.Module m in new DataFactory().GetItems(AdminTemplates.GetModuleTemplate(), false))
+					if (m.Name.Value == moduleName)
+					{
+						m.Program = program;
+						selected = m;
+					}
+			MethodInfo change = typeof(Program_ModuleBrowser).GetMethod("OnSelectedNodeObjectChanged", BindingFlags.Instance | BindingFlags.NonPublic);
+			change.Invoke(Page, new object[] { new DataItemEventArgs(selected) });
+			Application.DoEvents();
+			Assert.Empty(Unexpected);
+		}
+
+		private static TreeNode Node(TreeNodeCollection nodes, string text)
+		{
+			foreach (TreeNode node in nodes)
+			{
+				if (node.Text == text)
+					return node;
+				TreeNode inner = Node(node.Nodes, text);
+				if (inner != null)
+					return inner;
+			}
+			return null;
+		}
+
+		/// <summary>The texts of the tree: programs, each followed by its modules.</summary>
+		public List<string> TreeTexts()
+		{
+			List<string> texts = new List<string>();
+			foreach (TreeNode program in Field<TreeView>(Page, "Tree").Nodes)
+			{
+				texts.Add(program.Text);
+				foreach (TreeNode module in program.Nodes)
+					texts.Add(" " + module.Text);
+			}
+			return texts;
+		}
+
+		/// <summary>The values of one property of each row of a list.</summary>
+		public static List<string> Column(IList items, string property)
+		{
+			List<string> values = new List<string>();
+			foreach (object item in items)
+				values.Add(Convert.ToString(item.GetType().GetProperty(property).GetValue(item, null)));
+			return values;
+		}
+
+		/// <summary>Selects a grid row, as a click does.</summary>
+		public static void SelectRow(AdminGridBrowser browser, int index)
+		{
+			DataGridView grid = Find<DataGridView>(browser);
+			grid.CurrentCell = grid.Rows[index].Cells[0];
+			Application.DoEvents();
+		}
+
+		/// <summary>Clicks a button of a page, also on a page of a details form tab not in front.</summary>
+		public static void Press(Control page, string button)
+		{
+			typeof(Button).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field<Button>(page, button), new object[] { EventArgs.Empty });
+			Application.DoEvents();
+		}
+
+		/// <summary>Answers message boxes with OK (the closing question with No), and keeps their texts.</summary>
+		public static DialogDriver Answer(List<string> asked)
+		{
+			return new DialogDriver(delegate(Form form)
+			{
+				if (!(form is ZenvitiaMessageBox))
+					return false;
+				asked.Add(DialogDriver.TextOf(form));
+				// "Save your changes?" on closing is answered No: the user drops the record.
+				form.DialogResult = form.Text == "Unsaved Changes" ? DialogResult.No : DialogResult.OK;
+				return true;
+			});
+		}
+
+		/// <summary>Plays the user on the details form the page opens, then closes it.</summary>
+		public static DialogDriver Details(Action<DetailsForm> play)
+		{
+			return new DialogDriver(delegate(Form form)
+			{
+				if (!(form is DetailsForm))
+					return false;
+				try
+				{
+					play((DetailsForm)form);
+				}
+				catch (Exception e)
+				{
+					Unexpected.Add("in " + form.Text + ": " + e);
+				}
+				finally
+				{
+					if (!form.IsDisposed)
+						form.Close();
+				}
+				return true;
+			});
+		}
+
+		public static T Find<T>(Control parent) where T : Control
+		{
+			foreach (Control c in parent.Controls)
+			{
+				if (c is T)
+					return (T)c;
+				T inner = Find<T>(c);
+				if (inner != null)
+					return inner;
+			}
+			return null;
+		}
+
+		public static T Field<T>(object o, string name)
+		{
+			for (Type type = o.GetType(); type != null; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+				if (field != null)
+					return (T)field.GetValue(o);
+			}
+			throw new MissingFieldException(o.GetType().Name, name);
+		}
+
+		public void Dispose()
+		{
+			unexpected.Dispose();
+			Host.Close();
+			Host.Dispose();
+		}
+	}
+}
