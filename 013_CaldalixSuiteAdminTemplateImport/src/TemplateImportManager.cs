@@ -532,6 +532,12 @@ namespace Caldalix.Suite.Admin.TemplateImport
                 {
                     this.ListTemplates((FindResult)e.Result);
                 }
+                else
+                {
+                    // A search that failed, or whose login prompt was dismissed, is a cancel too:
+                    // the page leaves the busy look as after the user's cancel.
+                    this.page.UseBusyAppearance = false;
+                }
             }
             catch (Exception ex)
             {

@@ -18,12 +18,15 @@ namespace Caldalix.Admin
 		private SMToolBar toolBar;
 		private Panel dockArea;
 		private Label statusLabel;
+		private StatusPanel statusPanel;
 
 		private ISMToolBarObject openModule;
 
 		public MainForm(IList<BaseAdminModule> modules)
 		{
 			InitializeComponent();
+			// The module pages write their messages to the status service of the form they are in.
+			this.ServiceContainer.AddService(typeof(IStatusService), this.statusPanel);
 
 			this.toolBar.LaunchDockSite = this;
 			foreach (BaseAdminModule module in modules)
@@ -42,6 +45,7 @@ namespace Caldalix.Admin
 			this.toolBar = new SMToolBar();
 			this.dockArea = new Panel();
 			this.statusLabel = new Label();
+			this.statusPanel = new StatusPanel();
 			this.BackPanel.SuspendLayout();
 			this.SuspendLayout();
 			// 
@@ -60,11 +64,12 @@ namespace Caldalix.Admin
 			this.statusLabel.TextAlign = ContentAlignment.MiddleLeft;
 			this.statusLabel.UseMnemonic = false;
 			// 
-			// BackPanel: the toolbar and the status line dock first, the dock area takes the rest.
+			// BackPanel: the toolbar and the status lines dock first, the dock area takes the rest.
 			// 
 			this.BackPanel.Controls.Add(this.dockArea);
 			this.BackPanel.Controls.Add(this.toolBar);
 			this.BackPanel.Controls.Add(this.statusLabel);
+			this.BackPanel.Controls.Add(this.statusPanel);
 			// 
 			// MainForm
 			// 

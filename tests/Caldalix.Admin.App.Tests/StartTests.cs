@@ -67,6 +67,20 @@ namespace Caldalix.Admin.App.Tests
 			}
 		}
 
+		[Fact]
+		public void AModulePagesStatusTextShowsInTheMainWindow()
+		{
+			using (MainForm form = new MainForm(new List<BaseAdminModule>()))
+			{
+				FakeModule module = new FakeModule();
+				form.Launch(module);
+				AdminPage page = new AdminPage();
+				page.Parent = module.View.Parent;
+				page.SetStatusText("Please specify a folder.", true);
+				Assert.Equal("Please specify a folder.", ((StatusPanel)form.ServiceContainer.GetService(typeof(IStatusService))).Status);
+			}
+		}
+
 		private static List<Button> ToolBarButtons(Control parent)
 		{
 			List<Button> buttons = new List<Button>();

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Caldalix.Suite.Authentication;
 using Caldalix.Tests;
-using Caldalix.UI;
 using Xunit;
 
 namespace Caldalix.Suite.Admin.Authentication.Tests
@@ -15,32 +12,11 @@ namespace Caldalix.Suite.Admin.Authentication.Tests
 	/// A shown window with a dock area, as the main window gives a module, with the Authentication
 	/// module launched into it; finds the settings page and plays the user on it.
 	/// </summary>
-	internal sealed class AuthenticationScreen : IDisposable
+	internal sealed class AuthenticationScreen : ModuleScreen
 	{
-		private sealed class StatusLine : IStatusService
-		{
-			public string Text = "";
-			public void SetStatusText(string status, bool error) { Text = status; }
-			public void SetStatusText(string status, string[] details, bool error) { Text = status; }
-			public void SetStatusText(string status, string details, bool error) { Text = status; }
-			public void ClearStatusText() { Text = ""; }
-		}
-
-		public sealed class HostForm : ZenvitiaForm
-		{
-		}
-
-		public readonly ZenvitiaForm Host = new HostForm();
-		public readonly Panel Dock = new Panel();
-		private readonly StatusLine statusLine = new StatusLine();
 		public readonly AuthenticationDocklet Page;
 
-		public string Status
-		{
-			get { return statusLine.Text; }
-		}
-
-		public static void SignIn(ServerFixture server)
+		public static new void SignIn(ServerFixture server)
 		{
 			Authenticator authenticator = new Authenticator();
 			authenticator.ConnectionManager.Settings.Url = server.Url;
@@ -50,14 +26,7 @@ namespace Caldalix.Suite.Admin.Authentication.Tests
 		/// <summary>Launches the module as its toolbar button does.</summary>
 		public AuthenticationScreen(AuthenticationModule module)
 		{
-			Host.ServiceContainer.AddService(typeof(IStatusService), statusLine);
-			Dock.Dock = DockStyle.Fill;
-			Host.Size = new Size(1000, 750);
-			Host.Controls.Add(Dock);
-			Host.Show();
-			Assert.True(((ISMToolBarObject)module).Launch(Dock));
-			Application.DoEvents();
-			Page = Find<AuthenticationDocklet>(Dock);
+			Page = Find<AuthenticationDocklet>(Launch(module));
 			Assert.NotNull(Page);
 		}
 
@@ -120,36 +89,6 @@ namespace Caldalix.Suite.Admin.Authentication.Tests
 				if ((string)row.Element("ITEM") == item && row.Parent.Attribute("NAME").Value == "SYSTEMSETTING")
 					return (string)row.Element("VALUE");
 			return null;
-		}
-
-		public static T Find<T>(Control root) where T : Control
-		{
-			foreach (Control c in root.Controls)
-			{
-				if (c is T)
-					return (T)c;
-				T found = Find<T>(c);
-				if (found != null)
-					return found;
-			}
-			return null;
-		}
-
-		public static T Field<T>(object o, string name)
-		{
-			for (Type type = o.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
-				if (field != null)
-					return (T)field.GetValue(o);
-			}
-			throw new MissingFieldException(o.GetType().Name, name);
-		}
-
-		public void Dispose()
-		{
-			Host.Close();
-			Host.Dispose();
 		}
 	}
 }

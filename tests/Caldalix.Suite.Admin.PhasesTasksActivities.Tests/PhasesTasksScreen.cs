@@ -1,14 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 using Caldalix.Suite.Admin;
-using Caldalix.Suite.Authentication;
-using Caldalix.Suite.Data;
 using Caldalix.Tests;
 using Caldalix.UI;
-using Xunit;
 
 namespace Caldalix.Suite.Admin.PhasesTasksActivities.Tests
 {
@@ -16,53 +12,14 @@ namespace Caldalix.Suite.Admin.PhasesTasksActivities.Tests
 	/// The Phases &amp; Tasks module as the main window runs it: signed in as SYSTEM, launched through its
 	/// toolbar entry into the dock area of a shown window with a status line; plays the user on its page.
 	/// </summary>
-	internal sealed class PhasesTasksScreen : IDisposable
+	internal sealed class PhasesTasksScreen : ModuleScreen
 	{
-		/// <summary>The main window's status line: the page writes its messages to it.</summary>
-		private sealed class StatusLine : IStatusService
-		{
-			public string Text = "";
-			public void SetStatusText(string status, bool error) { Text = status; }
-			public void SetStatusText(string status, string[] details, bool error) { Text = status; }
-			public void SetStatusText(string status, string details, bool error) { Text = status; }
-			public void ClearStatusText() { Text = ""; }
-		}
-
-		private sealed class HostForm : ZenvitiaForm
-		{
-		}
-
-		private readonly HostForm host = new HostForm();
-		private readonly StatusLine statusLine = new StatusLine();
 		public readonly PhasesTasksActivitiesModule Module = new PhasesTasksActivitiesModule();
 		public readonly PhasesTasksActivitiesDocklet Page;
 
-		/// <summary>Signs in as SYSTEM, as the login form does.</summary>
-		public static void SignIn(ServerFixture server)
-		{
-			LoginManager login = new LoginManager(server.Settings, false);
-			login.LoginName = ServerFixture.Login;
-			login.Password = ServerFixture.Password;
-			login.Database = "CALDALIX";
-			Assert.True(login.LoginUser());
-		}
-
 		public PhasesTasksScreen()
 		{
-			host.ServiceContainer.AddService(typeof(IStatusService), statusLine);
-			Panel dock = new Panel();
-			dock.Dock = DockStyle.Fill;
-			host.Size = new Size(1000, 700);
-			host.Controls.Add(dock);
-			host.Show();
-			Assert.True(((ISMToolBarObject)Module).Launch(dock));
-			Application.DoEvents();
-			Page = Find<PhasesTasksActivitiesDocklet>(dock);
-		}
-
-		public string Status
-		{
-			get { return statusLine.Text; }
+			Page = Find<PhasesTasksActivitiesDocklet>(Launch(Module));
 		}
 
 		public static string[] Names(IList items)
@@ -133,49 +90,6 @@ namespace Caldalix.Suite.Admin.PhasesTasksActivities.Tests
 			Find<TextBox>(form, "accaText").Text = code;
 			form.ValidateChildren();
 			Find<Button>(form, "SaveButton").PerformClick();
-		}
-
-		/// <summary>The stored records of a template, read from the server.</summary>
-		public static IList Stored(DataTemplate template, string field, string value)
-		{
-			Dictionary<string, string> parameters = new Dictionary<string, string>();
-			if (field != null)
-				parameters.Add(field, value);
-			return new DataFactory().GetItems(template, parameters, true);
-		}
-
-		public static T Find<T>(Control parent) where T : Control
-		{
-			foreach (Control c in parent.Controls)
-			{
-				if (c is T)
-					return (T)c;
-				T inner = Find<T>(c);
-				if (inner != null)
-					return inner;
-			}
-			return null;
-		}
-
-		public static T Find<T>(Control root, string name) where T : Control
-		{
-			Control[] found = root.Controls.Find(name, true);
-			return found.Length > 0 ? (T)found[0] : null;
-		}
-
-		public static object Call(object o, string name, params object[] args)
-		{
-			for (Type type = o.GetType(); type != null; type = type.BaseType)
-				foreach (System.Reflection.MethodInfo method in type.GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly))
-					if (method.Name == name && method.GetParameters().Length == args.Length)
-						return method.Invoke(o, args);
-			throw new MissingMethodException(o.GetType().Name, name);
-		}
-
-		public void Dispose()
-		{
-			host.Close();
-			host.Dispose();
 		}
 	}
 }

@@ -1,15 +1,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using Caldalix.Suite.Admin;
-using Caldalix.Suite.Authentication;
 using Caldalix.Suite.Data;
 using Caldalix.Tests;
 using Caldalix.UI;
-using Xunit;
 
 namespace Caldalix.Suite.Admin.Scheduler.Tests
 {
@@ -17,32 +13,16 @@ namespace Caldalix.Suite.Admin.Scheduler.Tests
 	/// The Scheduler module as the main window runs it: signed in as SYSTEM, launched through its
 	/// toolbar entry into the dock area of a shown window; plays the user on its three pages.
 	/// </summary>
-	internal sealed class SchedulerScreen : IDisposable
+	internal sealed class SchedulerScreen : ModuleScreen
 	{
-		public readonly Form Host = new Form();
 		public readonly SchedulerModule Module = new SchedulerModule();
 		public readonly ScheduleListDocklet Schedules;
 		public readonly TaskListDocklet Tasks;
 		public readonly TaskSchedulerServiceDocklet Service;
 
-		public static void SignIn(ServerFixture server)
-		{
-			LoginManager login = new LoginManager(server.Settings, false);
-			login.LoginName = ServerFixture.Login;
-			login.Password = ServerFixture.Password;
-			login.Database = "CALDALIX";
-			Assert.True(login.LoginUser());
-		}
-
 		public SchedulerScreen()
 		{
-			Panel dock = new Panel();
-			dock.Dock = DockStyle.Fill;
-			Host.Size = new Size(1000, 700);
-			Host.Controls.Add(dock);
-			Host.Show();
-			Assert.True(((ISMToolBarObject)Module).Launch(dock));
-			Application.DoEvents();
+			Panel dock = Launch(Module);
 			Schedules = Find<ScheduleListDocklet>(dock);
 			Tasks = Find<TaskListDocklet>(dock);
 			Service = Find<TaskSchedulerServiceDocklet>(dock);
@@ -149,45 +129,6 @@ namespace Caldalix.Suite.Admin.Scheduler.Tests
 				if (s.Description.ToString() == name)
 					return s;
 			return null;
-		}
-
-		public static T Find<T>(Control parent) where T : Control
-		{
-			foreach (Control c in parent.Controls)
-			{
-				if (c is T)
-					return (T)c;
-				T inner = Find<T>(c);
-				if (inner != null)
-					return inner;
-			}
-			return null;
-		}
-
-		public static T Field<T>(object o, string name)
-		{
-			for (Type type = o.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-				if (field != null)
-					return (T)field.GetValue(o);
-			}
-			throw new MissingFieldException(o.GetType().Name, name);
-		}
-
-		public static object Call(object o, string name, params object[] args)
-		{
-			for (Type type = o.GetType(); type != null; type = type.BaseType)
-				foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
-					if (method.Name == name && method.GetParameters().Length == args.Length)
-						return method.Invoke(o, args);
-			throw new MissingMethodException(o.GetType().Name, name);
-		}
-
-		public void Dispose()
-		{
-			Host.Close();
-			Host.Dispose();
 		}
 	}
 }

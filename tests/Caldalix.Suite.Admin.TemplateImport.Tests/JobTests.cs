@@ -142,6 +142,12 @@ namespace Caldalix.Suite.Admin.TemplateImport.Tests
 				screen.FindOnWeb(nobody);
 				Assert.Equal(refused, screen.Status);
 				Assert.True(screen.StatusIsError);
+
+				// The failed search leaves the page ready for the next one.
+				string[] listed = null;
+				using (TemplateImportScreen.OnTemplates(delegate(DetailsForm form, TemplateImportBrowser browser) { listed = Names(browser.Templates); }))
+					screen.FindInFolder(TemplateImportScreen.Templates);
+				Assert.Equal(2, listed.Length);
 			}
 		}
 	}

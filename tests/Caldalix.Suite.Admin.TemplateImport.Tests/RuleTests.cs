@@ -123,6 +123,29 @@ namespace Caldalix.Suite.Admin.TemplateImport.Tests
 		}
 
 		[Fact]
+		public void ATemplateTheServerRefusesIsReportedAndTheImportCanBeRunAgain()
+		{
+			File.WriteAllText(Path.Combine(folder, "Nameless.xml"), "<report><Description>no name</Description></report>");
+			string status = null;
+			bool error = false;
+			string button = null;
+			using (TemplateImportScreen screen = new TemplateImportScreen())
+			using (TemplateImportScreen.OnTemplates(delegate(DetailsForm form, TemplateImportBrowser browser)
+			{
+				TemplateImportScreen.Press(browser, "selectAllButton");
+				TemplateImportScreen.Press(browser, "importTemplatesButton");
+				status = TemplateImportScreen.StatusOf(form);
+				error = TemplateImportScreen.Field<bool>(TemplateImportScreen.Field<StatusDocklet>(form, "statusDocklet"), "error");
+				button = TemplateImportScreen.Find<Button>(browser, "importTemplatesButton").Text;
+			}))
+				screen.FindInFolder(folder);
+
+			Assert.Equal("The template Nameless.xml has no output name.", status);
+			Assert.True(error);
+			Assert.Equal("&Import Selected Templates", button);
+		}
+
+		[Fact]
 		public void AFolderWithoutTemplatesIsRefusedWithTheCodesMessage()
 		{
 			using (TemplateImportScreen screen = new TemplateImportScreen())
