@@ -48,6 +48,21 @@ namespace Caldalix.Suite.Data
 		}
 
 		/// <summary>
+		/// True when the admin parameters hold "disabled" with the value "true", as the rules
+		/// engine's managers write it from the editor's check box.
+		/// </summary>
+		public bool isRuleDisabled()
+		{
+			for (int i = 0; i < adminParametersCollection.Count; i++)
+			{
+				ScriptParameter p = adminParametersCollection[i];
+				if (p.Name.Equals((NullableString)"disabled") && p.ParameterValue.Equals((NullableString)"true"))
+					return true;
+			}
+			return false;
+		}
+
+		/// <summary>
 		/// Reads PARAMETERS and ADMINPARAMETERS. Each may arrive as text, which is kept and split into
 		/// the collection, or as a node of PARAMETER elements, which fills the collection.
 		/// </summary>

@@ -59,6 +59,7 @@ namespace Caldalix.Suite.Admin.RulesEngine.Tests
 			{
 				AlertProfileBrowser browser = screen.Page<AlertProfileBrowser>();
 				RulesScreen.Select(browser, "Overdue Matters");
+				Assert.False(StoredAlert("Overdue Matters").isRuleDisabled());
 				using (RulesScreen.Edit(delegate(DetailsForm form, AlertProfileEditor editor)
 				{
 					Assert.Equal("Alert Profile Information", form.Text);
@@ -68,11 +69,41 @@ namespace Caldalix.Suite.Admin.RulesEngine.Tests
 				}))
 					RulesScreen.Press(browser, "EditButton");
 				Assert.Equal("disabled=true", StoredAlert("Overdue Matters").AdminParameters.Value);
+				Assert.True(StoredAlert("Overdue Matters").isRuleDisabled());
 
 				RulesScreen.Select(browser, "New Entity");
 				RulesScreen.Press(browser, "DeleteButton");
 				Assert.Null(StoredAlert("New Entity"));
 				Assert.DoesNotContain("New Entity", RulesScreen.Names(browser));
+			}
+		}
+
+		[Fact]
+		public void TheUsersOfAnAlertProfileAreSavedAndTheFormClosesWithoutAsking()
+		{
+			using (RulesScreen screen = new RulesScreen())
+			{
+				AlertProfileBrowser browser = screen.Page<AlertProfileBrowser>();
+				RulesScreen.Select(browser, "Overdue Matters");
+				List<string> asked = new List<string>();
+				using (RulesScreen.Answer(asked))
+				using (RulesScreen.Edit(delegate(DetailsForm form, UserProfileEditor editor)
+				{
+					// The user ticks both channels of every user, last in the System column.
+					RulesScreen.Show(editor);
+					RulesScreen.Field<DataGrid>(editor, "UserGrid").CurrentCell = new DataGridCell(0, 2);
+					foreach (AlertProfile_User user in editor.UserProfiles)
+						user.BoolEmailAlert = user.BoolSystemAlert = true;
+					RulesScreen.Save(editor);
+					Assert.True(editor.CanClose);
+					form.BeginInvoke((MethodInvoker)form.Close);
+				}))
+					RulesScreen.Press(browser, "EditButton");
+				Assert.Empty(asked);
+				AlertUserProfileManager users = new AlertUserProfileManager(StoredAlert("Overdue Matters"));
+				users.RefreshProfiles();
+				foreach (AlertProfile_User user in RulesScreen.Field<IExtBindingList>(users, "userProfiles"))
+					Assert.Equal("TT", user.EmailAlert.Value + user.SystemAlert.Value);
 			}
 		}
 

@@ -126,14 +126,19 @@ namespace Caldalix.Suite.Admin.RulesEngine.Tests
 			throw new MissingFieldException(o.GetType().Name, name);
 		}
 
-		/// <summary>Presses an editor's Save button.</summary>
-		public static void Save(AdminEditor editor)
+		/// <summary>Brings a page's tab in the details form to the front, as the user clicks it.</summary>
+		public static void Show(Control page)
 		{
-			// Its tab in the details form comes to the front first, as the user clicks it.
-			for (Control c = editor; c.Parent != null; c = c.Parent)
+			for (Control c = page; c.Parent != null; c = c.Parent)
 				if (c.Parent is TabControl)
 					((TabControl)c.Parent).SelectedTab = (TabPage)c;
 			Application.DoEvents();
+		}
+
+		/// <summary>Presses an editor's Save button.</summary>
+		public static void Save(AdminEditor editor)
+		{
+			Show(editor);
 			Field<Button>(editor, "SaveButton").PerformClick();
 			Application.DoEvents();
 		}

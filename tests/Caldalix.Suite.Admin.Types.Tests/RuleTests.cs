@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Windows.Forms;
 using Caldalix.Suite.Data;
 using Caldalix.Tests;
@@ -17,17 +16,25 @@ namespace Caldalix.Suite.Admin.Types.Tests
 		}
 
 		[Fact]
-		public void ACopyWithoutANewCodeNameIsRefused()
+		public void ACopyWithoutANewCodeNameIsRefusedOnOk()
 		{
-			List<string> said = new List<string>();
-			using (MatterTypeCopyDialog dialog = new MatterTypeCopyDialog())
-			using (TypesScreen.Answer(DialogResult.OK, said))
+			using (TypesScreen screen = new TypesScreen())
 			{
-				CancelEventArgs check = new CancelEventArgs();
-				TypesScreen.Call(dialog, "DatabaseAccessProfileCopy_Validating", dialog, check);
-				Assert.True(check.Cancel);
+				int types = screen.MatterTypes.Data.Count;
+				List<string> said = new List<string>();
+				bool stayed = false;
+				using (TypesScreen.Answer(DialogResult.OK, said))
+				using (TypesScreen.On<MatterTypeCopyDialog>(delegate(MatterTypeCopyDialog d)
+				{
+					TypesScreen.FillCopy(d, "");
+					stayed = d.Visible;
+					TypesScreen.Field<Button>(d, "CancelButton2").PerformClick();
+				}))
+					TypesScreen.Press(screen.MatterTypes, "Litigation", "CopyButton");
+				Assert.True(stayed);
+				Assert.Contains("Please select a new code name for the entity being copied.", said[0]);
+				Assert.Equal(types, TypesScreen.Stored(AdminTemplates.GetLookupCodeTemplate(), "lookupCodeCategory_id", "38").Count);
 			}
-			Assert.Contains("Please select a new code name for the entity being copied.", said[0]);
 		}
 
 		[Fact]

@@ -292,9 +292,9 @@ namespace Caldalix.Suite.Admin.RulesEngine
             // With no list assigned there is nothing to lose.
             if( userProfiles == null )
                return true;
-            // Commits an unfinished edit in the current row first, so a tick just clicked is seen
+            // Commits an unfinished edit in the current cell first, so a tick just clicked is seen
             // by IsDirty below.
-            UserGrid.EndEdit( dataGridBoolColumn1, UserGrid.CurrentRowIndex, false );
+            UserGrid.EndEdit( dataGridTableStyle1.GridColumnStyles[ UserGrid.CurrentCell.ColumnNumber ], UserGrid.CurrentRowIndex, false );
             for( int i = 0; i < userProfiles.Count; ++i )
             {
                // A single changed user blocks closing; an empty list allows it.
