@@ -35,6 +35,45 @@ namespace Caldalix.Suite
 			return null;
 		}
 
+		/// <summary>
+		/// The user field profile properties the user field editor shows (one control each), by name.
+		/// </summary>
+		public static IList<string> GetUserFieldProfileUIPropertiesList()
+		{
+			return new string[] { "Module_ID", "Tab_ID", "Type_Cd", "Description", "DataType", "FieldPosition", "UserEditMask", "Required", "LookupCodeCategoryName" };
+		}
+
+		/// <returns>the id of the lookup category "Company Type", -1 when the server has none.</returns>
+		public static int GetCompanyTypeCategory()
+		{
+			return GetLookupCodeCategory("Company Type");
+		}
+
+		/// <returns>the id of the lookup category "Court Type", -1 when the server has none.</returns>
+		public static int GetCourtTypeCategory()
+		{
+			return GetLookupCodeCategory("Court Type");
+		}
+
+		private static int GetLookupCodeCategory(string categoryName)
+		{
+			IDictionary<string, string> parameters = new Dictionary<string, string>();
+			parameters.Add("categoryName", categoryName);
+			XmlTraverser traverser = ServerLogicExecutor.ExecCommand("com.norlania.servlets.AdminServlet", "lookupcodecategorylist", parameters);
+			ICollection<IDictionary> rows = traverser.GetAll("LOOKUPCODECATEGORY");
+			if (rows != null)
+			{
+				foreach (IDictionary row in rows)
+				{
+					if ((string)row["CATEGORYNAME"] == categoryName && row.Contains("LOOKUPCODECATEGORY_ID"))
+					{
+						return Convert.ToInt32((string)row["LOOKUPCODECATEGORY_ID"]);
+					}
+				}
+			}
+			return -1;
+		}
+
 		private static IDictionary<int, string> GetPrograms()
 		{
 			if (programs == null)

@@ -246,6 +246,7 @@ namespace Caldalix.Suite.Admin.Account
 			this.Name = "GroupCopyDialog";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Copy Group";
+			this.Validating += new System.ComponentModel.CancelEventHandler(this.GroupCopy_Validating);
 			this.BackPanel.ResumeLayout(false);
 			this.AlsoCopyGroupBox.ResumeLayout(false);
 			this.ResumeLayout(false);

@@ -203,6 +203,7 @@ namespace Caldalix.Suite.Admin.Account
             this.Name = "UserCopy";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Copy Profile";
+            this.Validating += new System.ComponentModel.CancelEventHandler(this.UserCopy_Validating);
             this.BackPanel.ResumeLayout(false);
             this.ResumeLayout(false);
 

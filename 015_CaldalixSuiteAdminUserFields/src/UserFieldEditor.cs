@@ -9,6 +9,8 @@ using Caldalix.UI;
 using System.Drawing;
 namespace Caldalix.Suite.Admin.UserFields
 {
+    using Tab = Caldalix.Suite.Data.Tab;
+
     public class UserFieldEditor : AdminEditor
     {
         #region "Mask Constants"

@@ -2,9 +2,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Reflection;
 using System.Resources;
-using Caldalix.Prolific.Client;
-using Caldalix.Base.Util;
-using Caldalix.Base.Data;
 using Caldalix.UI;
 using NullableTypes;
 

@@ -126,7 +126,8 @@ namespace Caldalix.Suite.Data
             bool returnValue = true;
 
             Trace.WriteLine("LookupCodeCategory.Equals " + this.CategoryName + " vs " + lcc.CategoryName + ", " + this.LookupCodeCategory_ID + " vs " + lcc.LookupCodeCategory_ID);
-            if ((bool)(this.lookupCodeCategory_ID != lcc.LookupCodeCategory_ID))
+            // Equals, not the != operator: a null id (the blank entry of a list) compares without throwing.
+            if (!this.lookupCodeCategory_ID.Equals(lcc.LookupCodeCategory_ID))
             {
                 returnValue = false;
                 Trace.WriteLine("\tLookupCodeCategory IDs dont match.");

@@ -28,15 +28,6 @@ namespace Caldalix.UI {
         {
         }
 
-        /// <summary>
-        /// OK raises Validating, which a top-level form never gets otherwise; a refusal keeps the dialog open.
-        /// </summary>
-        protected override void OnFormClosing(FormClosingEventArgs e) {
-            if (DialogResult == DialogResult.OK)
-                OnValidating(e);
-            base.OnFormClosing(e);
-        }
-
 		protected override void Dispose(bool disposing) {
 			if (disposing) {
 				if (components != null) {

@@ -1152,7 +1152,11 @@ namespace Caldalix.UI
         protected override
         void OnContentClick(DataGridViewCellEventArgs e)
         {
-            base.OnContentClick(e);
+            // The grid's click has already toggled the value. Windows' cell toggles it again only
+            // while it is being edited; Mono's begins an edit and toggles, and that edit then cannot
+            // be committed (its bool is no "T"/"F"), leaving the grid stuck in it.
+            if (IsInEditMode)
+                base.OnContentClick(e);
             // Committing the edit right after the click pushes the new value into the cell or data
             // source at once instead of leaving it pending until the cell loses focus.
             DataGridView.EndEdit();

@@ -24,6 +24,16 @@ namespace Caldalix.UI
       stringFormat.Trimming = StringTrimming.EllipsisCharacter;
     }
 
+    /// <summary>
+    /// OK raises Validating, which a top-level form never gets otherwise; a refusal keeps the dialog open.
+    /// </summary>
+    protected override void OnFormClosing(FormClosingEventArgs e)
+    {
+      if (DialogResult == DialogResult.OK)
+        OnValidating(e);
+      base.OnFormClosing(e);
+    }
+
     public ZenvitiaForm()
     {
       // Double buffering with all painting done in WM_PAINT stops flicker, since the whole frame

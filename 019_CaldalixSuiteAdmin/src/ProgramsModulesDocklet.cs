@@ -172,6 +172,17 @@ namespace Caldalix.Suite.Admin
             this.Tree.ExpandAll();
         }
 
+        /// <summary>
+        /// Once shown, the first node is selected when none is (its first module where programs are
+        /// not selected), so the page opens on it and the hosts' handlers always find a selection.
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible && this.Tree.SelectedNode == null && this.Tree.Nodes.Count > 0)
+                this.Tree.SelectedNode = this.Tree.Nodes[0];
+        }
+
         private void Tree_AfterSelect(object sender, TreeViewEventArgs e)
         {
             OnSelectedNodeObjectChanged(new DataItemEventArgs(SelectedNodeObject));

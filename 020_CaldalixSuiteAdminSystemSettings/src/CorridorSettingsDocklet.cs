@@ -1672,8 +1672,8 @@ namespace Caldalix.Suite.Admin.SystemSettings
 
             // Only the designer columns are shown; Active and Password stay hidden.
             corridorVendorsGrid.AutoGenerateColumns = false;
-            corridorVendorsGrid.DataSource = data;
-            corridorVendorsGrid.DataMember = "Vendors";
+            // The vendor list itself is the source: Mono's grid binds only lists.
+            corridorVendorsGrid.DataSource = data.Vendors;
 
 
             // Configure and Regenerate Key are never enabled together. Configure is for a service

@@ -315,7 +315,8 @@ namespace Caldalix.Suite.Admin.SystemSettings
             this.syncToLHDataGridViewCheckBoxColumn1.DataPropertyName = "SyncToLH";
             this.syncToLHDataGridViewCheckBoxColumn1.HeaderText = "Sync To LH";
             this.syncToLHDataGridViewCheckBoxColumn1.Name = "syncToLHDataGridViewCheckBoxColumn1";
-            this.syncToLHDataGridViewCheckBoxColumn1.ReadOnly = true;
+            // Not read-only as a column: makeSyncedReadOnly locks the synced rows' cells, and Mono keeps a
+            // tick in an unlocked cell of a read-only column from reaching its row.
             // 
             // ECLegalHoldSyncPlayerRoles
             // 

@@ -56,8 +56,9 @@ namespace Caldalix.Suite.Admin.SystemSettings
             // Columns are defined in the designer and bound to VendorName, Active and Password, so
             // automatic generation stays off to avoid duplicate columns.
             vendorsGrid.AutoGenerateColumns = false;
-            vendorsGrid.DataSource = data;
-            vendorsGrid.DataMember = "Vendors";
+            // The vendor list itself is the source: Mono's grid binds only lists ("Type cannot be
+            // bound" for the settings item with DataMember "Vendors", which names the same rows).
+            vendorsGrid.DataSource = data.Vendors;
         }
 
         private void eMailEInvoiceActivateCheck_CheckedChanged(object sender, EventArgs e)

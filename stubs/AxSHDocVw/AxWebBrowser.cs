@@ -1,21 +1,28 @@
 // Stand-in for AxSHDocVw.AxWebBrowser, the Windows Forms wrapper of the Internet Explorer ActiveX
 // control, which can't be had here. A plain Windows Forms control that shows pages in the framework's
-// WebBrowser, with only the members the suite calls.
+// WebBrowser, with only the members the suite calls; where that has no engine (Mono), it fetches the page
+// itself, with the cookies the suite gave wininet, and shows its text.
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
+using System.Net;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace AxSHDocVw
 {
 	/// <summary>
 	/// Shows the page at the address given to Navigate2. The inner browser is made on the first
-	/// navigation; where the platform has none, the address is shown as text instead.
+	/// navigation; where the platform has none, the address and the page's text are shown instead.
 	/// </summary>
 	public class AxWebBrowser : Control, ISupportInitialize
 	{
 		private WebBrowser browser;
 		private Label addressLabel;
+		private TextBox pageText;
 		private AxHost.State ocxState;
 		private bool registerAsBrowser;
 
@@ -71,6 +78,33 @@ namespace AxSHDocVw
 			else
 			{
 				addressLabel.Text = url;
+				pageText.Text = PageText(url);
+			}
+		}
+
+		[DllImport("wininet.dll", SetLastError = true)]
+		private static extern bool InternetGetCookie(string url, string cookieName, StringBuilder cookieData, ref int size);
+
+		/// <summary>The text of the page at url, fetched with the cookies wininet holds for it.</summary>
+		private static string PageText(string url)
+		{
+			try
+			{
+				HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
+				StringBuilder cookies = new StringBuilder(4096);
+				int size = cookies.Capacity;
+				if (InternetGetCookie(url, null, cookies, ref size))
+					request.Headers.Add(HttpRequestHeader.Cookie, cookies.ToString());
+				string html;
+				using (WebResponse response = request.GetResponse())
+				using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+					html = reader.ReadToEnd();
+				html = Regex.Replace(html, "<(br|/p|/tr|/h[1-6]|/div|/li)\\b[^>]*>", "\r\n", RegexOptions.IgnoreCase);
+				return WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]*>", " "));
+			}
+			catch (Exception e)
+			{
+				return e.Message;
 			}
 		}
 
@@ -80,6 +114,9 @@ namespace AxSHDocVw
 				return;
 			try
 			{
+				// Mono's WebBrowser needs a browser engine Debian does not ship; it shows nothing.
+				if (Type.GetType("Mono.Runtime") != null)
+					throw new PlatformNotSupportedException();
 				WebBrowser wb = new WebBrowser();
 				wb.Dock = DockStyle.Fill;
 				wb.NewWindow += new CancelEventHandler(browser_NewWindow);
@@ -89,7 +126,13 @@ namespace AxSHDocVw
 			catch (Exception)
 			{
 				addressLabel = new Label();
-				addressLabel.Dock = DockStyle.Fill;
+				addressLabel.Dock = DockStyle.Top;
+				pageText = new TextBox();
+				pageText.Multiline = true;
+				pageText.ReadOnly = true;
+				pageText.ScrollBars = ScrollBars.Both;
+				pageText.Dock = DockStyle.Fill;
+				Controls.Add(pageText);
 				Controls.Add(addressLabel);
 			}
 		}

@@ -94,6 +94,16 @@ namespace Janus.Windows.GridEX
 			this.column = column;
 			this.sortOrder = sortOrder;
 		}
+
+		public DataGridViewColumn Column
+		{
+			get { return column; }
+		}
+
+		public SortOrder SortOrder
+		{
+			get { return sortOrder; }
+		}
 	}
 
 	/// <summary>

@@ -1,7 +1,8 @@
 // Stand-in for the suite's application server (which can't be had here): the commands of the Users/Groups
 // screens (part 003, Caldalix.Suite.Admin.Account) that are more than a generic list / update / delete of
 // one table. They work on USERS, GROUPS, GROUPS_USERS, SECURITYATTRIBUTE_GROUPS, VIEWPROFILE_GROUPS,
-// PROGRAM_GROUPS and LDAPUSERLIST (the directory's users: no directory server can be had here).
+// PROGRAM_GROUPS, LDAPUSERLIST (the directory's users: no directory server can be had here), PEOPLE and
+// LOOKUPCODE.
 using System.Xml.Linq;
 
 namespace Caldalix.Server;
@@ -19,6 +20,11 @@ public partial class Commands
 				return new Reply().Rows("LDAPUSERLIST", store.Get("LDAPUSERLIST").Rows).Status("SERVERSTATUS", true);
 			case "usersummary": return Summary("User", "USERS", "USER_ID", "LOGINNAME");
 			case "groupsummary": return Summary("Group", "GROUPS", "GROUPS_ID", "DESCRIPTION");
+			case "personupdate": return PersonUpdate();
+			case "userlist": return UsersWithPersons(templates.All.First(t => t.List == "userlist"));
+			// The statuses the hot-added person may take: the codes of the "People Status" category.
+			case "getentitystatuscodes":
+				return new Reply().Rows("LOOKUPCODE", LookupCodes("People Status"), "com.norlania.dataclasses.bsicommon.LookupCode").Status("SERVERSTATUS", true);
 		}
 		return null;
 	}
@@ -74,11 +80,72 @@ public partial class Commands
 		return new Reply().Status("SERVERSTATUS", true);
 	}
 
+	/// <summary>
+	/// userlist: the generic list; a user linked to a person carries the link as USERENTITY, with the person as
+	/// ENTITY (ENTITY_EID, NAME = the ENTITYNAME saved with the link), as the user editor shows it.
+	/// </summary>
+	private Reply UsersWithPersons(TemplateMap map)
+	{
+		Reply reply = List(map);
+		foreach (var user in reply.Root.Element(map.Source)?.Elements("ROW") ?? Enumerable.Empty<XElement>())
+		{
+			Row link = store.Get("USERENTITY").Find("USER_ID", (string)user.Element("USER_ID") ?? "");
+			if (link == null)
+				continue;
+			XElement nested = Nested("USERENTITY", link);
+			nested.Add(new XElement("ENTITY", new XElement("ENTITY_EID", link.Get("ENTITY_EID")), new XElement("NAME", link.Get("ENTITYNAME"))));
+			user.Add(nested);
+		}
+		return reply;
+	}
+
+	/// <summary>
+	/// batchchangerequest: the generic batch update; a user it adds with a USERIDTOCOPY (a copy from the user list)
+	/// gets copies of that user's group memberships, security attribute access and program access.
+	/// </summary>
+	private Reply BatchCopyingUsers()
+	{
+		var users = store.Get("USERS");
+		var before = users.Rows.Select(u => u.Get("USER_ID")).ToHashSet();
+		Reply reply = Batch();
+		foreach (var user in users.Rows.Where(u => !before.Contains(u.Get("USER_ID")) && !string.IsNullOrEmpty(u.Get("USERIDTOCOPY"))).ToList())
+			foreach (var (tableName, key) in new[] { ("GROUPS_USERS", "GROUPS_USERS_ID"), ("SECURITYATTRIBUTE_USERS", "SECURITYATTRIBUTE_USERS_ID"), ("PROGRAM_USERS", "PROGRAM_USERS_ID") })
+			{
+				var table = store.Get(tableName);
+				foreach (var row in table.Rows.Where(r => r.Get("USER_ID") == user.Get("USERIDTOCOPY")).ToList())
+				{
+					Row copy = CopyOf(row);
+					copy[key] = table.NewId(key).ToString();
+					copy["USER_ID"] = user.Get("USER_ID");
+					table.Rows.Add(copy);
+				}
+			}
+		store.Save();
+		return reply;
+	}
+
+	/// <summary>personupdate: the generic update; a person's NAME (the name lists show) is "LASTNAME, FIRSTNAME".</summary>
+	private Reply PersonUpdate()
+	{
+		Reply reply = Update(templates.All.First(t => t.Update == "personupdate"));
+		foreach (var person in store.Get("PEOPLE").Rows.Where(p => p.Get("LASTNAME") != null))
+			person["NAME"] = person.Get("LASTNAME") + (string.IsNullOrEmpty(person.Get("FIRSTNAME")) ? "" : ", " + person.Get("FIRSTNAME"));
+		store.Save();
+		return reply;
+	}
+
 	/// <summary>The summary page of a user or group (the summary docklets open it in the web browser control).</summary>
 	private Reply Summary(string kind, string tableName, string key, string nameColumn)
 	{
 		Row row = store.Get(tableName).Find(key, request[key.ToLowerInvariant()] ?? request[key] ?? "");
 		string name = row == null ? "(none)" : System.Net.WebUtility.HtmlEncode(row.Get(nameColumn) ?? "");
-		return new Reply { Text = "<html><body><h3>" + kind + " summary</h3><p>" + name + "</p></body></html>" };
+		// Its memberships: a user's groups, a group's users.
+		bool user = kind == "User";
+		var members = store.Get("GROUPS_USERS").Rows.Where(m => row != null && m.Get(key) == row.Get(key))
+			.Select(m => user ? store.Get("GROUPS").Find("GROUPS_ID", m.Get("GROUPS_ID") ?? "")?.Get("DESCRIPTION")
+				: store.Get("USERS").Find("USER_ID", m.Get("USER_ID") ?? "")?.Get("LOGINNAME"))
+			.Where(n => n != null).Select(n => "<li>" + System.Net.WebUtility.HtmlEncode(n) + "</li>");
+		return new Reply { Text = "<html><body><h3>" + kind + " summary</h3><p>" + name + "</p><h4>" + (user ? "Groups" : "Users")
+			+ "</h4><ul>" + string.Concat(members) + "</ul></body></html>" };
 	}
 }

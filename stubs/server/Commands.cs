@@ -51,7 +51,7 @@ public partial class Commands
 			case "refreshcachecommand":
 				store.Load();
 				return new Reply().Status("SERVERSTATUS", true);
-			case "batchchangerequest": return Batch();
+			case "batchchangerequest": return BatchCopyingUsers();
 			case "synclhlookups": return SyncLegalHoldLookups();
 			case "checkreportadminaccess": return ReportAdminAccess();
 			case "automatternumberpreview": return MatterNumberPreview();
@@ -86,6 +86,9 @@ public partial class Commands
 		Reply tabCommand = TabCommand(cmd?.ToLowerInvariant());
 		if (tabCommand != null)
 			return tabCommand;
+		Reply userFields = UserFieldsCommand(cmd?.ToLowerInvariant());
+		if (userFields != null)
+			return userFields;
 		Reply account = AccountCommand(cmd?.ToLowerInvariant());
 		if (account != null)
 			return account;
@@ -93,6 +96,9 @@ public partial class Commands
 		Reply security = SecurityCommand(cmd?.ToLowerInvariant());
 		if (security != null)
 			return security;
+		Reply systemSettings = SystemSettingsCommand(cmd?.ToLowerInvariant());
+		if (systemSettings != null)
+			return systemSettings;
 		if (templates.TryCommand(cmd, out var map, out var action))
 		{
 			switch (action)
@@ -285,10 +291,20 @@ public partial class Commands
 					row[item.Tag] = value;
 					continue;
 				}
-				if (!row.Nested.TryGetValue(item.Section, out var section))
-					row.Nested[item.Section] = section = new XElement(item.Section, new XElement("ROW"));
-				if (value != "")
-					section.Element("ROW").Add(new XElement(item.Tag, value));
+				// A section "A/B" is section B nested in the row of section A; B is left out while none of its
+				// items has a value (the client reads a nested row only when it holds one).
+				string[] path = item.Section.Split('/');
+				if (!row.Nested.TryGetValue(path[0], out var section))
+					row.Nested[path[0]] = section = new XElement(path[0], new XElement("ROW"));
+				if (value == "")
+					continue;
+				foreach (string inner in path.Skip(1))
+				{
+					if (section.Element("ROW").Element(inner) == null)
+						section.Element("ROW").Add(new XElement(inner, new XElement("ROW")));
+					section = section.Element("ROW").Element(inner);
+				}
+				section.Element("ROW").Add(new XElement(item.Tag, value));
 			}
 			foreach (var nested in map.Rows)
 				row.Nested[nested.Tag] = new Reply().Rows(nested.Tag, store.Get(nested.Table).Rows).Root.Element(nested.Tag);
@@ -305,7 +321,15 @@ public partial class Commands
 	{
 		foreach (var item in map.Items)
 		{
-			if (item.Field != null && request[item.Field] != null)
+			if (item.Property != null)
+			{
+				string changeRequest = request[item.Field];
+				var property = XElement.Parse(string.IsNullOrEmpty(changeRequest) ? "<Request/>" : changeRequest).Descendants("Property")
+					.FirstOrDefault(p => string.Equals(((string)p.Attribute("Name") ?? "").Trim(), item.Property, StringComparison.OrdinalIgnoreCase));
+				if (property != null)
+					PutSetting(item.Name, null, property.Value);
+			}
+			else if (item.Field != null && request[item.Field] != null)
 				PutSetting(item.Name, null, request[item.Field]);
 			else if (item.Value != null)
 				PutSetting(item.Name, null, item.Value);
@@ -581,7 +605,12 @@ public partial class Commands
 				row[v.Key] = v.Value;
 
 		if (keys.Length == 1 && int.TryParse(row.Get(keys[0]), out var id) && id > 0)
+		{
 			reply.Value("RECORD" + (string)o.Attribute("Id"), id.ToString());
+			// The first record of the request is also answered as UPDATEDIDVALUE (read after a single update).
+			if (master == null && reply.Root.Element("UPDATEDIDVALUE") == null)
+				reply.Value("UPDATEDIDVALUE", id.ToString());
+		}
 
 		foreach (var p in children)
 			foreach (var child in p.Elements("Object"))

@@ -27,6 +27,8 @@ public class Request
 	public Dictionary<string, string> FileNames = new(StringComparer.OrdinalIgnoreCase);
 	public Session Session;
 	public bool FetchToken;
+	/// <summary>A page the client's web browser control opens (GET), not a command it posts.</summary>
+	public bool Page;
 
 	public string this[string field] => Form.TryGetValue(field, out var v) ? v : null;
 }
@@ -206,6 +208,7 @@ public class Server
 		var request = new Request { Path = http.Url.AbsolutePath };
 		request.Servlet = request.Path.Substring(request.Path.LastIndexOf('/') + 1);
 		request.FetchToken = http.Headers["FETCH-CSRF-TOKEN"] != null;
+		request.Page = http.HttpMethod == "GET";
 
 		byte[] body;
 		using (var ms = new MemoryStream())

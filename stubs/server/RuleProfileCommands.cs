@@ -21,7 +21,7 @@ public partial class Commands
 			case "ruleprofilecopy": return RuleProfileCopy();
 			case "ruleprofiledelete": return RuleProfileDelete();
 			case "cumulativetabrule": return CumulativeTabRule();
-			case "cumulativecolumnrule": return CumulativeColumnRule();
+			case "cumulativecolumnrule": return request["columnName"] != null ? FieldAcrossProfiles("RULEPROFILE", "RULEPROFILECOLUMN") : CumulativeColumnRule();
 			case "cumulativeruletypeprofileassociations": return CumulativeTypeAssociations();
 			case "ruleprofilesummaryassociations": return RuleProfileSummary();
 		}

@@ -17,6 +17,12 @@
 // - inheritedcumulative<kind>accesscalculator: per catalogue row the most permissive level of the profiles the
 //   user's groups hold with level Limited.
 // - tableaccessselectcarry: the value given to the start table's rows of a database profile.
+// - the pages the web browser control opens (GET): <kind>profilesummary: the profile and its access rows;
+//   <kind>profilesummaryassociations: the same with the users and groups holding it; a GET of
+//   inheritedcumulative<kind>accesscalculator: its rows as a table (inheritedcumulativedatabaseaccesscalculator:
+//   the table access rows of the database profiles the user's groups hold with level Limited).
+using System.Net;
+using System.Text;
 using System.Xml.Linq;
 
 namespace Caldalix.Server;
@@ -95,6 +101,22 @@ public partial class Commands
 			case "databaseaccessprofileassociationforaccount": return Association("DP");
 			case "logicalgroupprofileassociationforaccount": return Association("LP");
 			case "outputaccessprofileassociationforaccount": return Association("OP");
+			case "corptaskaccessprofilesummary":
+			case "corptaskaccessprofilesummaryassociations": return ProfileSummary(cmd, "CORPTASKACCESSPROFILE", "corpTaskAccessProfile_id", "CTP", "CORPTASKACCESS");
+			case "logicalgroupprofilesummary":
+			case "logicalgroupprofilesummaryassociations": return ProfileSummary(cmd, "LOGICALGROUPPROFILE", "logicalGroupProfile_id", "LP", "LOGICALGROUPACCESS");
+			case "outputaccessprofilesummary":
+			case "outputaccessprofilesummaryassociations": return ProfileSummary(cmd, "OUTPUTACCESSPROFILE", "outputAccessProfile_id", "OP", "OUTPUTACCESS");
+			case "widgetaccessprofilesummary":
+			case "widgetaccessprofilesummaryassociations": return ProfileSummary(cmd, "WIDGETACCESSPROFILE", "widgetAccessProfile_id", "WP", "WIDGETACCESS");
+			case "databaseaccessprofilesummary":
+			case "databaseaccessprofilesummaryassociations":
+				return ProfileSummary(cmd, "DATABASEACCESSPROFILE", "databaseAccessProfile_id", "DP", "TABLEACCESS", "COLUMNACCESS", "ROWACCESS");
+			case "inheritedcumulativedatabaseaccesscalculator":
+			{
+				var profiles = LimitedProfiles("DP", "DATABASEACCESSPROFILE_ID");
+				return Page("Inherited database access", HtmlTable(store.Get("TABLEACCESS").Rows.Where(r => profiles.Contains(r.Get("DATABASEACCESSPROFILE_ID"))), "TABLEACCESS_ID"));
+			}
 			case "inheritedcumulativecorptaskaccesscalculator": return Inherited("CTP", "CORPTASKACCESS", "CORPTASKACCESSPROFILE_ID", "CORPTASK", "CorpTaskAccess");
 			case "inheritedcumulativelogicalgroupaccesscalculator": return Inherited("LP", "LOGICALGROUPACCESS", "LOGICALGROUPPROFILE_ID", "LOGICALGROUP", "LogicalGroupAccess");
 			case "inheritedcumulativeoutputaccesscalculator": return Inherited("OP", "OUTPUTACCESS", "OUTPUTACCESSPROFILE_ID", "OUTPUT", "OutputAccess");
@@ -302,14 +324,20 @@ public partial class Commands
 		return Listed(table, rows, (user ? "SecurityAttribute_Users_" : "SecurityAttribute_Groups_") + kind);
 	}
 
-	/// <summary>Per catalogue row, the most permissive level in the profiles of the user's groups' Limited associations of a kind.</summary>
-	private Reply Inherited(string kind, string table, string profileColumn, string catalogue, string itemType)
+	/// <summary>The profiles (of a kind) of the posted user's groups' Limited associations.</summary>
+	private List<string> LimitedProfiles(string kind, string profileColumn)
 	{
 		var groupIds = store.Get("GROUPS_USERS").Rows.Where(m => m.Get("USER_ID") == request["user_id"]).Select(m => m.Get("GROUPS_ID")).ToList();
 		var limited = store.Get("SECURITYATTRIBUTE_GROUPS").Rows
 			.Where(r => groupIds.Contains(r.Get("GROUPS_ID")) && r.Get("ACCESSLEVEL") == "Limited").Select(r => r.Get("SECURITYATTRIBUTE_GROUPS_ID")).ToList();
-		var profiles = store.Get("SECURITYATTRIBUTE_GROUPS_" + kind).Rows
+		return store.Get("SECURITYATTRIBUTE_GROUPS_" + kind).Rows
 			.Where(r => limited.Contains(r.Get("SECURITYATTRIBUTE_GROUPS_ID"))).Select(r => r.Get(profileColumn)).ToList();
+	}
+
+	/// <summary>Per catalogue row, the most permissive level in the profiles of the user's groups' Limited associations of a kind.</summary>
+	private Reply Inherited(string kind, string table, string profileColumn, string catalogue, string itemType)
+	{
+		var profiles = LimitedProfiles(kind, profileColumn);
 		string itemColumn = catalogue + "_ID";
 		var rows = new List<Row>();
 		foreach (var item in store.Get(catalogue).Rows)
@@ -320,7 +348,56 @@ public partial class Commands
 			row.Nested[catalogue] = SecurityNested(catalogue, item);
 			rows.Add(row);
 		}
+		if (request.Page)
+			return Page("Inherited access", HtmlTable(rows, table + "_ID"));
 		return Listed(table, rows, itemType);
+	}
+
+	/// <summary>A profile's page: its description and access rows, with the users and groups holding it on the associations page.</summary>
+	private Reply ProfileSummary(string cmd, string table, string idField, string kind, params string[] details)
+	{
+		string key = table + "_ID", id = request[idField] ?? "";
+		Row profile = store.Get(table).Find(key, id);
+		if (profile == null)
+			return Page("No profile " + id, "");
+		var html = new StringBuilder();
+		foreach (string detail in details)
+			html.Append("<h4>").Append(detail).Append("</h4>").Append(HtmlTable(store.Get(detail).Rows.Where(r => r.Get(key) == id), detail + "_ID", key));
+		if (cmd.EndsWith("associations"))
+			foreach (string account in new[] { "SECURITYATTRIBUTE_USERS", "SECURITYATTRIBUTE_GROUPS" })
+			{
+				var links = store.Get(account + "_" + kind).Rows.Where(r => r.Get(key) == id).Select(r => r.Get(account + "_ID")).ToList();
+				html.Append("<h4>").Append(account).Append("</h4>").Append(HtmlTable(store.Get(account).Rows.Where(r => links.Contains(r.Get(account + "_ID"))), account + "_ID"));
+			}
+		return Page(profile.Get("DESCRIPTION"), html.ToString());
+	}
+
+	private static Reply Page(string title, string body) =>
+		new Reply { Text = "<html><body><h3>" + WebUtility.HtmlEncode(title ?? "") + "</h3>" + body + "</body></html>" };
+
+	/// <summary>Rows as an HTML table of their columns but the skipped ones; a column X_ID shows the name of the X row it points at.</summary>
+	private string HtmlTable(IEnumerable<Row> rows, params string[] skip)
+	{
+		var list = rows.ToList();
+		if (list.Count == 0)
+			return "<p>(none)</p>";
+		var columns = list.SelectMany(r => r.Keys).Distinct(StringComparer.OrdinalIgnoreCase).Where(c => !skip.Contains(c, StringComparer.OrdinalIgnoreCase)).ToList();
+		var html = new StringBuilder("<table border=\"1\"><tr>");
+		foreach (string c in columns)
+			html.Append("<th>").Append(WebUtility.HtmlEncode(c.EndsWith("_ID") ? c[..^3] : c)).Append("</th>");
+		foreach (var r in list)
+		{
+			html.Append("</tr><tr>");
+			foreach (string c in columns)
+				html.Append("<td>").Append(WebUtility.HtmlEncode((c.EndsWith("_ID") ? NameOf(c[..^3], r.Get(c)) : r.Get(c)) ?? "")).Append("</td>");
+		}
+		return html.Append("</tr></table>").ToString();
+	}
+
+	private string NameOf(string table, string id)
+	{
+		Row row = id == null ? null : store.Get(table == "USER" ? "USERS" : table).Find(table + "_ID", id);
+		return row == null ? id : row.Get("DESCRIPTION") ?? row.Get("NAME") ?? row.Get("OUTPUTNAME") ?? row.Get("LOGINNAME") ?? id;
 	}
 
 	private Reply ProfileList(string cmd)

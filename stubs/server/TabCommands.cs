@@ -1,8 +1,9 @@
 // Stand-in for the suite's application server (which can't be had here): the commands of the Modules/Tabs
 // screens (part 012, Caldalix.Suite.Admin.Tab) that are more than a generic list / update / delete of one
 // table: a tab's settings across the view and rule profiles, and the reports, documents and widgets shown on
-// a tab. They read TAB, VIEWPROFILE, RULEPROFILE, OUTPUT and WIDGET and answer rows of VIEWPROFILE_TABS,
-// RULEPROFILE_TABS, OUTPUTMODULESTABS and WIDGET_TABS.
+// a tab, and a field's settings across the profiles. They read TAB, TABCOLUMN, VIEWPROFILE, RULEPROFILE, OUTPUT and
+// WIDGET and answer rows of VIEWPROFILE_TABS, RULEPROFILE_TABS, VIEWPROFILECOLUMN, RULEPROFILECOLUMN, OUTPUTMODULESTABS
+// and WIDGET_TABS.
 using System.Xml.Linq;
 
 namespace Caldalix.Server;
@@ -53,6 +54,34 @@ public partial class Commands
 			string profileId = profile.Get(profileKey);
 			Row stored = settings.Rows.FirstOrDefault(r => SameText(r.Get(profileKey), profileId) && SameText(r.Get("TAB_ID"), tabId));
 			Row row = stored == null ? new Row { [profileKey] = profileId, ["TAB_ID"] = tabId } : CopyOf(stored);
+			row.Nested["TAB"] = Nested("TAB", tab);
+			row.Nested[profileTable] = Nested(profileTable, profile);
+			rows.Add(row);
+		}
+		return RowsReply(settingsTable, rows);
+	}
+
+	/// <summary>
+	/// cumulativecolumnview / cumulativecolumnrule with columnName (the settings of one field across the profiles:
+	/// tab_id, application, columnName; no profile id): one VIEWPROFILECOLUMN / RULEPROFILECOLUMN row per view
+	/// profile / rule profile of the tab's module, by description: the profile's stored setting of the field, else
+	/// an empty one without an id; DEFAULTCAPTION and COLUMNTYPE come from the tab column; each with its TAB and
+	/// its profile.
+	/// </summary>
+	private Reply FieldAcrossProfiles(string profileTable, string settingsTable)
+	{
+		string tabId = request["tab_id"] ?? "", columnName = request["columnName"], profileKey = profileTable + "_ID";
+		Row tab = store.Get("TAB").Find("TAB_ID", tabId);
+		Row field = store.Get("TABCOLUMN").Rows.FirstOrDefault(c => SameText(c.Get("TAB_ID"), tabId) && SameText(c.Get("COLUMNNAME"), columnName));
+		var settings = store.Get(settingsTable);
+		var rows = new List<Row>();
+		foreach (var profile in store.Get(profileTable).Rows.Where(p => profileTable != "RULEPROFILE" || SameText(p.Get("MODULE_ID"), tab?.Get("MODULE_ID"))).OrderBy(p => p.Get("DESCRIPTION")))
+		{
+			string profileId = profile.Get(profileKey);
+			Row stored = settings.Rows.FirstOrDefault(r => SameText(r.Get(profileKey), profileId) && SameText(r.Get("TAB_ID"), tabId) && SameText(r.Get("COLUMNNAME"), columnName));
+			Row row = stored == null ? new Row { [profileKey] = profileId, ["TAB_ID"] = tabId, ["COLUMNNAME"] = columnName } : CopyOf(stored);
+			row["DEFAULTCAPTION"] = field?.Get("DISPLAYNAME") ?? "";
+			row["COLUMNTYPE"] = field?.Get("COLUMNTYPE") ?? "";
 			row.Nested["TAB"] = Nested("TAB", tab);
 			row.Nested[profileTable] = Nested(profileTable, profile);
 			rows.Add(row);

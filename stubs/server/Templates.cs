@@ -55,6 +55,8 @@ public class FilterMap
 public class SettingItem
 {
 	public string Name, Field, Tag, Section, Value;
+	/// <summary>When set, the item takes this Property of the ChangeRequest XML posted in Field (only when the request holds it).</summary>
+	public string Property;
 }
 
 /// <summary>Rows of a table nested in a SETTINGS row view under TAG (e.g. the vendors of the e-billing settings).</summary>
@@ -146,6 +148,7 @@ public class Templates
 					Tag = (string)i.Attribute("TAG") ?? ToXmlTag((string)i.Attribute("NAME")),
 					Section = (string)i.Attribute("SECTION"),
 					Value = (string)i.Attribute("VALUE"),
+					Property = (string)i.Attribute("PROPERTY"),
 				}).ToList(),
 				Rows = e.Elements("ROWS").Select(r => new NestedRows { Tag = (string)r.Attribute("TAG"), Table = (string)r.Attribute("TABLE") }).ToList(),
 			});

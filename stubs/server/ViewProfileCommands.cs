@@ -18,7 +18,7 @@ public partial class Commands
 			case "viewprofilecopy": return ViewProfileCopy();
 			case "viewprofiledelete": return ViewProfileDelete();
 			case "cumulativetabview": return CumulativeTabView();
-			case "cumulativecolumnview": return CumulativeColumnView();
+			case "cumulativecolumnview": return request["columnName"] != null ? FieldAcrossProfiles("VIEWPROFILE", "VIEWPROFILECOLUMN") : CumulativeColumnView();
 			case "getmoduleviewconfig": return ModuleViewConfig();
 			case "viewprofilesummary": return ViewProfileSummary();
 			case "getcalendartabcolumns": return CalendarTabColumns();

@@ -17,7 +17,7 @@ namespace Caldalix.Tests
 	{
 		public JobTests(ServerFixture server)
 		{
-			Person.SignIn();
+			Person.SignIn(server);
 		}
 
 		static TabControl Launch(Panel dockSite)
@@ -249,6 +249,58 @@ namespace Caldalix.Tests
 		}
 
 		[Fact]
+		public void HotAddedPersonIsAssociatedWithTheUser()
+		{
+			Panel dockSite;
+			using (Form host = Person.DockSiteHost(out dockSite))
+			{
+				UserBrowser users = SelectUser(dockSite, "JDOE");
+				Watch adding = WhenShown<PeopleHotAddDocklet>(host, delegate(Form form)
+				{
+					PeopleHotAddDocklet person = Person.Find<PeopleHotAddDocklet>(form);
+					Type(person, "FirstNameText", "Grace");
+					Type(person, "LastNameText", "Hopper");
+					Person.Click(person, "SaveButton");
+				});
+				Watch searching = WhenShown<PeopleSearchBrowser>(host, delegate(Form form)
+				{
+					Person.Click(form, "hotAddButton");
+				});
+				string shown = null;
+				InDetails(host, delegate { Person.Click(users, "EditButton"); }, delegate(Form form)
+				{
+					UserEditor editor = Person.Find<UserEditor>(form);
+					Person.Click(editor, "AssociatePersonButton");
+					shown = Person.Field<TextBox>(editor, "AssociatedPersonText").Text;
+					Person.Click(editor, "SaveButton");
+					// Closing the form writes its fields once more, and then asks about unsaved changes.
+					Person.Answers(DialogResult.No);
+				});
+				Assert.Null(searching.Failure);
+				Assert.Null(adding.Failure);
+				Assert.Equal("Hopper, Grace", shown);
+				users.UserList.AllUsers = new UserListManager().GetAllUsers();
+				Assert.Equal("Hopper, Grace", UserOf(users, "JDOE").UserEntityName.Value);
+			}
+		}
+
+		[Fact]
+		public void UserSummaryOpensForTheSelectedUser()
+		{
+			Panel dockSite;
+			using (Form host = Person.DockSiteHost(out dockSite))
+			{
+				UserBrowser users = SelectUser(dockSite, "JDOE");
+				int shown = 0;
+				InDialog<UserSummaryDocklet>(host, delegate { Person.Click(users, "SummaryButton"); }, delegate(Form form)
+				{
+					shown = Person.Find<UserSummaryDocklet>(form).User_id;
+				});
+				Assert.Equal(UserOf(users, "JDOE").User_id.Value, shown);
+			}
+		}
+
+		[Fact]
 		public void PasswordsThatDoNotMatchAreRefused()
 		{
 			Panel dockSite;
@@ -292,7 +344,10 @@ namespace Caldalix.Tests
 					Person.Field<Button>(dialog, "OkButton").PerformClick();
 				});
 				Assert.Null(editing.Failure);
-				Assert.NotNull(UserOf(users, "JCOPY"));
+				// The copy is a member of the groups of the user it was copied from.
+				IExtBindingList groups = new DataFactory().GetItems(AdminTemplates.GetUserGroupTemplate(), null,
+					"user_id$" + SearchCondition.equals + "$" + UserOf(users, "JCOPY").User_id.Value, true);
+				Assert.NotEmpty(groups);
 			}
 		}
 

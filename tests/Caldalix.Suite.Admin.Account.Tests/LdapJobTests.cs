@@ -12,7 +12,7 @@ namespace Caldalix.Tests
 	{
 		public LdapJobTests(ServerFixture server)
 		{
-			Person.SignIn();
+			Person.SignIn(server);
 		}
 
 		[Fact]

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows.Forms;
 using Caldalix.Suite.Admin;
 using Caldalix.Suite.Admin.Account;
@@ -12,7 +13,7 @@ namespace Caldalix.Tests
 	{
 		public RuleTests(ServerFixture server)
 		{
-			Person.SignIn();
+			Person.SignIn(server);
 		}
 
 		static User NewUser(string login, string name, string inactive)
@@ -54,6 +55,43 @@ namespace Caldalix.Tests
 			Person.Find<Caldalix.UI.ZenvitiaHintTextBox>(list).Text = "jd";
 			list.AllUsers = list.AllUsers;
 			Assert.Equal("JDOE", ((User)Assert.Single(list.FilteredUsers)).LoginName.Value);
+		}
+
+		/// <summary>Shows the dialog, presses OK with nothing typed in, then Cancel; what ShowDialog gave back.</summary>
+		static DialogResult OkThenCancel(Form dialog)
+		{
+			dialog.Shown += delegate
+			{
+				dialog.BeginInvoke(new MethodInvoker(delegate
+				{
+					Person.Field<Button>(dialog, "OkButton").PerformClick();
+					Person.Field<Button>(dialog, "CancelButton2").PerformClick();
+				}));
+			};
+			using (dialog)
+				return dialog.ShowDialog();
+		}
+
+		[Fact]
+		public void CopyDialogsRefuseAnEmptyName()
+		{
+			List<string> said = new List<string>();
+			using (new DialogDriver(delegate(Form form)
+			{
+				if (!(form is Caldalix.UI.ZenvitiaMessageBox) && form.GetType().Name != "MessageBoxForm")
+					return false;
+				said.Add(DialogDriver.TextOf(form));
+				form.Close();
+				return true;
+			}))
+			{
+				Assert.Equal(DialogResult.Cancel, OkThenCancel(new UserCopy()));
+				Assert.Equal(DialogResult.Cancel, OkThenCancel(new GroupCopyDialog()));
+			}
+			Assert.Equal(3, said.Count);
+			Assert.Contains("Please enter a User name for the new user.", said[0]);
+			Assert.Contains("Please enter a Login name for the new user.", said[1]);
+			Assert.Contains("Please enter a Description for the new groups account.", said[2]);
 		}
 
 		[Fact]

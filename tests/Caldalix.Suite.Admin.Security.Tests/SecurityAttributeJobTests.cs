@@ -246,6 +246,88 @@ namespace Caldalix.Tests
 			}
 		}
 
+		static IAccountSecurityAttribute AccountAttribute(Account_Type type, int account, int attributeId)
+		{
+			foreach (IAccountSecurityAttribute access in SecurityUtil.GetAccountAttributes(type, account, 1))
+				if (access.SecurityAttribute_id.Value == attributeId)
+					return access;
+			return null;
+		}
+
+		/// <summary>The access editor of an account's attribute, as the attribute tree opens it.</summary>
+		static AdminEditor AccessEditor(IAccountSecurityAttribute access)
+		{
+			IAccountAttributeImplementation impl = SecurityUtil.GetSecurityAttributeImplementation(access.SecurityAttribute);
+			impl.AccountSecurityAttribute = access;
+			AdminEditor editor = impl.GetAccountAccessEditor();
+			editor.Data = access;
+			return editor;
+		}
+
+		static string Page(string path)
+		{
+			using (System.Net.WebClient client = new System.Net.WebClient())
+				return client.DownloadString(new Caldalix.Suite.BrowserManager().GetNORLANIAWebUrl(path));
+		}
+
+		[Fact]
+		public void AUsersOverrideAndAGroupsLevelAreSetInTheirAccessEditors()
+		{
+			UserBooleanAttributeEditor user = Assert.IsType<UserBooleanAttributeEditor>(AccessEditor(AccountAttribute(Account_Type.at_user, 1, 1)));
+			using (Form host = Person.Host(user))
+			{
+				Person.Field<ComboBox>(user, "OverrideAccessLevelCombo").SelectedItem = "Allow";
+				Assert.Equal("Allow", Person.Field<Control>(user, "CumulativeValueLabel").Text);
+				Person.Click(user, "SaveButton");
+			}
+			Assert.Equal("Allow", ((SecurityAttribute_Users)AccountAttribute(Account_Type.at_user, 1, 1)).CumulativeAccessLevel.Value);
+
+			GroupBooleanAttributeEditor group = Assert.IsType<GroupBooleanAttributeEditor>(AccessEditor(AccountAttribute(Account_Type.at_group, 160, 1)));
+			using (Form host = Person.Host(group))
+			{
+				Person.Field<ComboBox>(group, "AccessLevelCombo").SelectedItem = "Deny";
+				Person.Click(group, "SaveButton");
+			}
+			Assert.Equal("Deny", AccountAttribute(Account_Type.at_group, 160, 1).AccessLevel.Value);
+		}
+
+		[Fact]
+		public void AnOutputAccessProfileIsEditedAndItsSummaryShowsTheLevels()
+		{
+			SecurityAttribute reports = Attribute(4);
+			AdminGridBrowser browser = (AdminGridBrowser)SecurityUtil.GetSecurityAttributeImplementation(reports).GetAttributeDetailsUI(reports);
+			using (Form host = Person.Host(browser))
+			{
+				EditFirstProfile<OutputAccessProfileEditor>(browser, "EditButton", delegate(DataItem profile)
+				{
+					OutputAccess matterSummary = (OutputAccess)((OutputAccessProfile)profile).Details[0];
+					Assert.Equal("Matter Summary", matterSummary.Output.OutputName.Value);
+					matterSummary.AccessLevel = "Deny";
+				});
+			}
+			Assert.Contains("<td>Matter Summary</td><td>Deny</td>", Page("servlet/com.norlania.servlets.AdminServlet?cmd=outputaccessprofilesummaryassociations&outputAccessProfile_id=1"));
+		}
+
+		[Fact]
+		public void AGroupIsLimitedToAnOutputAccessProfileAndItsSummaryNamesTheGroup()
+		{
+			AccountOutputAccessProfileEditor editor = Assert.IsType<AccountOutputAccessProfileEditor>(AccessEditor(AccountAttribute(Account_Type.at_group, 1, 4)));
+			using (Form host = Person.Host(editor))
+			{
+				Person.Field<ComboBox>(editor, "AccessLevelCombo").SelectedItem = "Limited";
+				ComboBox profiles = Person.Field<ComboBox>(editor, "ProfileCombo");
+				Assert.True(profiles.Enabled);
+				profiles.SelectedIndex = 0;
+				typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+					.Invoke(profiles, new object[] { System.EventArgs.Empty });
+				Person.Click(editor, "SaveButton");
+			}
+			Assert.Equal("Limited", AccountAttribute(Account_Type.at_group, 1, 4).AccessLevel.Value);
+			string page = Page("servlet/com.norlania.servlets.AdminServlet?cmd=outputaccessprofilesummaryassociations&outputAccessProfile_id=1");
+			Assert.Contains("<h3>Matter reports</h3>", page);
+			Assert.Contains("<td>Counsel</td>", page);
+		}
+
 		[Fact]
 		public void WizardAccessProfilesAreListedCopiedAndDeleted()
 		{

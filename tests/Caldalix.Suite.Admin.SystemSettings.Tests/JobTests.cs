@@ -172,7 +172,7 @@ namespace Caldalix.Suite.Admin.SystemSettings.Tests
 		}
 
 		[Fact]
-		public void TheBusinessObjectsTestChecksVersionUserNameAndLoginOnTheServer()
+		public void TheBusinessObjectsTestAsksTheServerWhichCannotReachBusinessObjects()
 		{
 			using (SettingsScreen screen = new SettingsScreen(new SuiteSettingsManager().Initialize()))
 			{
@@ -185,7 +185,7 @@ namespace Caldalix.Suite.Admin.SystemSettings.Tests
 
 				SettingsScreen.Find<TextBox>(editor, "userNameText").Text = "boadmin";
 				SettingsScreen.Find<TextBox>(editor, "passwordText").Text = "secret";
-				Assert.Contains("Login information was successfully validated.", Messages(test.PerformClick)[0]);
+				Assert.Contains("can't reach the Business Objects server", Messages(test.PerformClick)[0]);
 			}
 		}
 
@@ -207,7 +207,7 @@ namespace Caldalix.Suite.Admin.SystemSettings.Tests
 				SettingsScreen.Field<TextBox>(editor, "exchangeServerPasswordConfirmationText").Text = "secret";
 
 				List<string> messages = Messages(SettingsScreen.Field<Button>(editor, "testCalendarLinkConnectionButton").PerformClick);
-				Assert.Contains("Information was successfully validated.", messages[0]);
+				Assert.Contains("can't reach the calendar server", messages[0]);
 			}
 		}
 
@@ -279,6 +279,33 @@ namespace Caldalix.Suite.Admin.SystemSettings.Tests
 		}
 
 		[Fact]
+		public void TheLegalHoldPageSyncsTheTickedPeopleStatusesAndPlayerRoles()
+		{
+			using (SettingsScreen screen = new SettingsScreen(new ECMLHMainPanel()))
+			{
+				ECLegalHoldSyncPeopleStatus statuses = SettingsScreen.Find<ECLegalHoldSyncPeopleStatus>(screen.Dock);
+				((LhLookupCodes)((IList)SettingsScreen.Field<DataGridView>(statuses, "GridViewPS").DataSource)[1]).SyncToLH = true;
+				SettingsScreen.Call(statuses, "SaveData");
+				Assert.Equal("Data synced.", screen.Status);
+				ECLegalHoldSyncPlayerRoles roles = SettingsScreen.Find<ECLegalHoldSyncPlayerRoles>(screen.Dock);
+				// Ticked in the grid, as the user does (its rows are sorted by player type).
+				DataGridView grid = SettingsScreen.Field<DataGridView>(roles, "GridViewPR");
+				grid.Rows[0].Cells["syncToLHDataGridViewCheckBoxColumn1"].Value = true;
+				SettingsScreen.Call(roles, "SaveData");
+				Assert.Equal("Data synced.", screen.Status);
+			}
+			using (SettingsScreen screen = new SettingsScreen(new ECMLHMainPanel()))
+			{
+				IList statuses = (IList)SettingsScreen.Field<DataGridView>(SettingsScreen.Find<ECLegalHoldSyncPeopleStatus>(screen.Dock), "GridViewPS").DataSource;
+				Assert.Equal(new[] { false, true }, new[] { ((LhLookupCodes)statuses[0]).SyncToLH, ((LhLookupCodes)statuses[1]).SyncToLH });
+				Assert.Equal("F", ((LhLookupCodes)statuses[1]).MapStatus.ToString());
+				IList roles = (IList)SettingsScreen.Field<DataGridView>(SettingsScreen.Find<ECLegalHoldSyncPlayerRoles>(screen.Dock), "GridViewPR").DataSource;
+				Assert.Equal("Lead Counsel", ((LhLookupCodes)roles[0]).CodeName.ToString());
+				Assert.True(((LhLookupCodes)roles[0]).SyncToLH);
+			}
+		}
+
+		[Fact]
 		public void TheEBillingAndCorridorSettingsAreSavedAndReadBack()
 		{
 			ECSettingsManager manager = new ECSettingsManager();
@@ -287,11 +314,13 @@ namespace Caldalix.Suite.Admin.SystemSettings.Tests
 				ECSettingsBrowser tree = SettingsScreen.Find<ECSettingsBrowser>(screen.Dock);
 				EbillingSettingsDocklet ebilling = SettingsScreen.Open<EbillingSettingsDocklet>(tree);
 				((EbillingSettings)ebilling.Data).OutgoingMessageHost = "smtp.ebilling.test";
+				((EbillingSettings)ebilling.Data).EBillingProxySettings.Host = "proxy.ebilling.test";
 				SettingsScreen.Save(ebilling);
 
 				CorridorSettingsDocklet corridor = SettingsScreen.Open<CorridorSettingsDocklet>(tree);
 				((CorridorSettings)corridor.Data).WebsiteURL = "https://corridor.example.test/";
 				((CorridorSettings)corridor.Data).ClientUser = "collab-user";
+				((CorridorSettings)corridor.Data).CorridorProxySettings.Port = "3128";
 				SettingsScreen.Save(corridor);
 			}
 
@@ -299,10 +328,13 @@ namespace Caldalix.Suite.Admin.SystemSettings.Tests
 			using (SettingsScreen screen = new SettingsScreen(again.Initialize()))
 			{
 				ECSettingsBrowser tree = SettingsScreen.Find<ECSettingsBrowser>(screen.Dock);
-				Assert.Equal("smtp.ebilling.test", ((EbillingSettings)SettingsScreen.Open<EbillingSettingsDocklet>(tree).Data).OutgoingMessageHost.ToString());
+				EbillingSettings ebilling = (EbillingSettings)SettingsScreen.Open<EbillingSettingsDocklet>(tree).Data;
+				Assert.Equal("smtp.ebilling.test", ebilling.OutgoingMessageHost.ToString());
+				Assert.Equal("proxy.ebilling.test", ebilling.EBillingProxySettings.Host.ToString());
 				CorridorSettings corridor = (CorridorSettings)SettingsScreen.Open<CorridorSettingsDocklet>(tree).Data;
 				Assert.Equal("https://corridor.example.test/", corridor.WebsiteURL.ToString());
 				Assert.Equal("collab-user", corridor.ClientUser.ToString());
+				Assert.Equal("3128", corridor.CorridorProxySettings.Port.ToString());
 			}
 		}
 
@@ -333,15 +365,16 @@ namespace Caldalix.Suite.Admin.SystemSettings.Tests
 		}
 
 		[Fact]
-		public void TheCorridorConfigurationActivatesTheCompanyWithTheService()
+		public void TheCorridorConfigurationShowsTheServiceRefusalAndLeavesTheCompanyNotActivated()
 		{
 			using (CorridorConfiguration wizard = new CorridorConfiguration())
 			{
 				wizard.MyCompanyName = "Caldalix Holdings";
 				wizard.TaxID = "12-3456789";
 				wizard.EmailAddress = "admin@example.test";
-				SettingsScreen.Call(wizard, "connectButton_Click", wizard, EventArgs.Empty);
-				Assert.True(wizard.CompanyActivated);
+				List<string> messages = Messages(() => SettingsScreen.Call(wizard, "connectButton_Click", wizard, EventArgs.Empty));
+				Assert.Contains("There was a problem connecting to the Corridor service.", messages[0]);
+				Assert.False(wizard.CompanyActivated);
 			}
 		}
 

@@ -56,6 +56,8 @@ namespace Caldalix.Suite.Admin.SystemSettings.Tests
 			Application.ThreadException += (o, e) => { WindowErrors.Add(e.Exception); Console.WriteLine("Window error: " + e.Exception); };
 		}
 
+		private readonly int errorsBefore = WindowErrors.Count;
+
 		public SettingsScreen()
 		{
 			Host.ServiceContainer.AddService(typeof(IStatusService), statusLine);
@@ -176,10 +178,12 @@ namespace Caldalix.Suite.Admin.SystemSettings.Tests
 			return fresh;
 		}
 
+		/// <summary>Closes the window; an error a window let through meanwhile fails the test (the program would have ended).</summary>
 		public void Dispose()
 		{
 			Host.Close();
 			Host.Dispose();
+			Assert.Equal(new Exception[0], WindowErrors.GetRange(errorsBefore, WindowErrors.Count - errorsBefore));
 		}
 	}
 }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Caldalix;
 using Caldalix.Suite.Admin;
 using Caldalix.Suite.Admin.RuleProfile;
+using Caldalix.Suite.Admin.ViewProfile;
 using Caldalix.Suite.Data;
 using Caldalix.Tests;
 using Caldalix.UI;
@@ -170,6 +171,11 @@ namespace Caldalix.Suite.Admin.Tab.Tests
 					TabScreen.Press(reports, "SaveButton");
 					shown.Add(reports.IncludedList.Count + "/" + reports.ExcludedList.Count);
 
+					SingleTabOutputDocumentConfigBrowser documents = TabScreen.Find<SingleTabOutputDocumentConfigBrowser>(form);
+					TabScreen.Press(documents, "IncludeAllButton");
+					TabScreen.Press(documents, "SaveButton");
+					shown.Add(documents.IncludedList.Count + "/" + documents.ExcludedList.Count);
+
 					SingleTabWidgetConfigBrowser widgets = TabScreen.Find<SingleTabWidgetConfigBrowser>(form);
 					shown.Add(widgets.IncludedList[0].ToString());
 					TabScreen.Press(widgets, "ExcludeAllButton");
@@ -181,7 +187,47 @@ namespace Caldalix.Suite.Admin.Tab.Tests
 				Assert.Contains("Litigation View", views);
 				Assert.Contains("Standard View", views);
 				Assert.Contains("1", rules);
-				Assert.Equal(new[] { "1/1", "2/0", "Key Dates", "0/2" }, shown.ToArray());
+				Assert.Equal(new[] { "1/1", "2/0", "1/0", "Key Dates", "0/2" }, shown.ToArray());
+				Assert.Single(TabScreen.Rows(AdminTemplates.GetOutputDocumentTabsTemplate(), "tab_id$eq$1$output_id$eq$3"));
+			}
+		}
+
+		[Fact]
+		public void AFieldsSettingsListEachProfileAndAreSaved()
+		{
+			using (TabScreen screen = new TabScreen())
+			{
+				screen.Open("eCounsel", "Matters");
+				TabScreen.SelectRow(TabScreen.Find<TabBrowser>(screen.Page), 1);
+				ColumnBrowser fields = TabScreen.Find<ColumnBrowser>(screen.Page.LowerDockSite);
+				TabScreen.SelectRow(fields, TabScreen.Column(fields.Data, "ColumnName").IndexOf("openDate"));
+				List<string> views = null, rules = null, required = null;
+				string caption = null;
+				using (TabScreen.Details(delegate(DetailsForm form)
+				{
+					SingleColumnViewConfigBrowser view = TabScreen.Find<SingleColumnViewConfigBrowser>(form);
+					views = TabScreen.Column(view.Data, "Description");
+					caption = ((ViewProfileColumn)view.Data[0]).Caption.Value;
+					((ViewProfileColumn)view.Data[views.IndexOf("Standard View")]).Caption = "Open";
+					TabScreen.Press(view, "SaveButton");
+
+					SingleColumnRuleConfigBrowser rule = TabScreen.Find<SingleColumnRuleConfigBrowser>(form);
+					rules = TabScreen.Column(rule.Data, "Description");
+					required = TabScreen.Column(rule.Data, "Required");
+					// The user ticks Hidden of Standard Matter, then saves.
+					TabScreen.Find<TabControl>(form).SelectedIndex = 1;
+					TabScreen.Tick(rule, rules.IndexOf("Standard Matter"), "HiddenColumn");
+					TabScreen.Press(rule, "SaveButton");
+				}))
+					TabScreen.Press(fields, "ConfigureButton");
+				Assert.Empty(TabScreen.Unexpected);
+				// One row per view profile, and per rule profile of the tab's module, with the field's stored settings.
+				Assert.Equal(new[] { "Litigation View", "Standard View" }, views.ToArray());
+				Assert.Equal("Opened", caption);
+				Assert.Equal(new[] { "Litigation Matter", "Litigation rules", "Standard Matter" }, rules.ToArray());
+				Assert.Equal("T", required[0]);
+				Assert.Equal("Open", ((ViewProfileColumn)TabScreen.Rows(AdminTemplates.GetViewProfileColumnTemplate(), "viewProfile_id$eq$1$tab_id$eq$2$columnName$eq$openDate")[0]).Caption.Value);
+				Assert.Equal("T", ((RuleProfileColumn)TabScreen.Rows(AdminTemplates.GetRuleProfileColumnTemplate(), "ruleProfile_id$eq$3$tab_id$eq$2$columnName$eq$openDate")[0]).Hidden.Value);
 			}
 		}
 	}

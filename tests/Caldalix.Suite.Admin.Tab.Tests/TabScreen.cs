@@ -140,11 +140,29 @@ namespace Caldalix.Suite.Admin.Tab.Tests
 			return values;
 		}
 
+		/// <summary>The stored rows of a template that meet a condition ("column$eq$value...").</summary>
+		public static IList Rows(DataTemplate template, string condition)
+		{
+			DataFactory factory = new DataFactory();
+			factory.CreateDummyItem = false;
+			return factory.GetItems(template, null, condition, false);
+		}
+
 		/// <summary>Selects a grid row, as a click does.</summary>
 		public static void SelectRow(AdminGridBrowser browser, int index)
 		{
 			DataGridView grid = Find<DataGridView>(browser);
 			grid.CurrentCell = grid.Rows[index].Cells[0];
+			Application.DoEvents();
+		}
+
+		/// <summary>Clicks the check box of a grid cell, as a mouse click on it does.</summary>
+		public static void Tick(AdminGridBrowser browser, int row, string column)
+		{
+			DataGridView grid = Find<DataGridView>(browser);
+			grid.CurrentCell = grid.Rows[row].Cells[column];
+			typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic)
+				.Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.CurrentCell.ColumnIndex, row) });
 			Application.DoEvents();
 		}
 

@@ -149,6 +149,37 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 		}
 
 		[Fact]
+		public void ANewProfileIsRefusedWithoutDescriptionAndSavedOnTheModuleItOpensOn()
+		{
+			using (ViewProfileScreen screen = new ViewProfileScreen())
+			{
+				int tabs = -1;
+				string refused = null;
+				using (new DialogDriver(delegate(Form form)
+				{
+					ViewProfileEditor editor = Editor(form);
+					if (editor == null)
+						return false;
+					return screen.Within(form, delegate
+					{
+						ViewProfileScreen.Click(editor, "SaveButton2");
+						Application.DoEvents();
+						refused = screen.Errors.Count > 0 ? screen.Errors[0] : null;
+						screen.Errors.Clear();
+						// No module was picked: the editor shows the first one.
+						tabs = ViewProfileScreen.Find<MultiTabViewConfigBrowser>(editor).Data.Count;
+						ViewProfileScreen.Set(editor, "descriptionText", "Quick View");
+						ViewProfileScreen.Click(editor, "SaveButton2");
+					});
+				}))
+					ViewProfileScreen.Click(screen.List, "NewButton");
+				Assert.Contains("Please enter a description for the View Profile record.", refused);
+				Assert.True(tabs > 0);
+				Assert.NotNull(screen.Stored("Quick View"));
+			}
+		}
+
+		[Fact]
 		public void ACancelledCopyCopiesNothing()
 		{
 			using (ViewProfileScreen screen = new ViewProfileScreen())

@@ -1,4 +1,6 @@
-// Test helpers: what a person at the screen does (a copy of the Security tests' Screens.cs, signing in on the configured server).
+// Test helpers shared by the test projects of the modules (what a person at the screen does). A test
+// project includes it beside ServerFixture.cs with <Compile Include="../Shared/Person.cs" />; its own
+// Screens.cs may add to the partial class Person what only its tests use.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -11,15 +13,14 @@ using Caldalix.UI;
 namespace Caldalix.Tests
 {
 	/// <summary>What a person at the screen does: a window to launch into, finding controls, answering message boxes.</summary>
-	public static class Person
+	public static partial class Person
 	{
 		/// <summary>Signs in as SYSTEM, as the login form does.</summary>
-		/// <summary>Signs in as SYSTEM on the server the connection settings name.</summary>
-		public static void SignIn()
+		public static void SignIn(ServerFixture server)
 		{
 			if (SessionState.GetInstance().ServerSessionParams.ContainsKey("APPSTAMP"))
 				return;
-			LoginManager login = new LoginManager(SessionState.GetInstance().ConnectionSettings, false);
+			LoginManager login = new LoginManager(server.Settings, false);
 			login.LoginName = ServerFixture.Login;
 			login.Password = ServerFixture.Password;
 			login.Database = "CALDALIX";
@@ -57,11 +58,22 @@ namespace Caldalix.Tests
 			Application.DoEvents();
 		}
 
+		private static Timer answering;
+
+		/// <summary>Stops waiting for the message box of the last Answers call.</summary>
+		public static void StopAnswering()
+		{
+			if (answering != null)
+				answering.Stop();
+		}
+
 		/// <summary>Answers the next ZenvitiaMessageBox shown within 20 seconds; the list gets its text.</summary>
 		public static List<string> Answers(DialogResult answer)
 		{
+			StopAnswering();
 			List<string> seen = new List<string>();
 			Timer timer = new Timer();
+			answering = timer;
 			timer.Interval = 50;
 			DateTime until = DateTime.Now.AddSeconds(20);
 			timer.Tick += delegate
@@ -120,9 +132,9 @@ namespace Caldalix.Tests
 			}
 		}
 
-		/// <summary>Runs act on the next visible form of type T (a modal dialog) within 20 seconds.</summary>
 		private static Timer waiting;
 
+		/// <summary>Runs act on the next visible form of type T (a modal dialog) within 20 seconds.</summary>
 		public static void WhenShown<T>(Action<T> act) where T : Form
 		{
 			if (waiting != null)
