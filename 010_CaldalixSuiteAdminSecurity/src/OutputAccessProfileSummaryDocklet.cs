@@ -78,7 +78,7 @@ namespace Caldalix.Suite.Admin.Security
 			Navigate(true);
 		}
 
-		private void Navigate(bool noCache)
+		protected virtual void Navigate(bool noCache)
 		{
 			Caldalix.Suite.BrowserManager browserManager = new Caldalix.Suite.BrowserManager();
 			string url = browserManager.GetNORLANIAWebUrl("servlet/com.norlania.servlets.AdminServlet?cmd=outputaccessprofilesummaryassociations&outputAccessProfile_id=" + outputAccessProfile_id.ToString());

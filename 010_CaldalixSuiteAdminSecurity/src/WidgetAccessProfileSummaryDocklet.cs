@@ -1,64 +1,16 @@
-// Written for this build from its caller (WidgetAttributeImplementation), after OutputAccessProfileSummaryDocklet beside it.
-using System.ComponentModel;
-
-using Caldalix;
-using Caldalix.UI;
-
+// Written for this build from its caller (WidgetAttributeImplementation): OutputAccessProfileSummaryDocklet beside it, showing
+// the page of a widget access profile.
 namespace Caldalix.Suite.Admin.Security
 {
 	/// <summary>
 	/// Summary docklet showing the associations of a widget access profile.
 	/// </summary>
-	public class WidgetAccessProfileSummaryDocklet : Caldalix.Suite.Admin.AdminSummary
+	public class WidgetAccessProfileSummaryDocklet : OutputAccessProfileSummaryDocklet
 	{
-		private System.ComponentModel.IContainer components;
 		/// <summary>
 		/// Stays 0 until set, and the page is then requested with id 0.
 		/// </summary>
 		private int widgetAccessProfile_id = 0;
-
-		public WidgetAccessProfileSummaryDocklet()
-		{
-			//
-			// Required for Windows Form Designer support
-			//
-			InitializeComponent();
-		}
-	
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
-		}
-
-		#region Component Designer generated code
-		/// <summary>
-		/// Required method for Designer support - do not modify
-		/// the contents of this method with the code editor.
-		/// </summary>
-		private void InitializeComponent()
-		{
-			this.components = new System.ComponentModel.Container();
-		}
-		#endregion
-
-		public override void RefreshSummary()
-		{
-			Navigate();
-		}
-
-		public override void BringToFocus()
-		{
-			// Reloads first so the page shown on focus is current.
-			RefreshSummary();
-			base.BringToFocus();
-		}
 
 		public int WidgetAccessProfile_id
 		{
@@ -70,16 +22,11 @@ namespace Caldalix.Suite.Admin.Security
 			{
 				this.widgetAccessProfile_id = value;
 				// Every set reloads the page, even when the id is unchanged.
-				Navigate();
+				Navigate(true);
 			}
 		}
-		private void Navigate()
-		{
-			// Always bypasses the cache so associations changed elsewhere show up.
-			Navigate(true);
-		}
 
-		private void Navigate(bool noCache)
+		protected override void Navigate(bool noCache)
 		{
 			Caldalix.Suite.BrowserManager browserManager = new Caldalix.Suite.BrowserManager();
 			string url = browserManager.GetNORLANIAWebUrl("servlet/com.norlania.servlets.AdminServlet?cmd=widgetaccessprofilesummaryassociations&widgetAccessProfile_id=" + widgetAccessProfile_id.ToString());
