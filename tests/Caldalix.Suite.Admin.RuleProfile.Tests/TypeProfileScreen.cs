@@ -1,14 +1,11 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using Caldalix;
 using Caldalix.Suite.Admin;
 using Caldalix.Suite.Admin.RuleProfile;
-using Caldalix.Suite.Authentication;
 using Caldalix.Suite.Data;
 using Caldalix.Tests;
 using Caldalix.UI;
-using Xunit;
 
 namespace Caldalix.Suite.Admin.RuleProfile.Tests
 {
@@ -16,32 +13,14 @@ namespace Caldalix.Suite.Admin.RuleProfile.Tests
 	/// The Type Profiles module as the main window runs it: signed in as SYSTEM, launched through its
 	/// toolbar entry into a dock area of a shown window.
 	/// </summary>
-	internal sealed class TypeProfileScreen : IDisposable
+	internal sealed class TypeProfileScreen : ModuleScreen
 	{
-		public readonly Form Host = new Form();
 		public readonly RuleProfileModule Module = new RuleProfileModule();
 		public readonly Program_ModuleBrowser Tree;
 
-		/// <summary>Signs in as SYSTEM, as the login form does.</summary>
-		public static void SignIn(ServerFixture server)
-		{
-			LoginManager login = new LoginManager(server.Settings, false);
-			login.LoginName = ServerFixture.Login;
-			login.Password = ServerFixture.Password;
-			login.Database = "CALDALIX";
-			Assert.True(login.LoginUser());
-		}
-
 		public TypeProfileScreen()
 		{
-			Panel dock = new Panel();
-			dock.Dock = DockStyle.Fill;
-			Host.Size = new Size(1000, 700);
-			Host.Controls.Add(dock);
-			Host.Show();
-			Assert.True(((ISMToolBarObject)Module).Launch(dock));
-			Application.DoEvents();
-			Tree = Find<Program_ModuleBrowser>(dock);
+			Tree = Find<Program_ModuleBrowser>(Launch(Module));
 		}
 
 		public TreeView TreeView
@@ -67,19 +46,6 @@ namespace Caldalix.Suite.Admin.RuleProfile.Tests
 		public RuleProfileBrowser ProfileList
 		{
 			get { return Find<RuleProfileBrowser>(ModuleSite); }
-		}
-
-		public static T Find<T>(Control parent) where T : Control
-		{
-			foreach (Control c in parent.Controls)
-			{
-				if (c is T)
-					return (T)c;
-				T inner = Find<T>(c);
-				if (inner != null)
-					return inner;
-			}
-			return null;
 		}
 
 		/// <summary>Types into a box and leaves it, so its bindings take the text.</summary>
@@ -260,12 +226,6 @@ namespace Caldalix.Suite.Admin.RuleProfile.Tests
 			string url = new BrowserManager().GetNORLANIAWebUrl("servlet/com.norlania.servlets.AdminServlet?cmd=ruleprofilesummaryassociations&ruleProfile_id=" + ruleProfile_id);
 			using (System.Net.WebClient client = new System.Net.WebClient())
 				return client.DownloadString(url);
-		}
-
-		public void Dispose()
-		{
-			Host.Close();
-			Host.Dispose();
 		}
 	}
 }

@@ -1,15 +1,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using Caldalix.Suite.Admin;
-using Caldalix.Suite.Authentication;
 using Caldalix.Suite.Data;
 using Caldalix.Tests;
 using Caldalix.UI;
-using Xunit;
 
 namespace Caldalix.Suite.Admin.RulesEngine.Tests
 {
@@ -17,29 +13,14 @@ namespace Caldalix.Suite.Admin.RulesEngine.Tests
 	/// The Rules Engine module as the main window runs it: signed in as SYSTEM, launched through its
 	/// toolbar entry into the dock area of a shown window; plays the user on its pages.
 	/// </summary>
-	internal sealed class RulesScreen : IDisposable
+	internal sealed class RulesScreen : ModuleScreen
 	{
-		public readonly ZenvitiaForm Host = new ZenvitiaForm();
 		public readonly RulesEngineModule Module = new RulesEngineModule();
-		public readonly Panel Dock = new Panel();
-
-		public static void SignIn(ServerFixture server)
-		{
-			LoginManager login = new LoginManager(server.Settings, false);
-			login.LoginName = ServerFixture.Login;
-			login.Password = ServerFixture.Password;
-			login.Database = "CALDALIX";
-			Assert.True(login.LoginUser());
-		}
+		public readonly Panel Dock;
 
 		public RulesScreen()
 		{
-			Dock.Dock = DockStyle.Fill;
-			Host.Size = new Size(1000, 700);
-			Host.Controls.Add(Dock);
-			Host.Show();
-			Assert.True(((ISMToolBarObject)Module).Launch(Dock));
-			Application.DoEvents();
+			Dock = Launch(Module);
 		}
 
 		/// <summary>The page of type T the module put in its dock area.</summary>
@@ -102,30 +83,6 @@ namespace Caldalix.Suite.Admin.RulesEngine.Tests
 			});
 		}
 
-		public static T Find<T>(Control parent) where T : Control
-		{
-			foreach (Control c in parent.Controls)
-			{
-				if (c is T)
-					return (T)c;
-				T inner = Find<T>(c);
-				if (inner != null)
-					return inner;
-			}
-			return null;
-		}
-
-		public static T Field<T>(object o, string name)
-		{
-			for (Type type = o.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-				if (field != null)
-					return (T)field.GetValue(o);
-			}
-			throw new MissingFieldException(o.GetType().Name, name);
-		}
-
 		/// <summary>Brings a page's tab in the details form to the front, as the user clicks it.</summary>
 		public static void Show(Control page)
 		{
@@ -147,12 +104,6 @@ namespace Caldalix.Suite.Admin.RulesEngine.Tests
 		public static IList Stored(DataTemplate template)
 		{
 			return new DataFactory().GetItems(template, new Dictionary<string, string>(), true);
-		}
-
-		public void Dispose()
-		{
-			Host.Close();
-			Host.Dispose();
 		}
 	}
 }

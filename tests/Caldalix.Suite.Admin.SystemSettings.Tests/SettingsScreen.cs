@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using Caldalix.Suite.Authentication;
 using Caldalix.Tests;
-using Caldalix.UI;
 using Xunit;
 
 namespace Caldalix.Suite.Admin.SystemSettings.Tests
@@ -14,34 +12,11 @@ namespace Caldalix.Suite.Admin.SystemSettings.Tests
 	/// A shown window with a dock area, as the main window gives a module, holding one settings
 	/// page (or a launched module); finds the pages and plays the user on them.
 	/// </summary>
-	internal sealed class SettingsScreen : IDisposable
+	internal sealed class SettingsScreen : ModuleScreen
 	{
-		/// <summary>The status line of the main window: the pages write their messages to it.</summary>
-		private sealed class StatusLine : IStatusService
-		{
-			public string Text = "";
-			public void SetStatusText(string status, bool error) { Text = status; }
-			public void SetStatusText(string status, string[] details, bool error) { Text = status; }
-			public void SetStatusText(string status, string details, bool error) { Text = status; }
-			public void ClearStatusText() { Text = ""; }
-		}
+		public readonly Panel Dock;
 
-		/// <summary>The main window's kind, told apart from the dialogs a page opens.</summary>
-		public sealed class HostForm : ZenvitiaForm
-		{
-		}
-
-		public readonly ZenvitiaForm Host = new HostForm();
-		public readonly Panel Dock = new Panel();
-		private readonly StatusLine statusLine = new StatusLine();
-
-		/// <summary>The last message a page wrote to the status line.</summary>
-		public string Status
-		{
-			get { return statusLine.Text; }
-		}
-
-		public static void SignIn(ServerFixture server)
+		public static new void SignIn(ServerFixture server)
 		{
 			Authenticator authenticator = new Authenticator();
 			authenticator.ConnectionManager.Settings.Url = server.Url;
@@ -60,11 +35,8 @@ namespace Caldalix.Suite.Admin.SystemSettings.Tests
 
 		public SettingsScreen()
 		{
-			Host.ServiceContainer.AddService(typeof(IStatusService), statusLine);
-			Dock.Dock = DockStyle.Fill;
+			Dock = ShowDock();
 			Host.Size = new Size(1000, 750);
-			Host.Controls.Add(Dock);
-			Host.Show();
 		}
 
 		/// <summary>Shows a page as the module's docklet does, which loads it.</summary>
@@ -121,45 +93,6 @@ namespace Caldalix.Suite.Admin.SystemSettings.Tests
 			Application.DoEvents();
 		}
 
-		public static T Find<T>(Control root) where T : Control
-		{
-			foreach (Control c in root.Controls)
-			{
-				if (c is T)
-					return (T)c;
-				T found = Find<T>(c);
-				if (found != null)
-					return found;
-			}
-			return null;
-		}
-
-		public static T Find<T>(Control root, string name) where T : Control
-		{
-			Control[] found = root.Controls.Find(name, true);
-			return found.Length > 0 ? (T)found[0] : null;
-		}
-
-		public static T Field<T>(object o, string name)
-		{
-			for (Type type = o.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
-				if (field != null)
-					return (T)field.GetValue(o);
-			}
-			throw new MissingFieldException(o.GetType().Name, name);
-		}
-
-		public static object Call(object o, string name, params object[] args)
-		{
-			for (Type type = o.GetType(); type != null; type = type.BaseType)
-				foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
-					if (method.Name == name && method.GetParameters().Length == args.Length)
-						return method.Invoke(o, args);
-			throw new MissingMethodException(o.GetType().Name, name);
-		}
-
 		public static object Get(object o, string property)
 		{
 			return o.GetType().GetProperty(property).GetValue(o, null);
@@ -179,10 +112,9 @@ namespace Caldalix.Suite.Admin.SystemSettings.Tests
 		}
 
 		/// <summary>Closes the window; an error a window let through meanwhile fails the test (the program would have ended).</summary>
-		public void Dispose()
+		public override void Dispose()
 		{
-			Host.Close();
-			Host.Dispose();
+			base.Dispose();
 			Assert.Equal(new Exception[0], WindowErrors.GetRange(errorsBefore, WindowErrors.Count - errorsBefore));
 		}
 	}

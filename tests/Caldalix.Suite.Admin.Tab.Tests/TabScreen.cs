@@ -1,11 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using Caldalix.Suite.Admin;
-using Caldalix.Suite.Authentication;
 using Caldalix.Suite.Data;
 using Caldalix.Tests;
 using Caldalix.UI;
@@ -17,25 +15,10 @@ namespace Caldalix.Suite.Admin.Tab.Tests
 	/// The Modules/Tabs module as the main window runs it: signed in as SYSTEM, launched through its
 	/// toolbar entry into the dock area of a shown window; plays the user on its pages.
 	/// </summary>
-	internal sealed class TabScreen : IDisposable
+	internal sealed class TabScreen : ModuleScreen
 	{
-		public sealed class HostForm : ZenvitiaForm
-		{
-		}
-
-		public readonly HostForm Host = new HostForm();
 		public readonly TabModule Module = new TabModule();
 		public readonly Program_ModuleBrowser Page;
-
-		/// <summary>Signs in as SYSTEM, as the login form does.</summary>
-		public static void SignIn(ServerFixture server)
-		{
-			LoginManager login = new LoginManager(server.Settings, false);
-			login.LoginName = ServerFixture.Login;
-			login.Password = ServerFixture.Password;
-			login.Database = "CALDALIX";
-			Assert.True(login.LoginUser());
-		}
 
 		/// <summary>Texts of the unexpected windows (error boxes) the screen closed.</summary>
 		public static readonly List<string> Unexpected = new List<string>();
@@ -60,14 +43,7 @@ namespace Caldalix.Suite.Admin.Tab.Tests
 
 		public TabScreen()
 		{
-			Panel dock = new Panel();
-			dock.Dock = DockStyle.Fill;
-			Host.Size = new Size(1000, 700);
-			Host.Controls.Add(dock);
-			Host.Show();
-			Assert.True(((ISMToolBarObject)Module).Launch(dock));
-			Application.DoEvents();
-			Page = Find<Program_ModuleBrowser>(dock);
+			Page = Find<Program_ModuleBrowser>(Launch(Module));
 			// What the launch showed (the tree's loading) is the first job's business; the others start clean.
 			Unexpected.Clear();
 		}
@@ -211,35 +187,10 @@ namespace Caldalix.Suite.Admin.Tab.Tests
 			});
 		}
 
-		public static T Find<T>(Control parent) where T : Control
-		{
-			foreach (Control c in parent.Controls)
-			{
-				if (c is T)
-					return (T)c;
-				T inner = Find<T>(c);
-				if (inner != null)
-					return inner;
-			}
-			return null;
-		}
-
-		public static T Field<T>(object o, string name)
-		{
-			for (Type type = o.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-				if (field != null)
-					return (T)field.GetValue(o);
-			}
-			throw new MissingFieldException(o.GetType().Name, name);
-		}
-
-		public void Dispose()
+		public override void Dispose()
 		{
 			unexpected.Dispose();
-			Host.Close();
-			Host.Dispose();
+			base.Dispose();
 		}
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Caldalix;
 using Caldalix.Suite.Admin;
@@ -18,7 +17,7 @@ namespace Caldalix.Suite.Admin.TemplateImport.Tests
 	/// its toolbar entry into the dock area of a shown window with a status line; plays the user on
 	/// its page.
 	/// </summary>
-	internal sealed class TemplateImportScreen : IDisposable
+	internal sealed class TemplateImportScreen : ModuleScreen
 	{
 		private sealed class StatusLine : IStatusService
 		{
@@ -30,11 +29,6 @@ namespace Caldalix.Suite.Admin.TemplateImport.Tests
 			public void ClearStatusText() { Text = ""; }
 		}
 
-		public sealed class HostForm : ZenvitiaForm
-		{
-		}
-
-		public readonly HostForm Host = new HostForm();
 		public readonly TemplateImportModule Module = new TemplateImportModule();
 		public readonly TemplateImportDocklet Page;
 		private readonly StatusLine statusLine = new StatusLine();
@@ -42,7 +36,7 @@ namespace Caldalix.Suite.Admin.TemplateImport.Tests
 		/// <summary>The folder of sample templates the server stand-in ships (stubs/server/data/templates).</summary>
 		public static readonly string Templates = FindTemplates();
 
-		public static void SignIn(ServerFixture server)
+		public static new void SignIn(ServerFixture server)
 		{
 			LoginManager login = new LoginManager(server.Settings, false);
 			login.LoginName = ServerFixture.Login;
@@ -66,7 +60,7 @@ namespace Caldalix.Suite.Admin.TemplateImport.Tests
 			Page = Find<TemplateImportDocklet>(dock);
 		}
 
-		public string Status
+		public new string Status
 		{
 			get { return statusLine.Text; }
 		}
@@ -143,51 +137,6 @@ namespace Caldalix.Suite.Admin.TemplateImport.Tests
 		{
 			Call(owner, button + "_Click", owner, EventArgs.Empty);
 			Application.DoEvents();
-		}
-
-		public static T Find<T>(Control parent) where T : Control
-		{
-			foreach (Control c in parent.Controls)
-			{
-				if (c is T)
-					return (T)c;
-				T inner = Find<T>(c);
-				if (inner != null)
-					return inner;
-			}
-			return null;
-		}
-
-		public static T Find<T>(Control root, string name) where T : Control
-		{
-			Control[] found = root.Controls.Find(name, true);
-			return found.Length > 0 ? (T)found[0] : null;
-		}
-
-		public static T Field<T>(object o, string name)
-		{
-			for (Type type = o.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
-				if (field != null)
-					return (T)field.GetValue(o);
-			}
-			throw new MissingFieldException(o.GetType().Name, name);
-		}
-
-		public static object Call(object o, string name, params object[] args)
-		{
-			for (Type type = o.GetType(); type != null; type = type.BaseType)
-				foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
-					if (method.Name == name && method.GetParameters().Length == args.Length)
-						return method.Invoke(o, args);
-			throw new MissingMethodException(o.GetType().Name, name);
-		}
-
-		public void Dispose()
-		{
-			Host.Close();
-			Host.Dispose();
 		}
 	}
 }

@@ -1,11 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using Caldalix.Suite.Admin;
-using Caldalix.Suite.Authentication;
 using Caldalix.Suite.Data;
 using Caldalix.Tests;
 using Caldalix.UI;
@@ -17,36 +14,15 @@ namespace Caldalix.Suite.Admin.Types.Tests
 	/// The Types module as the main window runs it: signed in as SYSTEM, launched through its toolbar
 	/// entry into the dock area of a shown window; plays the user on its two lists and their dialogs.
 	/// </summary>
-	internal sealed class TypesScreen : IDisposable
+	internal sealed class TypesScreen : ModuleScreen
 	{
-		public sealed class HostForm : ZenvitiaForm
-		{
-		}
-
-		public readonly HostForm Host = new HostForm();
 		public readonly TypesModule Module = new TypesModule();
 		public readonly MatterTypeBrowser MatterTypes;
 		public readonly EntityTypeBrowser EntityTypes;
 
-		/// <summary>Signs in as SYSTEM, as the login form does.</summary>
-		public static void SignIn(ServerFixture server)
-		{
-			LoginManager login = new LoginManager(server.Settings, false);
-			login.LoginName = ServerFixture.Login;
-			login.Password = ServerFixture.Password;
-			login.Database = "CALDALIX";
-			Assert.True(login.LoginUser());
-		}
-
 		public TypesScreen()
 		{
-			Panel dock = new Panel();
-			dock.Dock = DockStyle.Fill;
-			Host.Size = new Size(1000, 700);
-			Host.Controls.Add(dock);
-			Host.Show();
-			Assert.True(((ISMToolBarObject)Module).Launch(dock));
-			Application.DoEvents();
+			Panel dock = Launch(Module);
 			MatterTypes = Find<MatterTypeBrowser>(dock);
 			EntityTypes = Find<EntityTypeBrowser>(dock);
 		}
@@ -151,54 +127,6 @@ namespace Caldalix.Suite.Admin.Types.Tests
 			Application.DoEvents();
 			Field<Button>(page, button).PerformClick();
 			Application.DoEvents();
-		}
-
-		public static T Find<T>(Control parent) where T : Control
-		{
-			foreach (Control c in parent.Controls)
-			{
-				if (c is T)
-					return (T)c;
-				T inner = Find<T>(c);
-				if (inner != null)
-					return inner;
-			}
-			return null;
-		}
-
-		public static T Field<T>(object o, string name)
-		{
-			for (Type type = o.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
-				if (field != null)
-					return (T)field.GetValue(o);
-			}
-			throw new MissingFieldException(o.GetType().Name, name);
-		}
-
-		public static object Call(object o, string name, params object[] args)
-		{
-			for (Type type = o.GetType(); type != null; type = type.BaseType)
-				foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
-					if (method.Name == name && method.GetParameters().Length == args.Length)
-						return method.Invoke(o, args);
-			throw new MissingMethodException(o.GetType().Name, name);
-		}
-
-		/// <summary>The stored records of a template, read from the server.</summary>
-		public static IList Stored(DataTemplate template, string field, string value)
-		{
-			Dictionary<string, string> parameters = new Dictionary<string, string>();
-			if (field != null)
-				parameters.Add(field, value);
-			return new DataFactory().GetItems(template, parameters, true);
-		}
-
-		public void Dispose()
-		{
-			Host.Close();
-			Host.Dispose();
 		}
 	}
 }

@@ -1,11 +1,9 @@
 using System;
 using System.Collections;
-using System.Drawing;
 using System.Windows.Forms;
 using Caldalix;
 using Caldalix.Suite.Admin;
 using Caldalix.Suite.Admin.ViewProfile;
-using Caldalix.Suite.Authentication;
 using Caldalix.Suite.Data;
 using Caldalix.Tests;
 using Caldalix.UI;
@@ -17,24 +15,13 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 	/// The View Profiles module as the main window runs it: signed in as SYSTEM, launched through its
 	/// toolbar entry into a dock area of a shown window.
 	/// </summary>
-	internal sealed class ViewProfileScreen : IDisposable
+	internal sealed class ViewProfileScreen : ModuleScreen
 	{
-		public readonly Form Host = new Form();
 		public readonly ViewProfileModule Module = new ViewProfileModule();
 		public readonly ViewProfileBrowser List;
 		/// <summary>The error boxes (System.Windows.Forms.MessageBox) the code showed; closed, so no test waits on them.</summary>
 		public readonly System.Collections.Generic.List<string> Errors = new System.Collections.Generic.List<string>();
 		private readonly DialogDriver errorBoxes;
-
-		/// <summary>Signs in as SYSTEM, as the login form does.</summary>
-		public static void SignIn(ServerFixture server)
-		{
-			LoginManager login = new LoginManager(server.Settings, false);
-			login.LoginName = ServerFixture.Login;
-			login.Password = ServerFixture.Password;
-			login.Database = "CALDALIX";
-			Assert.True(login.LoginUser());
-		}
 
 		public ViewProfileScreen()
 		{
@@ -52,14 +39,7 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 				form.Close();
 				return true;
 			});
-			Panel dock = new Panel();
-			dock.Dock = DockStyle.Fill;
-			Host.Size = new Size(1000, 700);
-			Host.Controls.Add(dock);
-			Host.Show();
-			Assert.True(((ISMToolBarObject)Module).Launch(dock));
-			Application.DoEvents();
-			List = Find<ViewProfileBrowser>(dock);
+			List = Find<ViewProfileBrowser>(Launch(Module));
 		}
 
 		/// <summary>The first failure of a step played on a dialog; thrown when the screen is disposed.</summary>
@@ -80,19 +60,6 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 			if (form.Visible)
 				form.Close();
 			return true;
-		}
-
-		public static T Find<T>(Control parent) where T : Control
-		{
-			foreach (Control c in parent.Controls)
-			{
-				if (c is T)
-					return (T)c;
-				T inner = Find<T>(c);
-				if (inner != null)
-					return inner;
-			}
-			return null;
 		}
 
 		/// <summary>Sets a box (text or check box) and writes its bindings, as leaving it does.</summary>
@@ -193,11 +160,10 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 				return client.DownloadString(url);
 		}
 
-		public void Dispose()
+		public override void Dispose()
 		{
 			errorBoxes.Dispose();
-			Host.Close();
-			Host.Dispose();
+			base.Dispose();
 			if (Failure != null)
 				throw new Xunit.Sdk.XunitException("A step on a dialog failed: " + Failure);
 			Assert.Empty(Errors);

@@ -44,8 +44,8 @@ namespace Caldalix.Tests
 			Assert.True(login.LoginUser());
 		}
 
-		/// <summary>Launches the module into the dock area of the shown window, as its toolbar button does.</summary>
-		protected Panel Launch(ISMToolBarObject module)
+		/// <summary>Shows the window with its status line and an empty dock area.</summary>
+		protected Panel ShowDock()
 		{
 			Host.ServiceContainer.AddService(typeof(IStatusService), statusLine);
 			Panel dock = new Panel();
@@ -53,6 +53,13 @@ namespace Caldalix.Tests
 			Host.Size = new Size(1000, 700);
 			Host.Controls.Add(dock);
 			Host.Show();
+			return dock;
+		}
+
+		/// <summary>Launches the module into the dock area of the shown window, as its toolbar button does.</summary>
+		protected Panel Launch(ISMToolBarObject module)
+		{
+			Panel dock = ShowDock();
 			Assert.True(module.Launch(dock));
 			Application.DoEvents();
 			return dock;
@@ -112,7 +119,7 @@ namespace Caldalix.Tests
 			throw new MissingMethodException(o.GetType().Name, name);
 		}
 
-		public void Dispose()
+		public virtual void Dispose()
 		{
 			Host.Close();
 			Host.Dispose();
