@@ -19,19 +19,8 @@ namespace Caldalix.Suite.Admin.TemplateImport.Tests
 	/// </summary>
 	internal sealed class TemplateImportScreen : ModuleScreen
 	{
-		private sealed class StatusLine : IStatusService
-		{
-			public string Text = "";
-			public bool Error;
-			public void SetStatusText(string status, bool error) { Text = status; Error = error; }
-			public void SetStatusText(string status, string[] details, bool error) { Text = status; Error = error; }
-			public void SetStatusText(string status, string details, bool error) { Text = status; Error = error; }
-			public void ClearStatusText() { Text = ""; }
-		}
-
 		public readonly TemplateImportModule Module = new TemplateImportModule();
 		public readonly TemplateImportDocklet Page;
-		private readonly StatusLine statusLine = new StatusLine();
 
 		/// <summary>The folder of sample templates the server stand-in ships (stubs/server/data/templates).</summary>
 		public static readonly string Templates = FindTemplates();
@@ -49,25 +38,11 @@ namespace Caldalix.Suite.Admin.TemplateImport.Tests
 
 		public TemplateImportScreen()
 		{
-			Host.ServiceContainer.AddService(typeof(IStatusService), statusLine);
-			Panel dock = new Panel();
-			dock.Dock = DockStyle.Fill;
+			Panel dock = ShowDock();
 			Host.Size = new Size(900, 600);
-			Host.Controls.Add(dock);
-			Host.Show();
 			Assert.True(((ISMToolBarObject)Module).Launch(dock));
 			Application.DoEvents();
 			Page = Find<TemplateImportDocklet>(dock);
-		}
-
-		public new string Status
-		{
-			get { return statusLine.Text; }
-		}
-
-		public bool StatusIsError
-		{
-			get { return statusLine.Error; }
 		}
 
 		private static string FindTemplates()

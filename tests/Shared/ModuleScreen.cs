@@ -21,9 +21,10 @@ namespace Caldalix.Tests
 		private sealed class StatusLine : IStatusService
 		{
 			public string Text = "";
-			public void SetStatusText(string status, bool error) { Text = status; }
-			public void SetStatusText(string status, string[] details, bool error) { Text = status; }
-			public void SetStatusText(string status, string details, bool error) { Text = status; }
+			public bool Error;
+			public void SetStatusText(string status, bool error) { Text = status; Error = error; }
+			public void SetStatusText(string status, string[] details, bool error) { Text = status; Error = error; }
+			public void SetStatusText(string status, string details, bool error) { Text = status; Error = error; }
 			public void ClearStatusText() { Text = ""; }
 		}
 
@@ -69,6 +70,12 @@ namespace Caldalix.Tests
 		public string Status
 		{
 			get { return statusLine.Text; }
+		}
+
+		/// <summary>Whether that message was shown as an error.</summary>
+		public bool StatusIsError
+		{
+			get { return statusLine.Error; }
 		}
 
 		/// <summary>The stored records of a template, read from the server.</summary>
