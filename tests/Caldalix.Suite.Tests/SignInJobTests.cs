@@ -149,9 +149,12 @@ namespace Caldalix.Tests
 			}
 		}
 
-		/// <summary>Waits for the database list, then types the user and password and presses Login.</summary>
+		/// <summary>Picks the first platform when none is remembered, waits for the database list, then types the user and password and presses Login.</summary>
 		private static bool FillAndLogin(LoginForm form, string password, ref ComboBox databases)
 		{
+			ComboBox platforms = (ComboBox)DialogDriver.Find(form, "platformCombo");
+			if (platforms.SelectedIndex < 0 && platforms.Items.Count > 0)
+				platforms.SelectedIndex = 0;
 			databases = (ComboBox)DialogDriver.Find(form, "databaseCombo");
 			if (databases.Items.Count == 0)
 				return false;
