@@ -534,7 +534,7 @@ namespace Caldalix.Suite.Admin.UserFields
         private void ClearLookupCatComboSelection()
         {
             this.LookupCatCombo.Focus();
-            this.LookupCatCombo.SelectedValue = NullableTypes.NullableString.Null;
+            this.LookupCatCombo.SelectedValue = NullableTypes.NullableInt32.Null;
             this.LookupCatLabel.Focus();
         }
 

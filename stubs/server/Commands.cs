@@ -603,6 +603,9 @@ public partial class Commands
 		foreach (var v in values)
 			if (v.Value != "" || row.ContainsKey(v.Key))
 				row[v.Key] = v.Value;
+		foreach (string column in map.Required)
+			if (string.IsNullOrEmpty(row.Get(column)))
+				throw new InvalidOperationException("Cannot insert the value NULL into column " + column + ", table " + map.Table + ".");
 
 		if (keys.Length == 1 && int.TryParse(row.Get(keys[0]), out var id) && id > 0)
 		{

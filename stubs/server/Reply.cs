@@ -38,12 +38,16 @@ public class Reply
 		return this;
 	}
 
-	/// <summary>A failed request, in every form the client's status checks read.</summary>
+	/// <summary>
+	/// A failed request, in every form the client's status checks read (an update's check also reads
+	/// ALLUPDATEERRORS: were it missing, the client's lookup would find ERRORMESSAGE and throw a plain Exception).
+	/// </summary>
 	public static Reply Error(string message) => new Reply()
 		.Status("SERVERSTATUS", false).Value("SERVERERROR", message)
 		.Status("UPDATESTATUS", false).Value("UPDATEERROR", message)
 		.Status("DELETESTATUS", false).Value("DELETEERROR", message)
-		.Value("ERRORMESSAGE", message);
+		.Value("ERRORMESSAGE", message)
+		.Rows("ALLUPDATEERRORS", new[] { new Row { ["ERRORMESSAGE"] = message } });
 
 	public byte[] Body()
 	{

@@ -12,7 +12,8 @@
 // - <kind>profilelist: the generic list, each profile row with its SECURITYATTRIBUTE nested (the editors read it).
 // - <kind>profilecopy: a profile row copied under newDescription with its detail rows.
 // - cumulative<kind>access: a profile's detail rows, one per catalogue row (CORPTASK, OUTPUT, WIDGET);
-//   cumulativetableaccess / cumulativecolumnaccess / cumulativerowaccess: a database profile's rows.
+//   cumulativetableaccess / cumulativecolumnaccess: a database profile's row per table (column) that any
+//   profile's rows name, granting nothing where it has none; cumulativerowaccess: its stored rows.
 // - <kind>profileassociationforaccount: the account's profile association row of an attribute.
 // - inheritedcumulative<kind>accesscalculator: per catalogue row the most permissive level of the profiles the
 //   user's groups hold with level Limited.
@@ -303,12 +304,32 @@ public partial class Commands
 		return Listed(table, rows, itemType);
 	}
 
+	/// <summary>
+	/// A profile's table, column or row access. The tables and columns that the access rows name stand for the
+	/// database's: a profile (a new one too) gets a row for each, its own or one granting nothing.
+	/// </summary>
 	private Reply DatabaseDetails(string table, string itemType)
 	{
 		string profileId = request["databaseAccessProfile_id"] ?? "";
-		var rows = store.Get(table).Rows.Where(r => r.Get("DATABASEACCESSPROFILE_ID") == profileId
-			&& (string.IsNullOrEmpty(request["tableName"]) || string.Equals(r.Get("TABLENAME"), request["tableName"], StringComparison.OrdinalIgnoreCase)));
-		return Listed(table, rows.ToList(), itemType);
+		var rows = store.Get(table).Rows.Where(r => string.IsNullOrEmpty(request["tableName"])
+			|| string.Equals(r.Get("TABLENAME"), request["tableName"], StringComparison.OrdinalIgnoreCase)).ToList();
+		if (table == "ROWACCESS")
+			return Listed(table, rows.Where(r => r.Get("DATABASEACCESSPROFILE_ID") == profileId).ToList(), itemType);
+		var answer = new List<Row>();
+		foreach (var named in rows.GroupBy(r => (r.Get("TABLENAME") + "." + r.Get("COLUMNNAME")).ToUpperInvariant()))
+		{
+			Row own = named.FirstOrDefault(r => r.Get("DATABASEACCESSPROFILE_ID") == profileId);
+			if (own == null)
+			{
+				own = new Row();
+				foreach (var column in named.First())
+					own[column.Key] = column.Key.StartsWith("CAN") ? "F" : column.Value;
+				own[table + "_ID"] = "0";
+				own["DATABASEACCESSPROFILE_ID"] = profileId;
+			}
+			answer.Add(own);
+		}
+		return Listed(table, answer, itemType);
 	}
 
 	/// <summary>The account's association row (SECURITYATTRIBUTE_USERS_&lt;kind&gt; / _GROUPS_&lt;kind&gt;) of the posted attribute.</summary>

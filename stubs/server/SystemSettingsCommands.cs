@@ -4,6 +4,10 @@
 // each in the reply form its client reads; none reports a success.
 // - testbousernameunique (reportUserName, userId): done here, on the USERS table: unique unless another user
 //   has that REPORTUSERNAME.
+// - automatternumberlist: the template's list, each rule by logical group with its LOGICALGROUP record nested
+//   (the client reads the group's DESCRIPTION there as the rule's name).
+using System.Xml.Linq;
+
 namespace Caldalix.Server;
 
 public partial class Commands
@@ -28,6 +32,8 @@ public partial class Commands
 					.Value("REACTIVATED", "FAILURE").Value("REACTIVATIONERROR", message).Status("SERVERSTATUS", false);
 			case "testbousernameunique":
 				return ReportUserNameUnique();
+			case "automatternumberlist":
+				return AutoMatterNumbers(cmd);
 		}
 		return null;
 	}
@@ -49,5 +55,18 @@ public partial class Commands
 		if (other != null)
 			row["LOGINERRORMESSAGE"] = "The report user name " + name + " is already used by " + other.Get("LOGINNAME") + ".";
 		return new Reply().Rows("BOLOGIN", new[] { row }).Status("SERVERSTATUS", true);
+	}
+
+	private Reply AutoMatterNumbers(string cmd)
+	{
+		templates.TryCommand(cmd, out var map, out _);
+		Reply reply = List(map);
+		foreach (XElement row in reply.Root.Elements(map.Source).Elements("ROW"))
+		{
+			Row group = store.Get("LOGICALGROUP").Find("LOGICALGROUP_ID", (string)row.Element("LOGICALGROUP_ID") ?? "");
+			if (group != null)
+				row.Add(Nested("LOGICALGROUP", group));
+		}
+		return reply;
 	}
 }

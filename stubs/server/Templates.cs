@@ -83,6 +83,8 @@ public class TemplateMap
 	public string Table, Key, Class, ItemType, Servlet, List, View, Update, Delete;
 	/// <summary>The reply element of the rows (default: the table).</summary>
 	public string Source;
+	/// <summary>The columns a record must hold (NOT NULL in the suite's database), from REQUIRED="A;B".</summary>
+	public string[] Required;
 	public List<FilterMap> Filters = new();
 
 	/// <summary>The key columns (a multi-key template names them with ';').</summary>
@@ -114,6 +116,7 @@ public class Templates
 				View = (string)e.Attribute("VIEW"),
 				Update = (string)e.Attribute("UPDATE"),
 				Delete = (string)e.Attribute("DELETE"),
+				Required = ((string)e.Attribute("REQUIRED") ?? "").Split(';', StringSplitOptions.RemoveEmptyEntries),
 			};
 			foreach (var f in e.Elements("FILTER"))
 				m.Filters.Add(new FilterMap

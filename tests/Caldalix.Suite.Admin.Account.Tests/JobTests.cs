@@ -301,6 +301,26 @@ namespace Caldalix.Tests
 		}
 
 		[Fact]
+		public void AUserWithoutALoginNameIsRefusedAndTheListStaysWhole()
+		{
+			Panel dockSite;
+			using (Form host = Person.DockSiteHost(out dockSite))
+			{
+				UserBrowser users = Person.Find<UserBrowser>(Launch(dockSite).TabPages[0]);
+				int count = users.UserList.AllUsers.Count;
+				string status = null;
+				InDetails(host, delegate { Person.Click(users, "NewButton"); }, delegate(Form form)
+				{
+					Person.Click(Person.Find<UserEditor>(form), "SaveButton");
+					status = Person.Field<Label>(form, "StatusLabel").Text;
+					Person.Answers(DialogResult.No);	// the unsaved new user is dropped on close
+				});
+				Assert.Equal("Problem saving data: Cannot insert the value NULL into column LOGINNAME, table USERS", status);
+				Assert.Equal(count, users.UserList.AllUsers.Count);
+			}
+		}
+
+		[Fact]
 		public void PasswordsThatDoNotMatchAreRefused()
 		{
 			Panel dockSite;

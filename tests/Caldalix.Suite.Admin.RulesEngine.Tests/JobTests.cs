@@ -156,6 +156,27 @@ namespace Caldalix.Suite.Admin.RulesEngine.Tests
 		}
 
 		[Fact]
+		public void ARuleWithoutANameIsRefusedAndTheListStaysWhole()
+		{
+			// A stored nameless profile crashed the program on Edit (AlertProfileManager reads Name.Value).
+			AlertProfileManager manager = new AlertProfileManager();
+			manager.InitUI();
+			Hashtable rule = new Hashtable();
+			rule["CLASSNAME"] = "com.example.rules.";
+			int count = RulesScreen.Stored(AdminTemplates.GetAlertProfileTemplate()).Count;
+			string status = null;
+			using (RulesScreen.Edit(delegate(DetailsForm form, AlertProfileEditor editor)
+			{
+				RulesScreen.Save(editor);
+				status = RulesScreen.Field<Label>(RulesScreen.Field<StatusDocklet>(form, "statusDocklet"), "StatusLabel").Text;
+				form.Close();
+			}))
+				Assert.Null(manager.ImportProfile(new XmlScriptData(rule, "rules.xml")));
+			Assert.Equal("Problem saving data: Cannot insert the value NULL into column NAME, table ALERTPROFILE", status);
+			Assert.Equal(count, RulesScreen.Stored(AdminTemplates.GetAlertProfileTemplate()).Count);
+		}
+
+		[Fact]
 		public void AValidationRuleIsDisabledSavedAndDeleted()
 		{
 			DataTemplate template = AdminTemplates.GetAuditRuleProfileTemplate();

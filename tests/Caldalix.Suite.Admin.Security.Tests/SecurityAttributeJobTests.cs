@@ -226,6 +226,30 @@ namespace Caldalix.Tests
 		}
 
 		[Fact]
+		public void ANewDatabaseAccessProfileListsTheTablesAndIsSavedWithThem()
+		{
+			SecurityAttribute database = Attribute(6);
+			AdminGridBrowser browser = (AdminGridBrowser)SecurityUtil.GetSecurityAttributeImplementation(database).GetAttributeDetailsUI(database);
+			using (Form host = Person.Host(browser))
+			{
+				List<string> tables = new List<string>();
+				EditFirstProfile<DBAccessProfileEditor>(browser, "NewButton", delegate(DataItem profile)
+				{
+					foreach (TableAccess table in ((DatabaseAccessProfile)profile).TableAccess)
+						tables.Add(table.TableName.Value);
+					((DatabaseAccessProfile)profile).Description = "Matter readers";
+				});
+				Assert.Equal(new[] { "MATTER", "ENTITY" }, tables);
+
+				DatabaseAccessProfile saved = null;
+				foreach (DatabaseAccessProfile profile in new DataFactory().GetItems(AdminTemplates.GetDatabaseAccessProfileTemplate(), true))
+					if (profile.Description.Value == "Matter readers")
+						saved = profile;
+				Assert.NotNull(saved);
+			}
+		}
+
+		[Fact]
 		public void ANewWidgetAccessProfileIsSavedForItsAttribute()
 		{
 			SecurityAttribute widgets = Attribute(5);

@@ -63,6 +63,7 @@ namespace Caldalix.Suite.Admin.SystemSettings.Tests
 				saved = item;
 			Assert.NotNull(saved);
 			Assert.Equal(1, saved.LogicalGroup_ID.Value);
+			Assert.Equal("Legal Department", saved.Key.Value);
 			Assert.Equal(1, saved.Sequence.Value);
 			Assert.Equal(1, saved.LastNumber.Value);
 			manager.Delete(saved);

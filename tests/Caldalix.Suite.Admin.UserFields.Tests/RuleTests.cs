@@ -64,6 +64,37 @@ namespace Caldalix.Suite.Admin.UserFields.Tests
 		}
 
 		[Fact]
+		public void ArrowingTheDataTypeFromLookupPastMultiSelectToNumberDropsTheLookupCategory()
+		{
+			List<string> said = new List<string>();
+			using (UserFieldsScreen screen = new UserFieldsScreen())
+			using (TypesScreen.Answer(DialogResult.No, said))
+			{
+				using (TypesScreen.InDetails(delegate(DetailsForm form, UserFieldEditor editor)
+				{
+					JobTests.Choose(editor, "ModuleEditCombo", "Matters");
+					JobTests.Choose(editor, "TabEditCombo", "General (General)");
+					TypesScreen.Type(editor, "DescriptionText", "Docket Count");
+					JobTests.Choose(editor, "DataTypeCombo", "Lookup");
+					JobTests.Choose(editor, "LookupCatCombo", "Country");
+					// The arrow keys step the focused data type box one entry at a time.
+					ComboBox types = TypesScreen.Field<ComboBox>(editor, "DataTypeCombo");
+					types.Focus();
+					types.SelectedIndex = types.FindString("Multi-Select");
+					types.SelectedIndex = types.FindString("Number");
+					TypesScreen.Click(editor, "SaveButton");
+					if (form.Visible)
+						form.DialogResult = DialogResult.Cancel;
+				}))
+					TypesScreen.Click(screen.Page, "NewButton");
+			}
+			Assert.DoesNotContain(said, s => s.Contains("Lookup category is only needed"));
+			UserFieldProfile saved = UserFieldsScreen.Stored().Single(p => p.Description.Value == "Docket Count");
+			Assert.Equal("Number", saved.DataType.Value);
+			Assert.True(saved.LookupCategory.IsNull);
+		}
+
+		[Fact]
 		public void AMassEditAsksFirstAndWritesTheSharedFieldToEverySelectedProfile()
 		{
 			List<string> said = new List<string>();
