@@ -202,6 +202,10 @@ namespace Caldalix.Suite.Admin
 
         private void PageTabs_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // A page that waits on the server lets clicks through: one may have opened another module,
+            // which disposed this one, before the tab's change is announced.
+            if (this.IsDisposed)
+                return;
             TabPage tabPage = this.PageTabs.SelectedTab;
             if (tabPage != null && tabPage.Tag is IAdminPage)
             {

@@ -16,6 +16,7 @@ public partial class Commands
 		{
 			case "cumulativeusersforgroup": return CumulativeUsersForGroup();
 			case "groupcopy": return GroupCopy();
+			case "groupdelete": return GroupDelete(templates.All.First(t => t.Delete == "groupdelete"));
 			case "ldapuserlistviewcommand":
 				return new Reply().Rows("LDAPUSERLIST", store.Get("LDAPUSERLIST").Rows).Status("SERVERSTATUS", true);
 			case "usersummary": return Summary("User", "USERS", "USER_ID", "LOGINNAME");
@@ -78,6 +79,20 @@ public partial class Commands
 		}
 		store.Save();
 		return new Reply().Status("SERVERSTATUS", true);
+	}
+
+	/// <summary>
+	/// groupdelete: the generic delete; the group's memberships and access rows (GROUPS_USERS, SECURITYATTRIBUTE_GROUPS...,
+	/// VIEWPROFILE_GROUPS, PROGRAM_GROUPS rows of its GROUPS_ID) go with it, so its former members no longer inherit its access.
+	/// </summary>
+	private Reply GroupDelete(TemplateMap map)
+	{
+		string id = request["idValue"] ?? "";
+		Reply reply = Delete(map);
+		foreach (string table in templates.All.Select(t => t.Table).Where(t => t != map.Table && t.Contains("GROUPS")).Distinct())
+			store.Get(table).Rows.RemoveAll(r => SameText(r.Get("GROUPS_ID"), id));
+		store.Save();
+		return reply;
 	}
 
 	/// <summary>

@@ -372,7 +372,7 @@ namespace Caldalix.Tests
 		}
 
 		[Fact]
-		public void GroupIsCopiedWithItsUsers()
+		public void GroupIsCopiedWithItsUsersAndDeletedWithThem()
 		{
 			Panel dockSite;
 			using (Form host = Person.DockSiteHost(out dockSite))
@@ -391,9 +391,13 @@ namespace Caldalix.Tests
 					if (group.Description.Value == "Copy of " + source)
 						copy = group;
 				Assert.NotNull(copy);
-				IExtBindingList members = new DataFactory().GetItems(AdminTemplates.GetUserGroupTemplate(), null,
-					"groups_id$" + SearchCondition.equals + "$" + copy.Groups_id.Value, true);
-				Assert.NotEmpty(members);
+				string condition = "groups_id$" + SearchCondition.equals + "$" + copy.Groups_id.Value;
+				Assert.NotEmpty(new DataFactory().GetItems(AdminTemplates.GetUserGroupTemplate(), null, condition, true));
+
+				// A deleted group takes its memberships along: its users no longer inherit its access.
+				Person.Select(groups, groups.Data, groups.Data.IndexOf(copy));
+				Person.Click(groups, "DeleteButton");
+				Assert.Empty(new DataFactory().GetItems(AdminTemplates.GetUserGroupTemplate(), null, condition, true));
 			}
 		}
 

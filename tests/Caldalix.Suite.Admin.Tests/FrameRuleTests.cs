@@ -36,6 +36,24 @@ namespace Caldalix.Tests
 		}
 
 		[Fact]
+		public void ATabChangeIsNotAnnouncedOnceItsModuleWasClosed()
+		{
+			using (Form host = new Form())
+			{
+				ModuleMainDocklet docklet = new ModuleMainDocklet();
+				host.Controls.Add(docklet);
+				docklet.AddPage(new AdminPage());
+				AdminPage second = new AdminPage();
+				// Its first showing waits on the server, and a click that opens another module gets through.
+				second.VisibleChanged += delegate { if (second.Visible) docklet.Dispose(); };
+				docklet.AddPage(second);
+				host.Show();
+				Person.Field<TabControl>(docklet, "PageTabs").SelectedIndex = 1;
+				Assert.True(docklet.IsDisposed);
+			}
+		}
+
+		[Fact]
 		public void EditorBlocksClosingOnlyWhileItsDataItemIsDirty()
 		{
 			Group group = CleanGroup("Before");
