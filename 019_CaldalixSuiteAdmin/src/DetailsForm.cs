@@ -205,6 +205,9 @@ namespace Caldalix.Suite.Admin
                     else if (result == DialogResult.No)
                     {
                         page.PrepareForForcedClose();
+                        // Mono validates every box on close and starts the closing cancelled when a box's
+                        // value could not be written back (an empty list box): dropping the changes closes.
+                        e.Cancel = false;
                     }
                     else
                     {

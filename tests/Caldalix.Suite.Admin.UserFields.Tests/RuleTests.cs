@@ -64,6 +64,30 @@ namespace Caldalix.Suite.Admin.UserFields.Tests
 		}
 
 		[Fact]
+		public void ANewFieldClosedWithoutSavingIsDropped()
+		{
+			int before = UserFieldsScreen.Stored().Length;
+			List<string> said = new List<string>();
+			bool open = true;
+			using (UserFieldsScreen screen = new UserFieldsScreen())
+			using (TypesScreen.Answer(DialogResult.No, said))
+			{
+				using (TypesScreen.InDetails(delegate(DetailsForm form, UserFieldEditor editor)
+				{
+					TypesScreen.Type(editor, "DescriptionText", "Dropped Field");
+					form.Close();
+					open = form.Visible;
+					if (open)
+						form.DialogResult = DialogResult.Cancel;
+				}))
+					TypesScreen.Click(screen.Page, "NewButton");
+			}
+			Assert.Contains("have not been saved", said[0]);
+			Assert.False(open);
+			Assert.Equal(before, UserFieldsScreen.Stored().Length);
+		}
+
+		[Fact]
 		public void ArrowingTheDataTypeFromLookupPastMultiSelectToNumberDropsTheLookupCategory()
 		{
 			List<string> said = new List<string>();
