@@ -88,11 +88,9 @@ public partial class Commands
 	private Reply GroupDelete(TemplateMap map)
 	{
 		string id = request["idValue"] ?? "";
-		Reply reply = Delete(map);
 		foreach (string table in templates.All.Select(t => t.Table).Where(t => t != map.Table && t.Contains("GROUPS")).Distinct())
 			store.Get(table).Rows.RemoveAll(r => SameText(r.Get("GROUPS_ID"), id));
-		store.Save();
-		return reply;
+		return Delete(map);	// saves the store once, with the links gone
 	}
 
 	/// <summary>
