@@ -65,14 +65,16 @@ public partial class Commands
 	/// cumulativecolumnview / cumulativecolumnrule with columnName (the settings of one field across the profiles:
 	/// tab_id, application, columnName; no profile id): one VIEWPROFILECOLUMN / RULEPROFILECOLUMN row per view
 	/// profile / rule profile of the tab's module, by description: the profile's stored setting of the field, else
-	/// an empty one without an id; DEFAULTCAPTION and COLUMNTYPE come from the tab column; each with its TAB and
-	/// its profile.
+	/// an empty one without an id; DEFAULTCAPTION and COLUMNTYPE come from the tab column (of an ad hoc field without
+	/// one: DESCRIPTION and DATATYPE of the user field profile); each with its TAB and its profile.
 	/// </summary>
 	private Reply FieldAcrossProfiles(string profileTable, string settingsTable)
 	{
 		string tabId = request["tab_id"] ?? "", columnName = request["columnName"], profileKey = profileTable + "_ID";
 		Row tab = store.Get("TAB").Find("TAB_ID", tabId);
 		Row field = store.Get("TABCOLUMN").Rows.FirstOrDefault(c => SameText(c.Get("TAB_ID"), tabId) && SameText(c.Get("COLUMNNAME"), columnName));
+		// An ad hoc field that no tab column names (User Fields' Customize: the column name is the user field profile's id).
+		Row adhoc = field == null ? store.Get("USERFIELDPROFILE").Find("USERFIELDPROFILE_ID", columnName ?? "") : null;
 		var settings = store.Get(settingsTable);
 		var rows = new List<Row>();
 		foreach (var profile in store.Get(profileTable).Rows.Where(p => profileTable != "RULEPROFILE" || SameText(p.Get("MODULE_ID"), tab?.Get("MODULE_ID"))).OrderBy(p => p.Get("DESCRIPTION")))
@@ -80,8 +82,8 @@ public partial class Commands
 			string profileId = profile.Get(profileKey);
 			Row stored = settings.Rows.FirstOrDefault(r => SameText(r.Get(profileKey), profileId) && SameText(r.Get("TAB_ID"), tabId) && SameText(r.Get("COLUMNNAME"), columnName));
 			Row row = stored == null ? new Row { [profileKey] = profileId, ["TAB_ID"] = tabId, ["COLUMNNAME"] = columnName } : CopyOf(stored);
-			row["DEFAULTCAPTION"] = field?.Get("DISPLAYNAME") ?? "";
-			row["COLUMNTYPE"] = field?.Get("COLUMNTYPE") ?? "";
+			row["DEFAULTCAPTION"] = field?.Get("DISPLAYNAME") ?? adhoc?.Get("DESCRIPTION") ?? "";
+			row["COLUMNTYPE"] = field?.Get("COLUMNTYPE") ?? adhoc?.Get("DATATYPE") ?? "";
 			row.Nested["TAB"] = Nested("TAB", tab);
 			row.Nested[profileTable] = Nested(profileTable, profile);
 			rows.Add(row);

@@ -29,7 +29,7 @@ public partial class Commands
 	}
 
 	/// <summary>
-	/// userfieldprofilelist / userfieldprofileview (idValue): the generic list, each row with its MODULE (MODULE_ID),
+	/// userfieldprofilelist / userfieldprofileview (idValue): the generic list, each row with its MODULE (MODULE_ID, holding its PROGRAM),
 	/// TAB (TAB_ID) and LOOKUPCATEGORYOBJ (the LOOKUPCODECATEGORY of LOOKUPCATEGORY) nested.
 	/// </summary>
 	private Reply UserFieldProfileList(TemplateMap map)
@@ -44,6 +44,10 @@ public partial class Commands
 					row.Add(Nested(tag, related));
 			}
 			Add("MODULE", "MODULE", "MODULE_ID", "MODULE_ID");
+			// The module holds its PROGRAM, as in the type profiles' lists.
+			Row program = store.Get("PROGRAM").Find("PROGRAM_ID", store.Get("MODULE").Find("MODULE_ID", (string)row.Element("MODULE_ID") ?? "")?.Get("PROGRAM_ID") ?? "");
+			if (program != null)
+				row.Element("MODULE").Add(Nested("PROGRAM", program));
 			Add("TAB", "TAB", "TAB_ID", "TAB_ID");
 			Add("LOOKUPCATEGORYOBJ", "LOOKUPCODECATEGORY", "LOOKUPCODECATEGORY_ID", "LOOKUPCATEGORY");
 		}

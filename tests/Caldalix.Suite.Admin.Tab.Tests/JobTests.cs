@@ -201,10 +201,16 @@ namespace Caldalix.Suite.Admin.Tab.Tests
 				TabScreen.SelectRow(TabScreen.Find<TabBrowser>(screen.Page), 1);
 				ColumnBrowser fields = TabScreen.Find<ColumnBrowser>(screen.Page.LowerDockSite);
 				TabScreen.SelectRow(fields, TabScreen.Column(fields.Data, "ColumnName").IndexOf("openDate"));
-				List<string> views = null, rules = null, required = null;
+				List<string> views = null, rules = null, required = null, pushed = new List<string>();
 				string caption = null;
 				using (TabScreen.Details(delegate(DetailsForm form)
 				{
+					// Calendar Push of each profile browser opens the calendar push editor of the field.
+					using (TabScreen.CalendarPush(pushed))
+					{
+						TabScreen.Press(TabScreen.Find<SingleColumnViewConfigBrowser>(form), "CalendarPushButton");
+						TabScreen.Press(TabScreen.Find<SingleColumnRuleConfigBrowser>(form), "CalendarPushButton");
+					}
 					SingleColumnViewConfigBrowser view = TabScreen.Find<SingleColumnViewConfigBrowser>(form);
 					views = TabScreen.Column(view.Data, "Description");
 					caption = ((ViewProfileColumn)view.Data[0]).Caption.Value;
@@ -221,6 +227,7 @@ namespace Caldalix.Suite.Admin.Tab.Tests
 				}))
 					TabScreen.Press(fields, "ConfigureButton");
 				Assert.Empty(TabScreen.Unexpected);
+				Assert.Equal(new[] { "view openDate", "rule openDate" }, pushed.ToArray());
 				// One row per view profile, and per rule profile of the tab's module, with the field's stored settings.
 				Assert.Equal(new[] { "Litigation View", "Standard View" }, views.ToArray());
 				Assert.Equal("Opened", caption);
@@ -229,6 +236,52 @@ namespace Caldalix.Suite.Admin.Tab.Tests
 				Assert.Equal("Open", ((ViewProfileColumn)TabScreen.Rows(AdminTemplates.GetViewProfileColumnTemplate(), "viewProfile_id$eq$1$tab_id$eq$2$columnName$eq$openDate")[0]).Caption.Value);
 				Assert.Equal("T", ((RuleProfileColumn)TabScreen.Rows(AdminTemplates.GetRuleProfileColumnTemplate(), "ruleProfile_id$eq$3$tab_id$eq$2$columnName$eq$openDate")[0]).Hidden.Value);
 			}
+		}
+
+		[Fact]
+		public void ALookupFieldsSettingsListTheLookupCategoriesAndRefuseCalendarPush()
+		{
+			using (TabScreen screen = new TabScreen())
+			{
+				screen.Open("eCounsel", "Matters");
+				ColumnBrowser fields = TabScreen.Find<ColumnBrowser>(screen.Page.LowerDockSite);
+				TabScreen.SelectRow(fields, TabScreen.Column(fields.Data, "ColumnName").IndexOf("matterType_cd"));
+				List<string> categories = null, asked = new List<string>();
+				using (TabScreen.Answer(asked))
+				using (TabScreen.Details(delegate(DetailsForm form)
+				{
+					SingleColumnRuleConfigBrowser rule = TabScreen.Find<SingleColumnRuleConfigBrowser>(form);
+					categories = TabScreen.Column((IList)TabScreen.Field<DataGridViewComboBoxColumn>(rule, "LookupCategoryColumn").DataSource, "CategoryName");
+					TabScreen.Find<TabControl>(form).SelectedIndex = 1;
+					TabScreen.Press(rule, "CalendarPushButton");
+				}))
+					TabScreen.Press(fields, "ConfigureButton");
+				Assert.Empty(TabScreen.Unexpected);
+				// A blank category first, so the field's category can be left unset.
+				Assert.Equal("", categories[0]);
+				Assert.Contains("Matter Type", categories);
+				Assert.Single(asked);
+				Assert.Contains("This functionality is only available for Date Type fields.", asked[0]);
+			}
+		}
+
+		[Fact]
+		public void AnAdHocFieldsCalendarPushOpensItsEditor()
+		{
+			UserFieldProfile field = null;
+			foreach (UserFieldProfile profile in new DataFactory().GetItems(AdminTemplates.GetUserFieldProfileTemplate(), false))
+				if (profile.Description.Value == "Filing Date")
+					field = profile;
+			List<string> pushed = new List<string>();
+			TabScreen.Unexpected.Clear();
+			using (TabScreen.Details(delegate(DetailsForm form)
+			{
+				using (TabScreen.CalendarPush(pushed))
+					TabScreen.Press(TabScreen.Find<SingleColumnRuleConfigBrowser>(form), "CalendarPushButton");
+			}))
+				SingleColumnConfigManager.ConfigureAdhocField(field);
+			Assert.Empty(TabScreen.Unexpected);
+			Assert.Equal(new[] { "rule " + field.UserFieldProfile_id.Value }, pushed.ToArray());
 		}
 	}
 }

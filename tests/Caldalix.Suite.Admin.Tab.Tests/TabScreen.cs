@@ -163,6 +163,20 @@ namespace Caldalix.Suite.Admin.Tab.Tests
 			});
 		}
 
+		/// <summary>Keeps the profile kind and field of each calendar push editor opened, and closes it.</summary>
+		public static DialogDriver CalendarPush(List<string> pushed)
+		{
+			return new DialogDriver(delegate(Form form)
+			{
+				if (form.Text != "Calendar Push Editor")
+					return false;
+				DefaultValueDocklet docklet = Find<DefaultValueDocklet>(form);
+				pushed.Add(docklet.RuleProfileColumn != null ? "rule " + docklet.RuleProfileColumn.ColumnName.Value : "view " + docklet.ViewProfileColumn.ColumnName.Value);
+				form.Close();
+				return true;
+			});
+		}
+
 		/// <summary>Plays the user on the details form the page opens, then closes it.</summary>
 		public static DialogDriver Details(Action<DetailsForm> play)
 		{

@@ -37,11 +37,14 @@ namespace Caldalix.Suite.Admin.Tab
 			columnViewConfigBrowser = new SingleColumnViewConfigBrowser();
 			columnViewConfigBrowser.Data = GetColumnData(AdminTemplates.GetViewProfileColumnTemplate(), "cumulativecolumnview");
 			columnViewConfigBrowser.OnSaveAll += new EventHandler<SaveAllEventArgs>(SaveColumnConfig);
+			columnViewConfigBrowser.EditCalendarPush += new EventHandler<EditEventArgs>(EditViewCalendarPush);
 			df.AddTab(columnViewConfigBrowser);
 
 			columnRuleConfigBrowser = new SingleColumnRuleConfigBrowser();
+			columnRuleConfigBrowser.LookupCategories = GetLookupCategories();
 			columnRuleConfigBrowser.Data = GetColumnData(AdminTemplates.GetRuleProfileColumnTemplate(), "cumulativecolumnrule");
 			columnRuleConfigBrowser.OnSaveAll += new EventHandler<SaveAllEventArgs>(SaveColumnConfig);
+			columnRuleConfigBrowser.EditCalendarPush += new EventHandler<EditEventArgs>(EditRuleCalendarPush);
 			df.AddTab(columnRuleConfigBrowser);
 
 			return df;
@@ -76,6 +79,30 @@ namespace Caldalix.Suite.Admin.Tab
 			IExtBindingList data = factory.GetItems(template, command, args, null, true);
 			data.AllowNew = false;
 			return data;
+		}
+
+		/// <summary>
+		/// The lookup categories with a blank one (null id) first, so a field's category can be left unset.
+		/// </summary>
+		private IExtBindingList GetLookupCategories()
+		{
+			DataFactory factory = new DataFactory();
+			IExtBindingList categories = factory.GetItems(AdminTemplates.GetLookupCodeCategoryTemplate(), false);
+			LookupCodeCategory emptyCategory = (LookupCodeCategory)factory.CreateItem(AdminTemplates.GetLookupCodeCategoryTemplate());
+			emptyCategory.LookupCodeCategory_ID = NullableTypes.NullableInt32.Null;
+			emptyCategory.CategoryName = string.Empty;
+			categories.Insert(0, emptyCategory);
+			return categories;
+		}
+
+		private void EditViewCalendarPush(object sender, EditEventArgs e)
+		{
+			new ViewConfigCalendarPushManager(program, module).Configure(sender, e);
+		}
+
+		private void EditRuleCalendarPush(object sender, EditEventArgs e)
+		{
+			new RuleConfigCalendarPushManager(program, module).Configure(sender, e);
 		}
 
 		/// <summary>
