@@ -31,7 +31,6 @@ namespace Caldalix.Suite.Admin.Account
         private bool samlSSOEnabled;
         private bool ldapEnabled;
         private bool siteminderEnabled;
-        NullableInt32 userIdToCopy;
 
         public AccountManager(BaseAdminModule myModule) : base(myModule)
         {
@@ -123,7 +122,7 @@ namespace Caldalix.Suite.Admin.Account
         public void NewUser(object sender, NewEventArgs e)
         {
             DataFactory dataFactory = new DataFactory();
-            User user = (User)dataFactory.CreateItem(userTemplate);
+            User user = (User)(e != null && e.Data != null ? e.Data : dataFactory.CreateItem(userTemplate));
             InvokeUserDetailsForm(user);
 
             // Refresh.
@@ -308,9 +307,6 @@ namespace Caldalix.Suite.Admin.Account
             details.Text = caption;
 
             UserEditor userEditor = new UserEditor();
-            // This is set on every user opened here, including plain edits and new users, so it
-            // carries whatever id CopyUser stored most recently.
-            user.UserIdToCopy = userIdToCopy;
             userEditor.Data = user;            
             userEditor.OnSave += new EventHandler<SaveEventArgs>(SaveUser);
             userEditor.AssociatePerson += new EventHandler<EditEventArgs>(userEditor_AssociatePerson);
@@ -776,14 +772,15 @@ namespace Caldalix.Suite.Admin.Account
                 }
 
                 //
-                // Create the new item, and push all fields from the currently selected 
-                // item into the new item's fields.  Only fields with values will be
-                // populated.  Blank fields will be left at system defaults.
+                // Create the new item with the dialog's names. Saving it with UserIdToCopy set to
+                // the selected user's id gives it that user's groups and attributes on the server.
                 //
-                this.userIdToCopy = user.User_id;
-                // The copy is not made on the server. A blank new user opens with UserIdToCopy set
-                // to the source id.
-                NewUser(null, null);
+                NewEventArgs copy = new NewEventArgs();
+                copy.Data = new DataFactory().CreateItem(userTemplate);
+                ((User)copy.Data).UserName = userCopyDialog.UserName;
+                ((User)copy.Data).LoginName = userCopyDialog.LoginName;
+                ((User)copy.Data).UserIdToCopy = user.User_id;
+                NewUser(null, copy);
             }
 
         }

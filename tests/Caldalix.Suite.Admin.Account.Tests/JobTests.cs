@@ -354,7 +354,8 @@ namespace Caldalix.Tests
 				{
 					UserEditor editor = Person.Find<UserEditor>(form);
 					Assert.Equal(jdoe, ((User)editor.Data).UserIdToCopy.Value);
-					Type(editor, "TextLoginName", "JCOPY");
+					Assert.Equal("Copy of Jane", Person.Field<TextBox>(editor, "TextUserName").Text);
+					Assert.Equal("JCOPY", Person.Field<TextBox>(editor, "TextLoginName").Text);
 					Person.Click(editor, "SaveButton");
 				});
 				InDialog<UserCopy>(host, delegate { Person.Click(users, "CopyButton"); }, delegate(Form dialog)
@@ -368,6 +369,17 @@ namespace Caldalix.Tests
 				IExtBindingList groups = new DataFactory().GetItems(AdminTemplates.GetUserGroupTemplate(), null,
 					"user_id$" + SearchCondition.equals + "$" + UserOf(users, "JCOPY").User_id.Value, true);
 				Assert.NotEmpty(groups);
+
+				// A plain new user made afterwards is no copy.
+				InDetails(host, delegate { Person.Click(users, "NewButton"); }, delegate(Form form)
+				{
+					UserEditor editor = Person.Find<UserEditor>(form);
+					Assert.True(((User)editor.Data).UserIdToCopy.IsNull);
+					Type(editor, "TextLoginName", "JPLAIN");
+					Person.Click(editor, "SaveButton");
+				});
+				Assert.Empty(new DataFactory().GetItems(AdminTemplates.GetUserGroupTemplate(), null,
+					"user_id$" + SearchCondition.equals + "$" + UserOf(users, "JPLAIN").User_id.Value, true));
 			}
 		}
 
