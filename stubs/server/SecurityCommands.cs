@@ -332,16 +332,20 @@ public partial class Commands
 		return Listed(table, answer, itemType);
 	}
 
-	/// <summary>The account's association row (SECURITYATTRIBUTE_USERS_&lt;kind&gt; / _GROUPS_&lt;kind&gt;) of the posted attribute.</summary>
+	/// <summary>
+	/// The association row (SECURITYATTRIBUTE_USERS_&lt;kind&gt; / _GROUPS_&lt;kind&gt;) of the posted account (account_id,
+	/// accountType "user" / "groups") with its attribute of that kind in the posted program (none posted: no program).
+	/// </summary>
 	private Reply Association(string kind)
 	{
-		bool user = !string.IsNullOrEmpty(request["user_id"]);
+		bool user = request["accountType"] == "user";
 		string account = user ? "SECURITYATTRIBUTE_USERS" : "SECURITYATTRIBUTE_GROUPS";
 		string accountColumn = user ? "USER_ID" : "GROUPS_ID";
-		Row link = store.Get(account).Rows.FirstOrDefault(r => r.Get(accountColumn) == request[user ? "user_id" : "groups_id"]
-			&& r.Get("SECURITYATTRIBUTE_ID") == request["securityAttribute_id"]);
+		var links = store.Get(account).Rows.Where(r => r.Get(accountColumn) == request["account_id"]
+			&& (store.Get("SECURITYATTRIBUTE").Find("SECURITYATTRIBUTE_ID", r.Get("SECURITYATTRIBUTE_ID"))?.Get("PROGRAM_ID") ?? "") == (request["program_id"] ?? ""))
+			.Select(r => r.Get(account + "_ID")).ToList();
 		string table = account + "_" + kind;
-		var rows = link == null ? new List<Row>() : store.Get(table).Rows.Where(r => r.Get(account + "_ID") == link.Get(account + "_ID")).ToList();
+		var rows = store.Get(table).Rows.Where(r => links.Contains(r.Get(account + "_ID"))).ToList();
 		return Listed(table, rows, (user ? "SecurityAttribute_Users_" : "SecurityAttribute_Groups_") + kind);
 	}
 

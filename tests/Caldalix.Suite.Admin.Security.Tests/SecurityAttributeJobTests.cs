@@ -272,7 +272,7 @@ namespace Caldalix.Tests
 
 		static IAccountSecurityAttribute AccountAttribute(Account_Type type, int account, int attributeId)
 		{
-			foreach (IAccountSecurityAttribute access in SecurityUtil.GetAccountAttributes(type, account, 1))
+			foreach (IAccountSecurityAttribute access in SecurityUtil.GetAccountAttributes(type, account, 0))
 				if (access.SecurityAttribute_id.Value == attributeId)
 					return access;
 			return null;
@@ -350,6 +350,36 @@ namespace Caldalix.Tests
 			string page = Page("servlet/com.norlania.servlets.AdminServlet?cmd=outputaccessprofilesummaryassociations&outputAccessProfile_id=1");
 			Assert.Contains("<h3>Matter reports</h3>", page);
 			Assert.Contains("<td>Counsel</td>", page);
+		}
+
+		[Fact]
+		public void LimitedProfilesOfAGroupAndAUserAreFoundAgain()
+		{
+			foreach (Account_Type type in new[] { Account_Type.at_group, Account_Type.at_user })
+				foreach (int attribute in new[] { 2, 6 })
+				{
+					int account = type == Account_Type.at_group ? 160 : 2;
+					AdminEditor editor = AccessEditor(AccountAttribute(type, account, attribute));
+					string chosen;
+					using (Form host = Person.Host(editor))
+					{
+						Person.Field<ComboBox>(editor, "AccessLevelCombo").SelectedItem = "Limited";
+						ComboBox profiles = Person.Field<ComboBox>(editor, "ProfileCombo");
+						profiles.SelectedIndex = 0;
+						chosen = profiles.Text;
+						typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+							.Invoke(profiles, new object[] { System.EventArgs.Empty });
+						Person.Click(editor, "SaveButton");
+					}
+					// The list's Save checks each row's configuration; Edit shows the saved profile.
+					IAccountSecurityAttribute saved = AccountAttribute(type, account, attribute);
+					IAccountAttributeImplementation impl = SecurityUtil.GetSecurityAttributeImplementation(saved.SecurityAttribute);
+					impl.AccountSecurityAttribute = saved;
+					Assert.True(impl.IsConfigurationComplete(), type + " " + attribute);
+					editor = AccessEditor(saved);
+					using (Form host = Person.Host(editor))
+						Assert.Equal(chosen, Person.Field<ComboBox>(editor, "ProfileCombo").Text);
+				}
 		}
 
 		[Fact]
