@@ -272,17 +272,17 @@ namespace Caldalix.Suite.Admin.Security
         /// <returns>True, the profile is complete; otherwise, false</returns>
         public bool IsConfigurationComplete()
         {
-            // If the Access Level is Unlimited, then no Database Access Profile should be attached
-            if ("Unlimited" == accountAttribute.AccessLevel)
+            // Only a Limited Access Level needs a Database Access Profile
+            if ("Limited" != accountAttribute.AccessLevel)
                 return true;
 
             // Association state already known
             if (AssociatedWithProfile.no == accountAttribute.HasProfileAssociation)
-                return true;
+                return false;
 
             // Association state already known
             if (AssociatedWithProfile.yes == accountAttribute.HasProfileAssociation)
-                return false;
+                return true;
 
             // Check if account has associated profile
             bool isConfigured = false;

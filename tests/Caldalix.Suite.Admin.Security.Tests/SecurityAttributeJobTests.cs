@@ -371,15 +371,20 @@ namespace Caldalix.Tests
 							.Invoke(profiles, new object[] { System.EventArgs.Empty });
 						Person.Click(editor, "SaveButton");
 					}
-					// The list's Save checks each row's configuration; Edit shows the saved profile.
+					// The list asks each row's configuration when painting it and again on Save; Edit shows the saved profile.
 					IAccountSecurityAttribute saved = AccountAttribute(type, account, attribute);
 					IAccountAttributeImplementation impl = SecurityUtil.GetSecurityAttributeImplementation(saved.SecurityAttribute);
 					impl.AccountSecurityAttribute = saved;
-					Assert.True(impl.IsConfigurationComplete(), type + " " + attribute);
+					Assert.True(impl.IsConfigurationComplete() && impl.IsConfigurationComplete(), type + " " + attribute);
 					editor = AccessEditor(saved);
 					using (Form host = Person.Host(editor))
 						Assert.Equal(chosen, Person.Field<ComboBox>(editor, "ProfileCombo").Text);
 				}
+			// A group left Unspecified needs no profile.
+			IAccountSecurityAttribute unspecified = AccountAttribute(Account_Type.at_group, 1, 6);
+			IAccountAttributeImplementation database = SecurityUtil.GetSecurityAttributeImplementation(unspecified.SecurityAttribute);
+			database.AccountSecurityAttribute = unspecified;
+			Assert.True(database.IsConfigurationComplete());
 		}
 
 		[Fact]
