@@ -63,6 +63,7 @@ public partial class Commands
 			case "importanduploadoutputxmltemplates": return ImportTemplate();
 			case "registeredtaskslist": return RegisteredTasks();
 			case "schedulercontrol": return SchedulerControl();
+			case "gettaskinfo": return TaskInfo();
 			case "taskscheduleupd": return TaskScheduleUpdate(templates.All.First(t => t.Update == "taskscheduleupd"));
 			case "ldaptest": return LdapTest(false);
 			case "ldaptestkerb": return LdapTest(true);

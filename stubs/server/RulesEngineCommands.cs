@@ -4,7 +4,9 @@
 // - alertprofileuserlist with subcmd=allusers: one ALERTPROFILE_USER row per user for the profile in
 //   filterAlertProfile_id; a user without a stored row gets one without ALERTPROFILE_USERS_ID.
 // - the script imports (FileUploadServlet, File1 = the script): importalertscript, importauditrulesscript,
-//   importworkflowscript, importinvoiceauditrulescript; and getruleinfo / getinvoiceauditruleinfo (service = the
+//   importworkflowscript, importinvoiceauditrulescript, importrulescript (the generic import that names the rule's
+//   type in SERVICETYPE; the stand-in reads no script, so it answers every script as an alert rule, as which
+//   the Scheduler keeps a task script); and getruleinfo / getinvoiceauditruleinfo (service = the
 //   rule's class name, from an XML rule list). Each answers the rule as a SCRIPT row (NAME = the script's file
 //   name without extension or the class name, the service column = the file or class name, ISSCRIPT T); the
 //   client then saves it with the profile's update command.
@@ -27,6 +29,7 @@ public partial class Commands
 			case "importauditrulesscript": return ImportRuleScript("AUDITRULESERVICE");
 			case "importworkflowscript": return ImportRuleScript("WORKFLOWSERVICE");
 			case "importinvoiceauditrulescript": return ImportRuleScript("SCRIPTPATH");
+			case "importrulescript": return ImportRuleScript("ALERTSERVICE").Value("SERVICETYPE", "alerts");
 			case "getruleinfo":
 			case "getinvoiceauditruleinfo":
 			{

@@ -11,6 +11,9 @@
 //   pause = the schedule's status, id: pauses a Normal schedule or resumes a Paused one (TASKPAUSESTATUS / TASKPAUSEERROR);
 //   runNow = yes, id: records a run now (LASTEXECUTIONDATE = LASTSUCCESSDATE = now; TASKRUNSTATUS / TASKRUNERROR).
 //   No task really runs here.
+// - gettaskinfo (AdminServlet; service = a task class, from an XML task list): the TASKCLASS row of that class (the
+//   task classes this server has, with NAME, DESCRIPTION, PARAMETERS as a task profile keeps them) as a SCRIPT row,
+//   SERVICETYPE tasks; the client saves it with taskprofileupdate, so registeredtaskslist lists it.
 using System.Globalization;
 using System.Xml.Linq;
 
@@ -120,6 +123,15 @@ public partial class Commands
 		}
 		store.Save();
 		return reply;
+	}
+
+	/// <summary>gettaskinfo: the task class named by service, as the task profile the import saves.</summary>
+	private Reply TaskInfo()
+	{
+		Row task = store.Get("TASKCLASS").Find("SERVICE", request["service"] ?? "");
+		if (task == null)
+			return new Reply().Status("SERVERSTATUS", false).Value("SERVERERROR", "The server has no task class '" + request["service"] + "'.");
+		return new Reply().Value("SERVICETYPE", "tasks").Rows("SCRIPT", new[] { task }).Status("SERVERSTATUS", true);
 	}
 
 	/// <summary>schedulercontrol: runs a schedule now, pauses or resumes it, or sets the service's state.</summary>

@@ -184,6 +184,33 @@ namespace Caldalix.Suite.Admin.Scheduler.Tests
 		}
 
 		[Fact]
+		public void ATaskScriptAndATaskListAreImportedAsTemplates()
+		{
+			string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "scheduler-import-" + Guid.NewGuid());
+			System.IO.Directory.CreateDirectory(dir);
+			// A task script: the rule script, with the task's descriptor beside it under the same name.
+			System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "OverdueAlert.norlania"), "alert OverdueAlert");
+			System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "OverdueAlert.xml"), "<TBL><TASKPROFILE><ROW><CLASSNAME>OverdueAlert</CLASSNAME>"
+				+ "<NAME>OverdueTask</NAME><DESCRIPTION>Overdue matters</DESCRIPTION><PARAMETERS>"
+				+ "<PARAMETER><NAME>days</NAME><PROMPT>Days overdue</PROMPT><TYPE>int</TYPE></PARAMETER>"
+				+ "<PARAMETER><NAME>notify</NAME><PROMPT>Notify</PROMPT><TYPE>string</TYPE></PARAMETER></PARAMETERS></ROW></TASKPROFILE></TBL>");
+			System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "tasks.xml"),
+				"<TASKS><SCRIPTS><SCRIPT><CLASSNAME>com.norlania.scheduler.tasks.PurgeAuditTrailTask</CLASSNAME></SCRIPT></SCRIPTS></TASKS>");
+			using (SchedulerScreen screen = new SchedulerScreen())
+			{
+				foreach (string file in new[] { "OverdueAlert.norlania", "tasks.xml" })
+				{
+					List<string> said = new List<string>();
+					using (SchedulerScreen.Import(System.IO.Path.Combine(dir, file), said))
+						SchedulerScreen.Command(screen.Tasks, "NewItem");
+					Assert.Contains("Template imported", said[0]);
+				}
+				Assert.Equal(2, ((RunnableTask)screen.TaskPanel("OverdueTask").Data).Parameters.Count);
+				Assert.Equal(2, ((RunnableTask)screen.TaskPanel("PurgeAuditTrailTask").Data).Parameters.Count);
+			}
+		}
+
+		[Fact]
 		public void ATemplateIsDeletedOnlyOnceSelectedAndConfirmed()
 		{
 			using (SchedulerScreen screen = new SchedulerScreen())

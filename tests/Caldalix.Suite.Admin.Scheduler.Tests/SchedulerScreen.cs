@@ -97,6 +97,39 @@ namespace Caldalix.Suite.Admin.Scheduler.Tests
 			});
 		}
 
+		/// <summary>Picks the file in the template import's file dialog; answers the message boxes that follow and keeps their text.</summary>
+		public static DialogDriver Import(string file, List<string> said)
+		{
+			return new DialogDriver(delegate(Form form)
+			{
+				if (!form.Modal)
+					return false;
+				if (form.Text != "Select the XML or Script file for import.")
+				{
+					said.Add(DialogDriver.TextOf(form));
+					form.DialogResult = DialogResult.OK;
+					return true;
+				}
+				foreach (ComboBox box in FindAll<ComboBox>(form))
+					if (box.DropDownStyle == ComboBoxStyle.DropDown)
+						box.Text = file;
+				((Button)form.AcceptButton).PerformClick();
+				return true;
+			});
+		}
+
+		private static List<T> FindAll<T>(Control parent) where T : Control
+		{
+			List<T> found = new List<T>();
+			foreach (Control c in parent.Controls)
+			{
+				if (c is T)
+					found.Add((T)c);
+				found.AddRange(FindAll<T>(c));
+			}
+			return found;
+		}
+
 		/// <summary>
 		/// Plays the user on the schedule editor of the details form, then closes the form. (The
 		/// message boxes it raises meanwhile are answered by a driver of their own: see Answer.)
