@@ -63,8 +63,16 @@ namespace Caldalix.UI
 			Message m = Message.Create(hWnd, down ? WmLButtonDown : WmLButtonUp,
 				new IntPtr(keys), new IntPtr((y << 16) | (x & 0xFFFF)));
 
+			// Mono's controls find their parts from their last drawing (its date picker the field
+			// under the mouse), so there the control is first drawn anew: the click then meets it as
+			// it now is, as a native control's does on Windows.
+			if (Type.GetType("Mono.Runtime") != null)
+			{
+				control.Refresh();
+			}
+
 			// The window procedure is protected, so it is reached through reflection; the message
-			// then takes the same path as a real click, on Windows and on Mono alike.
+			// then takes the same path as a real click.
 			MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic,
 				null, new Type[] { typeof(Message).MakeByRefType() }, null);
 			object[] args = new object[] { m };

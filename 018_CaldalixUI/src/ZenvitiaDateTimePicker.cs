@@ -335,6 +335,12 @@ namespace Caldalix.UI
 						NativeMethods.SendMessageLeftButtonDownOrUp(this.Handle, true, Keys.None, e.X, e.Y);
 					};
 					this.BeginInvoke(method);
+					// Mono's picker takes a click in the base handler (Windows' before OnMouseDown), so
+					// there the reposted click alone takes it: taken twice, the drop-down would close again.
+					if (Type.GetType("Mono.Runtime") != null)
+					{
+						return;
+					}
 				}
                 base.OnMouseDown(e);
             }

@@ -142,6 +142,35 @@ namespace Caldalix.Suite.Admin.Scheduler.Tests
 		}
 
 		[Fact]
+		public void AnEndDatePickedFromTheOpenedCalendarIsStored()
+		{
+			using (SchedulerScreen screen = new SchedulerScreen())
+			{
+				DateTime end = DateTime.Today.AddMonths(1);
+				bool open = false;
+				using (SchedulerScreen.Edit(delegate(TaskScheduleEditor editor)
+				{
+					TaskSchedule schedule = (TaskSchedule)editor.Data;
+					schedule.Description = "Ends next month";
+					schedule.Task.setParameterValue("daysToKeep", "3");
+					SchedulerScreen.Field<ZenvitiaCheckBox>(editor, "endDateZenvitiaCheckBox").Checked = true;
+					ZenvitiaDateTimePicker picker = SchedulerScreen.Field<ZenvitiaDateTimePicker>(editor, "endDateDateTimePicker");
+					// The user's click on the empty box's drop-down button, as it reaches the window.
+					SchedulerScreen.Call(picker, "WndProc", Message.Create(picker.Handle, 0x0201, new IntPtr(1), new IntPtr((picker.Height / 2 << 16) | (picker.Width - 8))));
+					Application.DoEvents();
+					// Mono's picker drops down its own month calendar.
+					open = SchedulerScreen.Field<MonthCalendar>(picker, "month_calendar").Visible;
+					picker.Value = end;
+					picker.DataBindings[0].WriteValue();
+					SchedulerScreen.Save(editor);
+				}))
+					SchedulerScreen.Command(screen.Schedules, "NewItem");
+				Assert.True(open);
+				Assert.Equal(end, SchedulerScreen.Stored("Ends next month").EndDate.Value.Date);
+			}
+		}
+
+		[Fact]
 		public void AScheduleIsPausedResumedAndRunNow()
 		{
 			using (SchedulerScreen screen = new SchedulerScreen())
