@@ -184,7 +184,8 @@ namespace Caldalix.Suite.Admin.SystemSettings
             this.syncToLHDataGridViewCheckBoxColumn.DataPropertyName = "SyncToLH";
             this.syncToLHDataGridViewCheckBoxColumn.HeaderText = "Sync To LH";
             this.syncToLHDataGridViewCheckBoxColumn.Name = "syncToLHDataGridViewCheckBoxColumn";
-            this.syncToLHDataGridViewCheckBoxColumn.ReadOnly = true;
+            // Not read-only as a column: makeSyncedReadOnly locks the synced rows' cells, and Mono keeps a
+            // tick in an unlocked cell of a read-only column from reaching its row.
             // 
             // lhLookupCodesBindingSource
             // 

@@ -264,17 +264,24 @@ namespace Caldalix.Suite.Admin.SystemSettings.Tests
 			using (SettingsScreen screen = new SettingsScreen(new ECMLHMainPanel()))
 			{
 				ECLegalHoldSyncMatterTypes matterTypes = SettingsScreen.Find<ECLegalHoldSyncMatterTypes>(screen.Dock);
-				IList rows = (IList)SettingsScreen.Field<DataGridView>(matterTypes, "GridViewMT").DataSource;
-				Assert.NotEmpty(rows);
-				((LhLookupCodes)rows[0]).SyncToLH = true;
+				// Both clicked in the grid, as the user does; the synced rows are then locked.
+				DataGridView grid = SettingsScreen.Field<DataGridView>(matterTypes, "GridViewMT");
+				for (int i = 0; i < 2; i++)
+				{
+					grid.CurrentCell = grid.Rows[i].Cells[3];
+					SettingsScreen.Call(grid, "OnCellContentClick", new DataGridViewCellEventArgs(3, i));
+				}
+				grid.EndEdit();
 				SettingsScreen.Call(matterTypes, "SaveData");
 				Assert.Equal("Data synced.", screen.Status);
+				Assert.True(grid.Rows[0].Cells[3].ReadOnly && grid.Rows[1].Cells[3].ReadOnly);
 			}
 			using (SettingsScreen screen = new SettingsScreen(new ECMLHMainPanel()))
 			{
 				ECLegalHoldSyncMatterTypes matterTypes = SettingsScreen.Find<ECLegalHoldSyncMatterTypes>(screen.Dock);
 				IList rows = (IList)SettingsScreen.Field<DataGridView>(matterTypes, "GridViewMT").DataSource;
-				Assert.True(((LhLookupCodes)rows[0]).SyncToLH);
+				Assert.Equal(2, rows.Count);
+				Assert.True(((LhLookupCodes)rows[0]).SyncToLH && ((LhLookupCodes)rows[1]).SyncToLH);
 			}
 		}
 
