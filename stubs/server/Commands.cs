@@ -120,7 +120,13 @@ public partial class Commands
 		if (cmd != null && templates.FolderChecks.TryGetValue(cmd, out var folderField))
 		{
 			string folder = request[folderField];
-			return !string.IsNullOrEmpty(folder) && Directory.Exists(folder) ? new Reply().Status("SERVERSTATUS", true)
+			bool exists = !string.IsNullOrEmpty(folder) && Directory.Exists(folder);
+			if (exists && templates.FolderSettings.TryGetValue(cmd, out var setting) && Setting(setting.Name, null) == null)
+			{
+				PutSetting(setting.Name, null, setting.Value);
+				store.Save();
+			}
+			return exists ? new Reply().Status("SERVERSTATUS", true)
 				: new Reply().Status("SERVERSTATUS", false).Value("SERVERERROR", "The path " + folder + " does not exist.");
 		}
 		Console.WriteLine("  unknown command " + cmd + " for " + request.Servlet);

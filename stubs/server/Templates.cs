@@ -5,7 +5,8 @@
 //   LIST / VIEW / UPDATE / DELETE = its commands; FILTER children for list fields that are not plain columns.
 // - SETTINGS, a view and an update command over system settings: ITEM children name the setting, the
 //   posted FIELD and the reply TAG (and SECTION, VALUE); ROWS children nest a table's rows in a ROW view.
-// - FOLDERCHECK, a command that answers whether the folder named by a posted field exists.
+// - FOLDERCHECK, a command that answers whether the folder named by a posted field exists; SETTING / VALUE: the
+//   system setting it sets up, when missing, once the folder exists.
 using System.Xml.Linq;
 
 namespace Caldalix.Server;
@@ -97,6 +98,8 @@ public class Templates
 	public readonly List<SettingsMap> Settings = new();
 	/// <summary>Folder check command to the posted field naming the folder.</summary>
 	public readonly Dictionary<string, string> FolderChecks = new(StringComparer.OrdinalIgnoreCase);
+	/// <summary>Folder check command to the system setting (NAME, VALUE) it sets up once the folder exists.</summary>
+	public readonly Dictionary<string, SettingItem> FolderSettings = new(StringComparer.OrdinalIgnoreCase);
 	private readonly Dictionary<string, (TemplateMap map, string action)> byCommand = new(StringComparer.OrdinalIgnoreCase);
 
 	public Templates(string path)
@@ -156,7 +159,11 @@ public class Templates
 				Rows = e.Elements("ROWS").Select(r => new NestedRows { Tag = (string)r.Attribute("TAG"), Table = (string)r.Attribute("TABLE") }).ToList(),
 			});
 		foreach (var e in doc.Root.Elements("FOLDERCHECK"))
+		{
 			FolderChecks[(string)e.Attribute("COMMAND")] = (string)e.Attribute("FIELD");
+			if (e.Attribute("SETTING") != null)
+				FolderSettings[(string)e.Attribute("COMMAND")] = new SettingItem { Name = (string)e.Attribute("SETTING"), Value = (string)e.Attribute("VALUE") };
+		}
 	}
 
 	/// <summary>A setting's name as a tag, as the client's ZenvitiaUtil.ToXmlTag makes it.</summary>

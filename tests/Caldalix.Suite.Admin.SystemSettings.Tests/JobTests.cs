@@ -132,28 +132,33 @@ namespace Caldalix.Suite.Admin.SystemSettings.Tests
 		}
 
 		[Fact]
-		public void TheDictionarySettingsSaveTheCustomWordsAndReadThemBack()
+		public void TheDictionaryIsThereOnceTheDataRootIsVerifiedAndKeepsTheWordsSaved()
 		{
-			// The settings are open only where the server has a custom dictionary.
-			new SystemSettingServer().Put("CUSTOM DICTIONARY WORDS", "Caldalix");
 			using (SettingsScreen screen = new SettingsScreen(new SuiteSettingsManager().Initialize()))
 			{
-				SuiteDictionarySettingsDocklet docklet = SettingsScreen.Open<SuiteDictionarySettingsDocklet>(SettingsScreen.Find<SuiteSettingsBrowser>(screen.Dock));
-				SuiteDictionarySettings settings = (SuiteDictionarySettings)docklet.Data;
-				settings.CustomWords = new ArrayList(new[] { "Caldalix", "Galsator" });
+				SuiteSettingsBrowser tree = SettingsScreen.Find<SuiteSettingsBrowser>(screen.Dock);
+				SuiteGeneralSettingsEditor general = SettingsScreen.Open<SuiteGeneralSettingsEditor>(tree);
+				((SuiteGeneralSettings)general.Data).CustomFolderRoot = Path.GetTempPath();
+				SettingsScreen.Call(general, "OnVerify", EventArgs.Empty);
+				SuiteDictionarySettingsDocklet docklet = SettingsScreen.Open<SuiteDictionarySettingsDocklet>(tree);
+				Assert.True(((SuiteDictionarySettings)docklet.Data).CustomDictionaryFound);
+				// Two words added and saved, then one deleted and saved, as the user does it.
+				SettingsScreen.Field<TextBox>(docklet, "addWordText").Text = "Galsator Norlania";
+				SettingsScreen.Field<Button>(docklet, "addWord").PerformClick();
+				SettingsScreen.Save(docklet);
+				SettingsScreen.Field<ListBox>(docklet, "wordsList").SelectedItem = "Norlania";
+				Messages(SettingsScreen.Field<Button>(docklet, "deleteWord").PerformClick, DialogResult.Yes);
 				SettingsScreen.Save(docklet);
 			}
 			using (SettingsScreen screen = new SettingsScreen(new SuiteSettingsManager().Initialize()))
 			{
 				SuiteDictionarySettingsDocklet docklet = SettingsScreen.Open<SuiteDictionarySettingsDocklet>(SettingsScreen.Find<SuiteSettingsBrowser>(screen.Dock));
-				SuiteDictionarySettings reread = (SuiteDictionarySettings)docklet.Data;
-				Assert.True(reread.CustomDictionaryFound);
-				Assert.Equal("Caldalix Galsator", reread.CustomWordsToString);
+				Assert.Equal("Caldalix Galsator", ((SuiteDictionarySettings)docklet.Data).CustomWordsToString);
 			}
 		}
 
-		/// <summary>Presses a button and answers the message boxes it shows with OK; returns their texts.</summary>
-		static List<string> Messages(Action press)
+		/// <summary>Presses a button and answers the message boxes it shows with OK (or the answer given); returns their texts.</summary>
+		static List<string> Messages(Action press, DialogResult answer = DialogResult.OK)
 		{
 			List<string> seen = new List<string>();
 			using (new DialogDriver(form =>
@@ -161,7 +166,7 @@ namespace Caldalix.Suite.Admin.SystemSettings.Tests
 				if (form is SettingsScreen.HostForm || form is DetailsForm)
 					return false;
 				seen.Add(DialogDriver.TextOf(form));
-				form.DialogResult = DialogResult.OK;
+				form.DialogResult = answer;
 				form.Close();
 				return true;
 			}))
