@@ -699,8 +699,8 @@ namespace Caldalix.Suite.Admin.UserFields
                             }
                         case "Required":
                             {
-                                this.PositionText.Enabled = (bool)controlStatus[propertyName];
-                                this.PositionLabel.Enabled = (bool)controlStatus[propertyName];
+                                this.RequiredCheck.Enabled = (bool)controlStatus[propertyName];
+                                this.RequiredLabel.Enabled = (bool)controlStatus[propertyName];
                                 break;
                             }
                         case "LookupCodeCategoryName":

@@ -122,11 +122,15 @@ namespace Caldalix.Suite.Admin.UserFields.Tests
 		public void AMassEditAsksFirstAndWritesTheSharedFieldToEverySelectedProfile()
 		{
 			List<string> said = new List<string>();
+			bool positionOpen = true, requiredOpen = false;
 			using (UserFieldsScreen screen = new UserFieldsScreen())
 			using (TypesScreen.Answer(DialogResult.Yes, said))
 			{
 				using (TypesScreen.InDetails(delegate(DetailsForm form, UserFieldEditor editor)
 				{
+					// The two positions differ, so their box stays shut; the shared Required box is open.
+					positionOpen = TypesScreen.Field<TextBox>(editor, "PositionText").Enabled;
+					requiredOpen = TypesScreen.Field<CheckBox>(editor, "RequiredCheck").Enabled;
 					TypesScreen.Field<CheckBox>(editor, "RequiredCheck").Checked = true;
 					foreach (Binding binding in TypesScreen.Field<CheckBox>(editor, "RequiredCheck").DataBindings)
 						binding.WriteValue();
@@ -134,6 +138,8 @@ namespace Caldalix.Suite.Admin.UserFields.Tests
 				}))
 					screen.Press("EditButton", "Closing Date", "Filing Date", "Date Filed");
 			}
+			Assert.False(positionOpen);
+			Assert.True(requiredOpen);
 			Assert.Contains("You are about to update 2 records.", said[0]);
 			UserFieldProfile[] stored = UserFieldsScreen.Stored().Where(p => p.UserFieldProfile_id.Value == 2 || p.UserFieldProfile_id.Value == 4).ToArray();
 			Assert.Equal(new[] { "T", "T" }, stored.Select(p => p.Required.Value).ToArray());
