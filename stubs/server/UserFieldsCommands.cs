@@ -80,7 +80,7 @@ public partial class Commands
 
 	/// <summary>
 	/// tabhierarchicallist (module_id): the module's tabs (all tabs without it), the top tabs by POSITION, each
-	/// followed by its sub tabs.
+	/// followed by its sub tabs; then the "[New Tab...]" entry, a tab row without id.
 	/// </summary>
 	private Reply TabHierarchy(TemplateMap map)
 	{
@@ -96,6 +96,7 @@ public partial class Commands
 			}
 		}
 		Add("");
+		rows.Add(new Row { ["CAPTION"] = "[New Tab...]", ["DESCRIPTION"] = "New Tab" });
 		return new Reply().Rows(map.Source, rows, map.Class).Status("SERVERSTATUS", true);
 	}
 }

@@ -76,6 +76,30 @@ namespace Caldalix.Suite.Admin.UserFields.Tests
 		}
 
 		[Fact]
+		public void NewTabInTheTabBoxOpensTheTabEditorAndSelectsTheSavedTab()
+		{
+			string selected = null;
+			using (UserFieldsScreen screen = new UserFieldsScreen())
+			using (TypesScreen.Answer(DialogResult.No, new List<string>()))
+			using (TypesScreen.InDetails(delegate(DetailsForm form, Caldalix.Suite.Admin.Tab.TabEditor editor)
+			{
+				TypesScreen.Type(editor, "DescriptionText", "Billing details");
+				TypesScreen.Type(editor, "CaptionText", "Billing");
+				TypesScreen.Click(editor, "SaveButton");
+			}))
+			{
+				using (TypesScreen.InDetails(delegate(DetailsForm form, UserFieldEditor editor)
+				{
+					Choose(editor, "ModuleEditCombo", "Matters");
+					Choose(editor, "TabEditCombo", "[New Tab...]");
+					selected = TypesScreen.Field<ComboBox>(editor, "TabEditCombo").Text;
+				}))
+					TypesScreen.Click(screen.Page, "NewButton");
+			}
+			Assert.Equal("Billing (Billing details)", selected);
+		}
+
+		[Fact]
 		public void AnEditedFieldIsSavedAndTheListShowsTheChange()
 		{
 			using (UserFieldsScreen screen = new UserFieldsScreen())

@@ -223,6 +223,8 @@ namespace Caldalix.Suite.Admin.Tab
 
             parentForm.AddTab(page);
             parentForm.ShowDialog();
+            // The caller gets the edited copy, which carries the id a save gave it.
+            tab = tabClient;
             // Reloads only if a save published a change, since a cancelled dialog leaves the list
             // valid.
             RefreshListData(false);
@@ -246,7 +248,8 @@ namespace Caldalix.Suite.Admin.Tab
         private void RefreshListData(bool forceRefresh)
         {
             //If we are not sure, check the event service if anyone changed data
-            if (forceRefresh || UIObject.GetInstance().EventService.GetAndClearEventData("tab_baseinfo_changed", this) != null) 
+            // Without a browser (NewTab called from another module, such as User Fields) there is no list to reload.
+            if (tabBrowser != null && (forceRefresh || UIObject.GetInstance().EventService.GetAndClearEventData("tab_baseinfo_changed", this) != null)) 
             {
                 tabBrowser.Data = GetTabs();
             }
