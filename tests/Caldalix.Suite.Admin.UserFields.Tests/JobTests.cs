@@ -100,6 +100,36 @@ namespace Caldalix.Suite.Admin.UserFields.Tests
 		}
 
 		[Fact]
+		public void AMaskPickedFromTheOpenedListIsStoredAndShownOnReopening()
+		{
+			string shown = null;
+			using (UserFieldsScreen screen = new UserFieldsScreen())
+			using (TypesScreen.Answer(DialogResult.No, new List<string>()))
+			{
+				using (TypesScreen.InDetails(delegate(DetailsForm form, UserFieldEditor editor)
+				{
+					Choose(editor, "ModuleEditCombo", "Matters");
+					Choose(editor, "TabEditCombo", "Notes (Notes)");
+					Choose(editor, "DataTypeCombo", "Number");
+					TypesScreen.Type(editor, "DescriptionText", "Invoice Count");
+					ComboBox masks = TypesScreen.Field<ComboBox>(editor, "EditMaskCombo");
+					masks.DroppedDown = true;
+					masks.SelectedIndex = masks.FindStringExact("Integer");
+					masks.DroppedDown = false;
+					TypesScreen.Click(editor, "SaveButton");
+				}))
+					TypesScreen.Click(screen.Page, "NewButton");
+				using (TypesScreen.InDetails(delegate(DetailsForm form, UserFieldEditor editor)
+				{
+					shown = TypesScreen.Field<ComboBox>(editor, "EditMaskCombo").Text;
+				}))
+					screen.Press("EditButton", "Invoice Count");
+			}
+			Assert.Equal(@"[-]?\d*", UserFieldsScreen.Stored().Single(p => p.Description.Value == "Invoice Count").UserEditMask.Value);
+			Assert.Equal("Integer", shown);
+		}
+
+		[Fact]
 		public void AnEditedFieldIsSavedAndTheListShowsTheChange()
 		{
 			using (UserFieldsScreen screen = new UserFieldsScreen())
