@@ -1499,7 +1499,8 @@ namespace Caldalix.Suite.Admin.Authentication
 					serverLogicExecutor.StatusUpdater = new JavaServerTemplateUploader();
 					serverLogicExecutor.AddUploadFile(path);
 					serverLogicExecutor.Execute();
-					// Set only after Execute returns without ServerLogicException.
+					serverLogicExecutor.ProcessServerStatus();
+					// Set only after Execute and ProcessServerStatus return without ServerLogicException.
 					importedOk = true;
 				}
 			}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Caldalix.Suite.Authentication;
@@ -63,14 +64,24 @@ namespace Caldalix.Suite.Admin.Authentication.Tests
 			Application.DoEvents();
 		}
 
-		/// <summary>Presses a button and answers the message boxes it shows with OK; returns their texts.</summary>
-		public List<string> Messages(string button)
+		/// <summary>
+		/// Presses a button and answers the message boxes it shows with OK (an open-file dialog with the
+		/// given file); returns the message boxes' texts.
+		/// </summary>
+		public List<string> Messages(string button, string file = null)
 		{
 			List<string> seen = new List<string>();
 			using (new DialogDriver(form =>
 			{
 				if (form is HostForm)
 					return false;
+				ComboBox fileName = form.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+				if (file != null && fileName != null)
+				{
+					fileName.Text = file;
+					form.AcceptButton.PerformClick();
+					return true;
+				}
 				seen.Add(DialogDriver.TextOf(form));
 				form.DialogResult = DialogResult.OK;
 				form.Close();

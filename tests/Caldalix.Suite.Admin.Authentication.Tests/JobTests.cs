@@ -127,5 +127,21 @@ namespace Caldalix.Suite.Admin.Authentication.Tests
 			}
 			Assert.Contains("entityID=\"urn:example:sp\"", System.IO.File.ReadAllText(server.DataFile).Replace("&quot;", "\""));
 		}
+
+		[Fact]
+		public void AnIdpFileTheServerRefusesShowsItsRefusalAndAGoodOneImports()
+		{
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "idp-metadata.xml");
+			System.IO.Directory.CreateDirectory(AuthenticationScreen.Stored(server, "CUSTOM FOLDER ROOT"));
+			using (AuthenticationScreen screen = new AuthenticationScreen())
+			{
+				AuthenticationScreen.Field<ZenvitiaTabControl>(screen.Page, "tabControl").SelectedIndex = 2;
+				screen.Check("samlCheck", true);
+				System.IO.File.WriteAllText(file, "no metadata");
+				Assert.Contains("Error while importing the IDP metadata file: The metadata file could not be read", screen.Messages("XMLImportButton", file)[0]);
+				System.IO.File.WriteAllText(file, "<EntityDescriptor entityID=\"urn:example:idp\"/>");
+				Assert.Contains("XML Imported successfully", screen.Messages("XMLImportButton", file)[0]);
+			}
+		}
 	}
 }
