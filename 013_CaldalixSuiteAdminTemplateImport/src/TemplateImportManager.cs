@@ -230,7 +230,7 @@ namespace Caldalix.Suite.Admin.TemplateImport
         /// <summary>
         /// With no subdirectories only the folder itself is scanned. Otherwise each subdirectory is
         /// searched in its known layout: eCounsel Standard, Report Wizard and Report Wizard Form
-        /// under the platform folder, and Documents/HotDocs, plus the root folder each time.
+        /// under the platform folder, and Documents/HotDocs; the root folder is searched once first.
         /// Clearing webDownload marks the result as local so no download happens on import.
         /// </summary>
         public FindResult ListTemplatesInFolder(FolderDirective directive)
@@ -253,15 +253,14 @@ namespace Caldalix.Suite.Admin.TemplateImport
             }
             else
             {
+                this.processImportFilesInDirectory(dataList, new DirectoryInfo(directive.Folder), directive, dataFactory, errors);
                 foreach (string directory in directories)
                 {
                     if (this.page.FindBackgroundWorker.CancellationPending)
                     {
                         return null;
                     }
-                    // Because the root path is repeated for every subdirectory, its files are
-                    // scanned once per subdirectory.
-                    string[] searchPaths = new string[] { Path.Combine(directive.Folder, ""), Path.Combine(Path.Combine(directive.Folder, directory), "eCounsel Standard"), Path.Combine(Path.Combine(Path.Combine(directive.Folder, directory), "Report Wizard"), TemplateImportManager.DatabasePlatformSubdirectory()), Path.Combine(Path.Combine(Path.Combine(directive.Folder, directory), "Report Wizard Form"), TemplateImportManager.DatabasePlatformSubdirectory()), Path.Combine(Path.Combine(directive.Folder, directory), "Documents/HotDocs/") };
+                    string[] searchPaths = new string[] { Path.Combine(Path.Combine(directive.Folder, directory), "eCounsel Standard"), Path.Combine(Path.Combine(Path.Combine(directive.Folder, directory), "Report Wizard"), TemplateImportManager.DatabasePlatformSubdirectory()), Path.Combine(Path.Combine(Path.Combine(directive.Folder, directory), "Report Wizard Form"), TemplateImportManager.DatabasePlatformSubdirectory()), Path.Combine(Path.Combine(directive.Folder, directory), "Documents/HotDocs/") };
                     StringCollection searchPathCollection = new StringCollection();
                     searchPathCollection.AddRange(searchPaths);
                     foreach (string searchPath in searchPathCollection)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Windows.Forms;
 using Caldalix;
@@ -120,6 +121,24 @@ namespace Caldalix.Suite.Admin.TemplateImport.Tests
 			Assert.Equal(new[] { "Matter List" }, listed);
 			Assert.Equal("0 selected of 1", count);
 			Assert.False(importEnabled);
+		}
+
+		[Fact]
+		public void AFolderWithTwoSubFoldersListsItsOwnTemplateOnceAndTheSubFoldersOnes()
+		{
+			File.Copy(Path.Combine(TemplateImportScreen.Templates, "MatterList.xml"), Path.Combine(folder, "MatterList.xml"));
+			Directory.CreateDirectory(Path.Combine(folder, "A", "eCounsel Standard"));
+			File.Copy(Path.Combine(TemplateImportScreen.Templates, "EntityList.xml"), Path.Combine(folder, "A", "eCounsel Standard", "EntityList.xml"));
+			Directory.CreateDirectory(Path.Combine(folder, "B"));
+			string[] listed = null;
+			using (TemplateImportScreen screen = new TemplateImportScreen())
+			using (TemplateImportScreen.OnTemplates(delegate(DetailsForm form, TemplateImportBrowser browser)
+			{
+				listed = browser.Templates.Cast<Output>().Select(o => o.OutputName.Value).ToArray();
+			}))
+				screen.FindInFolder(folder);
+
+			Assert.Equal(new[] { "Matter List", "Entity List" }, listed);
 		}
 
 		[Fact]
