@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using System.Windows.Forms;
 
 using Caldalix;
@@ -7,6 +8,7 @@ using Caldalix.Suite;
 using Caldalix.Suite.Admin;
 using Caldalix.Suite.Authentication;
 using Caldalix.Suite.Net;
+using Caldalix.UI;
 
 namespace Caldalix.Admin
 {
@@ -40,6 +42,17 @@ namespace Caldalix.Admin
 			MainForm mainForm = new MainForm(CreateModules());
 			hostManager.SetStatusDisplayer(mainForm.StatusLabel);
 			AppManager.SetStatus("Signed in as " + SessionState.GetInstance().AppCredentials.LoginName);
+			Run(mainForm);
+		}
+
+		/// <summary>
+		/// Runs the main window. An exception that escapes an event handler is shown as the program
+		/// shows its errors and the program goes on, as Windows Forms does by default (Mono's Windows
+		/// Forms ends the program unless a handler is registered).
+		/// </summary>
+		public static void Run(Form mainForm)
+		{
+			Application.ThreadException += delegate(object sender, ThreadExceptionEventArgs e) { ZenvitiaMessageBox.ShowDialog(e.Exception.Message); };
 			Application.Run(mainForm);
 		}
 

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Drawing;
 using System.Windows.Forms;
 using Caldalix;
@@ -79,6 +81,51 @@ namespace Caldalix.Admin.App.Tests
 				page.SetStatusText("Please specify a folder.", true);
 				Assert.Equal("Please specify a folder.", ((StatusPanel)form.ServiceContainer.GetService(typeof(IStatusService))).Status);
 			}
+		}
+
+		[Fact]
+		public void AnErrorThatEscapesAClickIsShownAndAModuleStillOpensAfterwards()
+		{
+			List<string> shown = new List<string>();
+			FakeModule module = new FakeModule();
+			bool clicked = false;
+			using (MainForm form = new MainForm(new List<BaseAdminModule>()))
+			{
+				Button button = new Button();
+				button.Click += delegate { throw new ServerLogicException("The code name 'Litigation' is already used in this category."); };
+				form.Controls.Add(button);
+				using (new DialogDriver(delegate(Form open)
+				{
+					if (open != form)
+					{
+						shown.Add(DialogDriver.TextOf(open));
+						open.DialogResult = DialogResult.OK;
+						return true;
+					}
+					if (shown.Count == 0)
+					{
+						if (!clicked)
+							Click(button);
+						clicked = true;
+						return false;
+					}
+					form.Launch(module);
+					form.Close();
+					return true;
+				}))
+					Program.Run(form);
+			}
+			Assert.Contains("The code name 'Litigation' is already used in this category.", Assert.Single(shown));
+			Assert.True(module.Launched);
+		}
+
+		/// <summary>A mouse click as Mono's message loop delivers it (posted to the button's window).</summary>
+		private static void Click(Control button)
+		{
+			Type xplatUI = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI"), msg = typeof(Form).Assembly.GetType("System.Windows.Forms.Msg");
+			MethodInfo post = xplatUI.GetMethod("PostMessage", BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
+			post.Invoke(null, new object[] { button.Handle, Enum.ToObject(msg, 0x201), (IntPtr)1, (IntPtr)0x50005 });	// WM_LBUTTONDOWN
+			post.Invoke(null, new object[] { button.Handle, Enum.ToObject(msg, 0x202), IntPtr.Zero, (IntPtr)0x50005 });	// WM_LBUTTONUP
 		}
 
 		private static List<Button> ToolBarButtons(Control parent)
