@@ -501,10 +501,10 @@ namespace Caldalix.UI
             int carriedRows = 0;
 
             // An unbound grid copies cell values, and a bound grid copies through the bound
-            // objects. A bound column whose DataPropertyName is null is not carried and returns 0.
+            // objects. A bound column whose DataPropertyName is empty is not carried and returns 0.
             if (this.DataSource == null) {
                 carriedRows = CarryViaCellValue(cell);
-            } else if (cell.OwningColumn.DataPropertyName != null) {
+            } else if (!string.IsNullOrEmpty(cell.OwningColumn.DataPropertyName)) {
                 carriedRows = CarryViaDataSource(cell);
             }
 

@@ -159,6 +159,10 @@ namespace Caldalix.UI.Tests
 			Assert.Equal("F", rows[0].Access.Value);
 			Assert.Equal("T", rows[2].Access.Value);
 			Assert.Equal("T", rows[3].Access.Value);
+
+			// a column bound to no property (View Profiles' Edit Mask) is not carried
+			grid.Columns.Add("Mask", "Mask");
+			Assert.Equal(0, grid.Carry(grid.Rows[1].Cells["Mask"]));
 		}
 
 		[Fact]
