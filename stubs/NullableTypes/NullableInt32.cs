@@ -1,11 +1,13 @@
 // Stand-in for the NullableTypes library (no package registry serves it): only the members this project calls.
 using System;
+using System.ComponentModel;
 using System.Globalization;
 
 namespace NullableTypes
 {
 	/// <summary>An int or null.</summary>
 	[Serializable]
+	[TypeConverter(typeof(NullableInt32Converter))]
 	public struct NullableInt32 : INullable, IComparable
 	{
 		private readonly int value;

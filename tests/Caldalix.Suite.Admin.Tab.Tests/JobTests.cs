@@ -75,6 +75,19 @@ namespace Caldalix.Suite.Admin.Tab.Tests
 		}
 
 		[Fact]
+		public void AModulesPositionTypedIntoTheGridIsSaved()
+		{
+			using (TabScreen screen = new TabScreen())
+			{
+				screen.Open("Secretariat", null);
+				ModuleBrowser modules = TabScreen.Find<ModuleBrowser>(screen.Page);
+				TabScreen.Type(modules, 0, "PositionColumn", "3");
+				TabScreen.Press(modules, "SaveButton");
+				Assert.Equal(3, ((Module)TabScreen.Rows(AdminTemplates.GetModuleTemplate(), "module_id$eq$50")[0]).Position.Value);
+			}
+		}
+
+		[Fact]
 		public void AModuleListsItsTabsAndTheFieldsOfTheSelectedTab()
 		{
 			using (TabScreen screen = new TabScreen())

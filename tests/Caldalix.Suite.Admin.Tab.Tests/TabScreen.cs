@@ -132,6 +132,17 @@ namespace Caldalix.Suite.Admin.Tab.Tests
 			Application.DoEvents();
 		}
 
+		/// <summary>Types text into a grid cell and presses Enter.</summary>
+		public static void Type(AdminGridBrowser browser, int row, string column, string text)
+		{
+			DataGridView grid = Find<DataGridView>(browser);
+			grid.CurrentCell = grid.Rows[row].Cells[column];
+			grid.BeginEdit(true);
+			grid.EditingControl.Text = text;
+			grid.EndEdit();
+			Application.DoEvents();
+		}
+
 		/// <summary>Clicks the check box of a grid cell, as a mouse click on it does.</summary>
 		public static void Tick(AdminGridBrowser browser, int row, string column)
 		{
