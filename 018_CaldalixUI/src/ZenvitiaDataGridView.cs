@@ -1152,11 +1152,11 @@ namespace Caldalix.UI
         protected override
         void OnContentClick(DataGridViewCellEventArgs e)
         {
-            // The grid's click has already toggled the value. Windows' cell toggles it again only
-            // while it is being edited; Mono's begins an edit and toggles, and that edit then cannot
-            // be committed (its bool is no "T"/"F"), leaving the grid stuck in it.
+            // The grid's click has already toggled the value, so the cell's own toggle is not run.
+            // Mono begins an edit on a click on the current cell; that edit still holds the old
+            // value as a bool, which is no "T"/"F", so it is left without being committed.
             if (IsInEditMode)
-                base.OnContentClick(e);
+                DataGridView.CancelEdit();
             // Committing the edit right after the click pushes the new value into the cell or data
             // source at once instead of leaving it pending until the cell loses focus.
             DataGridView.EndEdit();

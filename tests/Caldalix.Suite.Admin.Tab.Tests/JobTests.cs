@@ -206,6 +206,34 @@ namespace Caldalix.Suite.Admin.Tab.Tests
 		}
 
 		[Fact]
+		public void ARuleCheckBoxClickedTwiceIsStoredAsItShows()
+		{
+			using (TabScreen screen = new TabScreen())
+			{
+				screen.Open("eCounsel", "Matters");
+				TabScreen.SelectRow(TabScreen.Find<TabBrowser>(screen.Page), 1);
+				ColumnBrowser fields = TabScreen.Find<ColumnBrowser>(screen.Page.LowerDockSite);
+				TabScreen.SelectRow(fields, TabScreen.Column(fields.Data, "ColumnName").IndexOf("openDate"));
+				object shown = null;
+				using (TabScreen.Details(delegate(DetailsForm form)
+				{
+					SingleColumnRuleConfigBrowser rule = TabScreen.Find<SingleColumnRuleConfigBrowser>(form);
+					TabScreen.Find<TabControl>(form).SelectedIndex = 1;
+					int litigation = TabScreen.Column(rule.Data, "Description").IndexOf("Litigation Matter");
+					// Required is ticked: the first click clears it, the second (on the current cell) ticks it again.
+					TabScreen.Click(rule, litigation, "RequiredColumn");
+					TabScreen.Click(rule, litigation, "RequiredColumn");
+					shown = TabScreen.Find<DataGridView>(rule).Rows[litigation].Cells["RequiredColumn"].EditedFormattedValue;
+					TabScreen.Press(rule, "SaveButton");
+				}))
+					TabScreen.Press(fields, "ConfigureButton");
+				Assert.Empty(TabScreen.Unexpected);
+				Assert.Equal(true, shown);
+				Assert.Equal("T", ((RuleProfileColumn)TabScreen.Rows(AdminTemplates.GetRuleProfileColumnTemplate(), "ruleProfile_id$eq$4$tab_id$eq$2$columnName$eq$openDate")[0]).Required.Value);
+			}
+		}
+
+		[Fact]
 		public void AFieldsSettingsListEachProfileAndAreSaved()
 		{
 			using (TabScreen screen = new TabScreen())

@@ -143,6 +143,17 @@ namespace Caldalix.Suite.Admin.Tab.Tests
 			Application.DoEvents();
 		}
 
+		/// <summary>A mouse click in the middle of a grid cell: button down, up and the click.</summary>
+		public static void Click(AdminGridBrowser browser, int row, string column)
+		{
+			DataGridView grid = Find<DataGridView>(browser);
+			System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns[column].Index, row, false);
+			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+			foreach (string name in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+				typeof(DataGridView).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { e });
+			Application.DoEvents();
+		}
+
 		/// <summary>Clicks the check box of a grid cell, as a mouse click on it does.</summary>
 		public static void Tick(AdminGridBrowser browser, int row, string column)
 		{
