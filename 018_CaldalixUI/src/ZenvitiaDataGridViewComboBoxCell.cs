@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Security.Permissions;
@@ -37,9 +38,28 @@ namespace Caldalix.UI
         }
 
         /// <summary>
-        /// Formats a NullableString as a plain string, and a null NullableString as an empty
-        /// string, before base formatting. Whether to unwrap is decided from the value held in row
-        /// 0, not from rowIndex.
+        /// Mono's cell maps neither a value to its item's text nor the chosen text back to the value
+        /// (Windows' does, through DisplayMember and ValueMember): the DataSource item whose member
+        /// "from" reads as the given value gives its member "to"; else the value is returned as given.
+        /// </summary>
+        object Map(object value, string from, string to)
+        {
+            IList items = DataSource as IList;
+            if (items == null || String.IsNullOrEmpty(from) || String.IsNullOrEmpty(to))
+                return value;
+            foreach (object item in items)
+            {
+                PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(item);
+                if (Convert.ToString(properties.Find(from, true).GetValue(item)) == Convert.ToString(value))
+                    return properties.Find(to, true).GetValue(item);
+            }
+            return value;
+        }
+
+        /// <summary>
+        /// Formats a value as its item's text, a NullableString as a plain string, and a null
+        /// NullableString as an empty string, before base formatting. Whether to unwrap is decided
+        /// from the value held in row 0, not from rowIndex.
         /// </summary>
         protected override object GetFormattedValue(
             object value,
@@ -48,6 +68,7 @@ namespace Caldalix.UI
             TypeConverter formattedValueTypeConverter,
             DataGridViewDataErrorContexts context)
         {
+            value = Map(value, ValueMember, DisplayMember);
             object v = GetValue(0);
             if (v is NullableString)
             {
@@ -67,6 +88,12 @@ namespace Caldalix.UI
         /// </summary>
         public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
         {
+            // The chosen item's value is the cell's value.
+            object value = Map(formattedValue, DisplayMember, ValueMember);
+            if (value != formattedValue)
+            {
+                return value;
+            }
             // When row 0 holds a NullableString or NullableInt32, parsing uses a
             // StringTypeConverterExt in place of the supplied formatted-value converter. Otherwise
             // both supplied converters are passed on as given.

@@ -251,5 +251,46 @@ namespace Caldalix.Suite.Admin.RuleProfile.Tests
 				Assert.Equal("dueDate", stored.FieldName.Value);
 			}
 		}
+
+		[Fact]
+		public void ACalendarPushValueIsPickedInItsGrid()
+		{
+			using (TypeProfileScreen screen = new TypeProfileScreen())
+			{
+				screen.SelectModule("Matters");
+				TypeProfileScreen.SelectProfile(screen.ProfileList, "Litigation Matter");
+				object shown = null;
+				using (TypeProfileScreen.Driver(delegate(Form form)
+				{
+					DefaultValueDocklet push = TypeProfileScreen.Find<DefaultValueDocklet>(form);
+					if (push != null)
+					{
+						// openDate has one stored value (Close Date); the new one is picked in the row below it.
+						TypeProfileScreen.Click(push, "NewButton");
+						TypeProfileScreen.Pick(push, 1, "FieldNameColumn", "Due Date");
+						TypeProfileScreen.Pick(push, 1, "ExpressionColumn", "Close Date");
+						TypeProfileScreen.Pick(push, 1, "DefaultTypeColumn", "Date");
+						shown = TypeProfileScreen.Find<DataGridView>(push).Rows[0].Cells["FieldNameColumn"].FormattedValue;
+						TypeProfileScreen.Click(push, "SaveButton");
+						TypeProfileScreen.CloseDialogs(form);
+						return true;
+					}
+					RuleProfileEditor editor = TypeProfileScreen.Find<RuleProfileEditor>(form);
+					if (editor == null || !editor.Visible)
+						return false;
+					TypeProfileScreen.SelectRow(TypeProfileScreen.Find<MultiTabRuleConfigBrowser>(editor), 2);
+					MultiColumnRuleConfigBrowser fields = TypeProfileScreen.Find<MultiColumnRuleConfigBrowser>(editor);
+					TypeProfileScreen.SelectRow(fields, "openDate");
+					TypeProfileScreen.ClickLater(fields, "CalendarPushButton");
+					return true;
+				}))
+					TypeProfileScreen.Click(screen.ProfileList, "EditButton");
+				Assert.Equal("Close Date", shown);
+				DefaultValue stored = (DefaultValue)new DataFactory().GetItems(AdminTemplates.GetDefaultValueTemplate(), null,
+					"ruleProfileColumn_id$" + SearchCondition.equals + "$1$fieldName$" + SearchCondition.equals + "$dueDate", false)[0];
+				Assert.Equal("closeDate", stored.Expression.Value);
+				Assert.Equal("Date", stored.DefaultType.Value);
+			}
+		}
 	}
 }

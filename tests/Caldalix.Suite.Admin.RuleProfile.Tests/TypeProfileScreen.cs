@@ -57,6 +57,20 @@ namespace Caldalix.Suite.Admin.RuleProfile.Tests
 				binding.WriteValue();
 		}
 
+		/// <summary>Picks an entry of a grid's drop-down cell by its text, or types into a text cell, and leaves the cell.</summary>
+		public static void Pick(Control parent, int row, string column, string text)
+		{
+			DataGridView grid = Find<DataGridView>(parent);
+			grid.CurrentCell = grid.Rows[row].Cells[column];
+			grid.BeginEdit(true);
+			ComboBox box = grid.EditingControl as ComboBox;
+			if (box != null)
+				box.SelectedIndex = box.FindStringExact(text);
+			else
+				grid.EditingControl.Text = text;
+			grid.EndEdit();
+		}
+
 		/// <summary>The texts of the message boxes the last Driver answered.</summary>
 		public static readonly System.Collections.Generic.List<string> Messages = new System.Collections.Generic.List<string>();
 
