@@ -135,6 +135,9 @@ namespace Caldalix.Suite.Admin
             TabPage tabPage = new TabPage(page.Caption);
             tabPage.Tag = page;
             page.Dock = DockStyle.Fill;
+            // Under Mono a tab control sizes its pages only once its window exists: a page filling a
+            // new 200x100 tab page squeezes its anchored boxes below zero width, too wide for good after.
+            tabPage.Bounds = this.PageTabs.DisplayRectangle;
             page.Display.Parent = tabPage;
             page.OnBringToFocus += new EventHandler(Page_OnBringToFocus);
             this.pages.Add(page);

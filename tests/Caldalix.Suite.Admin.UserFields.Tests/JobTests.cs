@@ -113,6 +113,8 @@ namespace Caldalix.Suite.Admin.UserFields.Tests
 					Choose(editor, "DataTypeCombo", "Number");
 					TypesScreen.Type(editor, "DescriptionText", "Invoice Count");
 					ComboBox masks = TypesScreen.Field<ComboBox>(editor, "EditMaskCombo");
+					// Its arrow, where the mouse opens the list, lies inside its panel.
+					Assert.InRange(masks.Right, 0, masks.Parent.ClientSize.Width);
 					masks.DroppedDown = true;
 					masks.SelectedIndex = masks.FindStringExact("Integer");
 					masks.DroppedDown = false;
