@@ -533,6 +533,7 @@ namespace Caldalix.Suite.Admin.Lookup {
 			}
 
 			UIObject.GetInstance().EventService.Publish(EventRefreshChildCodes, EventArgs.Empty);
+			UIObject.GetInstance().EventService.Publish(EventRefreshParentCodes, EventArgs.Empty);
 
 			this.ShowChildCodes();
 			SessionState.GetInstance().SessionDataChanged = true;
@@ -1571,9 +1572,10 @@ namespace Caldalix.Suite.Admin.Lookup {
 				}
 
 				// Clearing parentCodes also forces parentCodesInUse to reload. The parent link
-				// rows are not cleared by this event.
+				// rows are cleared with them.
 				if (eventObj.Equals(EventRefreshParentCodes)) {
 					parentCodes = null;
+					parentCodeSubCategories = null;
 				}
 			}
 		} // end of LookupManager.Data

@@ -166,6 +166,31 @@ namespace Caldalix.Suite.Admin.Lookup.Tests
 		}
 
 		[Fact]
+		public void TheParentCodesOfACodeAreSavedTwiceInOneDialog()
+		{
+			using (LookupScreen screen = new LookupScreen())
+			{
+				screen.SelectCategory("State or Province");
+				screen.SelectCode("New York");
+				DetailsForm form = new DetailsForm();
+				form.AddTab(new LookupManager(null, screen.Page).PrepareParentCodesEditor((LookupCode)screen.Page.SelectedCode, "Countries", "State"));
+				using (LookupScreen.Edit(delegate(DetailsForm shown, LookupCodeSubcodesEditor editor)
+				{
+					Assert.Equal(new[] { "Canada", "United States", "Yugoslavia" }, LookupScreen.Names(editor.AvailableSubcodes));
+					editor.SetSubcodeChecked(editor.AvailableSubcodes[2], true);
+					LookupScreen.Save(editor);
+					editor.SetSubcodeChecked(editor.AvailableSubcodes[2], false);
+					LookupScreen.Save(editor);
+					shown.Close();
+				}))
+					form.ShowDialog();
+				IList links = LookupScreen.Stored(Links, "subCode_id", "504");
+				Assert.Equal(1, links.Count);
+				Assert.Equal(501, ((LookupCodeSubCategory)links[0]).ParentCode_ID.Value);
+			}
+		}
+
+		[Fact]
 		public void DeletingACodeThatMattersUseAsksFirst()
 		{
 			using (LookupScreen screen = new LookupScreen())
