@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 using Caldalix;
 using Caldalix.Suite.Admin;
@@ -134,6 +135,20 @@ namespace Caldalix.Suite.Admin.RulesEngine.Tests
 			return null;
 		}
 
+		/// <summary>Types the table of an imported script into the box beside "Table:", as the user does.</summary>
+		private static void TypeTable(Control editor, string name)
+		{
+			Control table = RulesScreen.Field<Control>(editor, "LabelTable");
+			Point at = table.PointToScreen(new Point(table.Width + 20, table.Height / 2));
+			Control box = editor;
+			for (Control c = editor; c != null; c = c.GetChildAtPoint(c.PointToClient(at), GetChildAtPointSkip.Invisible))
+				box = c;
+			Assert.IsType<ZenvitiaTextBox>(box);
+			box.Text = name;
+			// Leaving the box hands the text to the record.
+			box.DataBindings[0].WriteValue();
+		}
+
 		[Fact]
 		public void ARuleFromARuleListIsImportedAsANewAlertProfileOnceItsTableIsGiven()
 		{
@@ -145,7 +160,7 @@ namespace Caldalix.Suite.Admin.RulesEngine.Tests
 			using (RulesScreen.Edit(delegate(DetailsForm form, AlertProfileEditor editor)
 			{
 				Assert.Equal("New alert profile", RulesScreen.Field<Label>(editor, "HeaderLabel").Text);
-				((AlertProfile)editor.Data).TableName = "INVOICE";
+				TypeTable(editor, "INVOICE");
 				RulesScreen.Save(editor);
 			}))
 				added = manager.ImportProfile(new XmlScriptData(rule, "rules.xml"));
@@ -153,6 +168,23 @@ namespace Caldalix.Suite.Admin.RulesEngine.Tests
 			AlertProfile stored = (AlertProfile)Stored(AdminTemplates.GetAlertProfileTemplate(), "LateInvoice");
 			Assert.Equal("INVOICE", stored.TableName.Value);
 			Assert.Equal("disabled=false", stored.AdminParameters.Value);
+		}
+
+		[Fact]
+		public void AWorkflowScriptWithoutATableIsImportedWithTheTableTyped()
+		{
+			// WorkflowEditor gives the table label a Location of its own (97, 225).
+			WorkflowProfileManager manager = new WorkflowProfileManager();
+			manager.InitUI();
+			Hashtable rule = new Hashtable();
+			rule["CLASSNAME"] = "com.example.rules.RouteInvoice";
+			using (RulesScreen.Edit(delegate(DetailsForm form, WorkflowEditor editor)
+			{
+				TypeTable(editor, "INVOICE");
+				RulesScreen.Save(editor);
+			}))
+				manager.ImportProfile(new XmlScriptData(rule, "rules.xml"));
+			Assert.Equal("INVOICE", ((WorkflowProfile)Stored(AdminTemplates.GetWorkflowProfileTemplate(), "RouteInvoice")).TableName.Value);
 		}
 
 		[Fact]

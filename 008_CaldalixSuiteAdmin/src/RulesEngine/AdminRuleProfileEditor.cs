@@ -64,6 +64,7 @@ namespace Caldalix.Suite.Admin.RulesEngine
 			this.ParamsPanel = new Caldalix.UI.ZenvitiaPanel();
 			this.NoParamsLabel = new Caldalix.UI.ZenvitiaDataLabel();
 			Caldalix.UI.ZenvitiaTableLayoutPanel table = new Caldalix.UI.ZenvitiaTableLayoutPanel();
+			System.Windows.Forms.FlowLayoutPanel tableCell = new System.Windows.Forms.FlowLayoutPanel();
 			this.ClientPanel.SuspendLayout();
 			table.SuspendLayout();
 			this.ParamsPanel.SuspendLayout();
@@ -87,7 +88,7 @@ namespace Caldalix.Suite.Admin.RulesEngine
 			table.Controls.Add(this.LabelProgram, 0, 2);
 			table.Controls.Add(this.LabelProgramValue, 1, 2);
 			table.Controls.Add(this.LabelTable, 0, 3);
-			table.Controls.Add(this.LabelTableValue, 1, 3);
+			table.Controls.Add(tableCell, 1, 3);
 			table.Controls.Add(this.TypeLabel, 0, 4);
 			table.Controls.Add(this.TypeValueLabel, 1, 4);
 			table.Controls.Add(this.VersionLabel, 0, 5);
@@ -150,9 +151,15 @@ namespace Caldalix.Suite.Admin.RulesEngine
 			this.LabelTable.Size = new System.Drawing.Size(104, 32);
 			this.LabelTable.Text = "Table:";
 			// 
+			// tableCell: the editors put a box in LabelTableValue's place by its Location and Parent;
+			// in this panel the box takes the hidden label's place, whatever Location they give it
+			// 
+			tableCell.Controls.Add(this.LabelTableValue);
+			tableCell.Size = new System.Drawing.Size(280, 32);
+			// 
 			// LabelTableValue
 			// 
-			this.LabelTableValue.Dock = System.Windows.Forms.DockStyle.Top;
+			this.LabelTableValue.Size = new System.Drawing.Size(271, 32);
 			this.LabelTableValue.Name = "LabelTableValue";
 			// 
 			// TypeLabel
