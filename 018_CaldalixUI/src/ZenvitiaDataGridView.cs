@@ -848,6 +848,12 @@ namespace Caldalix.UI
             ZenvitiaForm zenvitiaForm = FindForm() as ZenvitiaForm;
             if (zenvitiaForm == null || !zenvitiaForm.PerformMouseDown(this, e)) {
                 base.OnMouseDown(e);
+                // Mono's grid selects the row whose header is clicked but leaves another row
+                // current; as on Windows, that row becomes the current one.
+                HitTestInfo hit = HitTest(e.X, e.Y);
+                if (hit.Type == DataGridViewHitTestType.RowHeader && CurrentCell != null) {
+                    CurrentCell = Rows[hit.RowIndex].Cells[CurrentCell.ColumnIndex];
+                }
             }
         }
 

@@ -309,5 +309,59 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 				Assert.Equal("dueDate", stored.FieldName.Value);
 			}
 		}
+
+		[Fact]
+		public void ACalendarPushRowPickedByItsHeaderIsDeleted()
+		{
+			using (ViewProfileScreen screen = new ViewProfileScreen())
+			{
+				screen.SelectProfile("Litigation View");
+				using (new DialogDriver(delegate(Form form)
+				{
+					ViewProfileEditor editor = Editor(form);
+					if (editor == null)
+						return false;
+					return screen.Within(form, delegate
+					{
+						ViewProfileScreen.SelectModule(editor, "Matters");
+						ViewProfileScreen.SelectRow(ViewProfileScreen.Find<MultiTabViewConfigBrowser>(editor), Tab(2));
+						MultiColumnViewConfigBrowser fields = ViewProfileScreen.Find<MultiColumnViewConfigBrowser>(editor);
+						ViewProfileScreen.SelectRow(fields, Field("openDate"));
+						using (new DialogDriver(delegate(Form inner)
+						{
+							DefaultValueDocklet push = ViewProfileScreen.Find<DefaultValueDocklet>(inner);
+							if (push == null)
+								return false;
+							return screen.Within(inner, delegate
+							{
+								// A second row is stored; after the reload the first row is current, and a click
+								// on the second row's header picks that row.
+								ViewProfileScreen.Click(push, "NewButton");
+								((DefaultValue)push.DefaultValues[1]).FieldName = "dueDate";
+								ViewProfileScreen.Click(push, "SaveButton");
+								DataGridView grid = ViewProfileScreen.Find<DataGridView>(push);
+								System.Drawing.Rectangle header = grid.GetRowDisplayRectangle(1, false);
+								typeof(DataGridView).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+									.Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, header.X + 5, header.Y + header.Height / 2, 0) });
+								// The delete is confirmed.
+								using (new DialogDriver(delegate(Form box)
+								{
+									if (!(box is ZenvitiaMessageBox))
+										return false;
+									box.DialogResult = DialogResult.Yes;
+									return true;
+								}))
+									ViewProfileScreen.Click(push, "DeleteButton");
+							});
+						}))
+							typeof(Button).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+								.Invoke(fields.Controls.Find("CalendarPushButton", true)[0], new object[] { EventArgs.Empty });
+					});
+				}))
+					ViewProfileScreen.Click(screen.List, "EditButton");
+				IList stored = ViewProfileScreen.Rows(AdminTemplates.GetDefaultValueTemplate(), "viewProfileColumn_id$eq$1");
+				Assert.Equal(1, ((DefaultValue)Assert.Single(stored)).DefaultValue_id.Value);
+			}
+		}
 	}
 }
