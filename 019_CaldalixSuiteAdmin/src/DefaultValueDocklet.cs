@@ -230,6 +230,10 @@ namespace Caldalix.Suite.Admin {
             if (args.Cancel || args.Data == null || defaultValues == null)
                 return;
             defaultValues.Add(args.Data);
+            // Mono links the grid's columns to the rows' properties only as DataSource is set, and an
+            // empty list has none to link; the grid is bound again with the new row in it.
+            ListView.DataSource = null;
+            ListView.DataSource = defaultValues;
             ListView.CurrentCell = ListView.Rows[defaultValues.IndexOf(args.Data)].Cells[0];
         }
 

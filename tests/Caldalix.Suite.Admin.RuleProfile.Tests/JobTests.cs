@@ -265,30 +265,32 @@ namespace Caldalix.Suite.Admin.RuleProfile.Tests
 					DefaultValueDocklet push = TypeProfileScreen.Find<DefaultValueDocklet>(form);
 					if (push != null)
 					{
-						// openDate has one stored value (Close Date); the new one is picked in the row below it.
+						// dueDate has no stored value: the grid is bound to an empty list, and the value is picked in its new row.
 						TypeProfileScreen.Click(push, "NewButton");
-						TypeProfileScreen.Pick(push, 1, "FieldNameColumn", "Due Date");
-						TypeProfileScreen.Pick(push, 1, "ExpressionColumn", "Close Date");
-						TypeProfileScreen.Pick(push, 1, "DefaultTypeColumn", "Date");
-						shown = TypeProfileScreen.Find<DataGridView>(push).Rows[0].Cells["FieldNameColumn"].FormattedValue;
+						TypeProfileScreen.Pick(push, 0, "FieldNameColumn", "Close Date");
+						TypeProfileScreen.Pick(push, 0, "ExpressionColumn", "Due Date");
+						TypeProfileScreen.Pick(push, 0, "DefaultTypeColumn", "Date");
 						TypeProfileScreen.Click(push, "SaveButton");
+						shown = TypeProfileScreen.Find<DataGridView>(push).Rows[0].Cells["FieldNameColumn"].FormattedValue;
 						TypeProfileScreen.CloseDialogs(form);
 						return true;
 					}
 					RuleProfileEditor editor = TypeProfileScreen.Find<RuleProfileEditor>(form);
 					if (editor == null || !editor.Visible)
 						return false;
-					TypeProfileScreen.SelectRow(TypeProfileScreen.Find<MultiTabRuleConfigBrowser>(editor), 2);
+					TypeProfileScreen.SelectRow(TypeProfileScreen.Find<MultiTabRuleConfigBrowser>(editor), 3);
 					MultiColumnRuleConfigBrowser fields = TypeProfileScreen.Find<MultiColumnRuleConfigBrowser>(editor);
-					TypeProfileScreen.SelectRow(fields, "openDate");
+					TypeProfileScreen.SelectRow(fields, "dueDate");
 					TypeProfileScreen.ClickLater(fields, "CalendarPushButton");
 					return true;
 				}))
 					TypeProfileScreen.Click(screen.ProfileList, "EditButton");
 				Assert.Equal("Close Date", shown);
+				Data.RuleProfile litigation = Array.Find(screen.Stored(1), delegate(Data.RuleProfile p) { return p.Description.Value == "Litigation Matter"; });
 				DefaultValue stored = (DefaultValue)new DataFactory().GetItems(AdminTemplates.GetDefaultValueTemplate(), null,
-					"ruleProfileColumn_id$" + SearchCondition.equals + "$1$fieldName$" + SearchCondition.equals + "$dueDate", false)[0];
-				Assert.Equal("closeDate", stored.Expression.Value);
+					"ruleProfileColumn_id$" + SearchCondition.equals + "$" + TypeProfileScreen.ColumnRule(litigation, 3, "dueDate").RuleProfileColumn_id.Value, false)[0];
+				Assert.Equal("closeDate", stored.FieldName.Value);
+				Assert.Equal("dueDate", stored.Expression.Value);
 				Assert.Equal("Date", stored.DefaultType.Value);
 			}
 		}
