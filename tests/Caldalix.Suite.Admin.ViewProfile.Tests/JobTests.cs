@@ -265,45 +265,53 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 			}
 		}
 
+		/// <summary>
+		/// Opens the Calendar Push editor of a field of Litigation View's Matters tab 2 and plays it.
+		/// </summary>
+		private static void PlayCalendarPush(ViewProfileScreen screen, string columnName, Action<DefaultValueDocklet> play)
+		{
+			screen.SelectProfile("Litigation View");
+			using (new DialogDriver(delegate(Form form)
+			{
+				ViewProfileEditor editor = Editor(form);
+				if (editor == null)
+					return false;
+				return screen.Within(form, delegate
+				{
+					ViewProfileScreen.SelectModule(editor, "Matters");
+					ViewProfileScreen.SelectRow(ViewProfileScreen.Find<MultiTabViewConfigBrowser>(editor), Tab(2));
+					MultiColumnViewConfigBrowser fields = ViewProfileScreen.Find<MultiColumnViewConfigBrowser>(editor);
+					ViewProfileScreen.SelectRow(fields, Field(columnName));
+					using (new DialogDriver(delegate(Form inner)
+					{
+						DefaultValueDocklet push = ViewProfileScreen.Find<DefaultValueDocklet>(inner);
+						if (push == null)
+							return false;
+						return screen.Within(inner, delegate { play(push); });
+					}))
+						// The designer keeps the push button hidden; its click is what raises the push.
+						typeof(Button).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+							.Invoke(fields.Controls.Find("CalendarPushButton", true)[0], new object[] { EventArgs.Empty });
+				});
+			}))
+				ViewProfileScreen.Click(screen.List, "EditButton");
+		}
+
 		[Fact]
 		public void TheCalendarPushOfADateFieldIsAdded()
 		{
 			using (ViewProfileScreen screen = new ViewProfileScreen())
 			{
-				screen.SelectProfile("Litigation View");
-				using (new DialogDriver(delegate(Form form)
+				PlayCalendarPush(screen, "closeDate", delegate(DefaultValueDocklet push)
 				{
-					ViewProfileEditor editor = Editor(form);
-					if (editor == null)
-						return false;
-					return screen.Within(form, delegate
-					{
-						ViewProfileScreen.SelectModule(editor, "Matters");
-						ViewProfileScreen.SelectRow(ViewProfileScreen.Find<MultiTabViewConfigBrowser>(editor), Tab(2));
-						MultiColumnViewConfigBrowser fields = ViewProfileScreen.Find<MultiColumnViewConfigBrowser>(editor);
-						ViewProfileScreen.SelectRow(fields, Field("closeDate"));
-						using (new DialogDriver(delegate(Form inner)
-						{
-							DefaultValueDocklet push = ViewProfileScreen.Find<DefaultValueDocklet>(inner);
-							if (push == null)
-								return false;
-							return screen.Within(inner, delegate
-							{
-								Assert.Equal("closeDate", push.ViewProfileColumn.ColumnName.Value);
-								Assert.Equal(0, push.DefaultValues.Count);
-								ViewProfileScreen.Click(push, "NewButton");
-								DefaultValue value = (DefaultValue)push.DefaultValues[0];
-								value.FieldName = "dueDate";
-								value.Expression = "closeDate";
-								ViewProfileScreen.Click(push, "SaveButton");
-							});
-						}))
-							// The designer keeps the push button hidden; its click is what raises the push.
-							typeof(Button).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
-								.Invoke(fields.Controls.Find("CalendarPushButton", true)[0], new object[] { EventArgs.Empty });
-					});
-				}))
-					ViewProfileScreen.Click(screen.List, "EditButton");
+					Assert.Equal("closeDate", push.ViewProfileColumn.ColumnName.Value);
+					Assert.Equal(0, push.DefaultValues.Count);
+					ViewProfileScreen.Click(push, "NewButton");
+					DefaultValue value = (DefaultValue)push.DefaultValues[0];
+					value.FieldName = "dueDate";
+					value.Expression = "closeDate";
+					ViewProfileScreen.Click(push, "SaveButton");
+				});
 				ViewProfileColumn closeDate = (ViewProfileColumn)ViewProfileScreen.Rows(AdminTemplates.GetViewProfileColumnTemplate(), "viewProfile_id$eq$2$tab_id$eq$2$columnName$eq$closeDate")[0];
 				DefaultValue stored = (DefaultValue)ViewProfileScreen.Rows(AdminTemplates.GetDefaultValueTemplate(), "viewProfileColumn_id$eq$" + closeDate.ViewProfileColumn_id.Value)[0];
 				Assert.Equal("dueDate", stored.FieldName.Value);
@@ -315,50 +323,27 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 		{
 			using (ViewProfileScreen screen = new ViewProfileScreen())
 			{
-				screen.SelectProfile("Litigation View");
-				using (new DialogDriver(delegate(Form form)
+				PlayCalendarPush(screen, "openDate", delegate(DefaultValueDocklet push)
 				{
-					ViewProfileEditor editor = Editor(form);
-					if (editor == null)
-						return false;
-					return screen.Within(form, delegate
+					// A second row is stored; after the reload the first row is current, and a click
+					// on the second row's header picks that row.
+					ViewProfileScreen.Click(push, "NewButton");
+					((DefaultValue)push.DefaultValues[1]).FieldName = "dueDate";
+					ViewProfileScreen.Click(push, "SaveButton");
+					DataGridView grid = ViewProfileScreen.Find<DataGridView>(push);
+					System.Drawing.Rectangle header = grid.GetRowDisplayRectangle(1, false);
+					typeof(DataGridView).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+						.Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, header.X + 5, header.Y + header.Height / 2, 0) });
+					// The delete is confirmed.
+					using (new DialogDriver(delegate(Form box)
 					{
-						ViewProfileScreen.SelectModule(editor, "Matters");
-						ViewProfileScreen.SelectRow(ViewProfileScreen.Find<MultiTabViewConfigBrowser>(editor), Tab(2));
-						MultiColumnViewConfigBrowser fields = ViewProfileScreen.Find<MultiColumnViewConfigBrowser>(editor);
-						ViewProfileScreen.SelectRow(fields, Field("openDate"));
-						using (new DialogDriver(delegate(Form inner)
-						{
-							DefaultValueDocklet push = ViewProfileScreen.Find<DefaultValueDocklet>(inner);
-							if (push == null)
-								return false;
-							return screen.Within(inner, delegate
-							{
-								// A second row is stored; after the reload the first row is current, and a click
-								// on the second row's header picks that row.
-								ViewProfileScreen.Click(push, "NewButton");
-								((DefaultValue)push.DefaultValues[1]).FieldName = "dueDate";
-								ViewProfileScreen.Click(push, "SaveButton");
-								DataGridView grid = ViewProfileScreen.Find<DataGridView>(push);
-								System.Drawing.Rectangle header = grid.GetRowDisplayRectangle(1, false);
-								typeof(DataGridView).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
-									.Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, header.X + 5, header.Y + header.Height / 2, 0) });
-								// The delete is confirmed.
-								using (new DialogDriver(delegate(Form box)
-								{
-									if (!(box is ZenvitiaMessageBox))
-										return false;
-									box.DialogResult = DialogResult.Yes;
-									return true;
-								}))
-									ViewProfileScreen.Click(push, "DeleteButton");
-							});
-						}))
-							typeof(Button).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
-								.Invoke(fields.Controls.Find("CalendarPushButton", true)[0], new object[] { EventArgs.Empty });
-					});
-				}))
-					ViewProfileScreen.Click(screen.List, "EditButton");
+						if (!(box is ZenvitiaMessageBox))
+							return false;
+						box.DialogResult = DialogResult.Yes;
+						return true;
+					}))
+						ViewProfileScreen.Click(push, "DeleteButton");
+				});
 				IList stored = ViewProfileScreen.Rows(AdminTemplates.GetDefaultValueTemplate(), "viewProfileColumn_id$eq$1");
 				Assert.Equal(1, ((DefaultValue)Assert.Single(stored)).DefaultValue_id.Value);
 			}
