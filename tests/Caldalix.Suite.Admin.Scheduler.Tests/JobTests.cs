@@ -237,6 +237,7 @@ namespace Caldalix.Suite.Admin.Scheduler.Tests
 				Assert.Equal(2, ((RunnableTask)screen.TaskPanel("OverdueTask").Data).Parameters.Count);
 				Assert.Equal(2, ((RunnableTask)screen.TaskPanel("PurgeAuditTrailTask").Data).Parameters.Count);
 			}
+			System.IO.Directory.Delete(dir, true);
 		}
 
 		[Fact]
