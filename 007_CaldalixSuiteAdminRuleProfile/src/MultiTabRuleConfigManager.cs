@@ -30,15 +30,22 @@ namespace Caldalix.Suite.Admin.RuleProfile {
             this.module = module;
             mySubTabManagers = new Hashtable();
             myColumnViews = new Hashtable();
+            categories = GetLookupCategories();
+        }
 
+        /// <summary>
+        /// The lookup categories a field's rule settings offer.
+        /// </summary>
+        public static IExtBindingList GetLookupCategories() {
             DataFactory factory = new DataFactory();
-            categories = factory.GetItems(AdminTemplates.GetLookupCodeCategoryTemplate(), false);
+            IExtBindingList categories = factory.GetItems(AdminTemplates.GetLookupCodeCategoryTemplate(), false);
             // The blank category goes at index 0 with a null id, so a field's lookup category can
             // be left unset.
             LookupCodeCategory emptyCategory = (LookupCodeCategory)factory.CreateItem(AdminTemplates.GetLookupCodeCategoryTemplate());
             emptyCategory.LookupCodeCategory_ID = NullableTypes.NullableInt32.Null;
             emptyCategory.CategoryName = string.Empty;
             categories.Insert(0, emptyCategory);
+            return categories;
         }
 
         public MultiTabRuleConfigManager(Caldalix.Suite.Data.RuleProfile profile, Program program, Module module, Tab parentTab) : this(profile, program, module) {

@@ -41,7 +41,7 @@ namespace Caldalix.Suite.Admin.Tab
 			df.AddTab(columnViewConfigBrowser);
 
 			columnRuleConfigBrowser = new SingleColumnRuleConfigBrowser();
-			columnRuleConfigBrowser.LookupCategories = GetLookupCategories();
+			columnRuleConfigBrowser.LookupCategories = MultiTabRuleConfigManager.GetLookupCategories();
 			columnRuleConfigBrowser.Data = GetColumnData(AdminTemplates.GetRuleProfileColumnTemplate(), "cumulativecolumnrule");
 			columnRuleConfigBrowser.OnSaveAll += new EventHandler<SaveAllEventArgs>(SaveColumnConfig);
 			columnRuleConfigBrowser.EditCalendarPush += new EventHandler<EditEventArgs>(EditRuleCalendarPush);
@@ -79,20 +79,6 @@ namespace Caldalix.Suite.Admin.Tab
 			IExtBindingList data = factory.GetItems(template, command, args, null, true);
 			data.AllowNew = false;
 			return data;
-		}
-
-		/// <summary>
-		/// The lookup categories with a blank one (null id) first, so a field's category can be left unset.
-		/// </summary>
-		private IExtBindingList GetLookupCategories()
-		{
-			DataFactory factory = new DataFactory();
-			IExtBindingList categories = factory.GetItems(AdminTemplates.GetLookupCodeCategoryTemplate(), false);
-			LookupCodeCategory emptyCategory = (LookupCodeCategory)factory.CreateItem(AdminTemplates.GetLookupCodeCategoryTemplate());
-			emptyCategory.LookupCodeCategory_ID = NullableTypes.NullableInt32.Null;
-			emptyCategory.CategoryName = string.Empty;
-			categories.Insert(0, emptyCategory);
-			return categories;
 		}
 
 		private void EditViewCalendarPush(object sender, EditEventArgs e)
