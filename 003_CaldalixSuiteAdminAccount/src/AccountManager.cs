@@ -775,11 +775,12 @@ namespace Caldalix.Suite.Admin.Account
                 // Create the new item with the dialog's names. Saving it with UserIdToCopy set to
                 // the selected user's id gives it that user's groups and attributes on the server.
                 //
+                User newUser = (User)new DataFactory().CreateItem(userTemplate);
+                newUser.UserName = userCopyDialog.UserName;
+                newUser.LoginName = userCopyDialog.LoginName;
+                newUser.UserIdToCopy = user.User_id;
                 NewEventArgs copy = new NewEventArgs();
-                copy.Data = new DataFactory().CreateItem(userTemplate);
-                ((User)copy.Data).UserName = userCopyDialog.UserName;
-                ((User)copy.Data).LoginName = userCopyDialog.LoginName;
-                ((User)copy.Data).UserIdToCopy = user.User_id;
+                copy.Data = newUser;
                 NewUser(null, copy);
             }
 
