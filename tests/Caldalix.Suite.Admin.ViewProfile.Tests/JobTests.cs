@@ -42,13 +42,6 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 			return null;
 		}
 
-		/// <summary>The visible profile editor of a details form, or null.</summary>
-		private static ViewProfileEditor Editor(Form form)
-		{
-			ViewProfileEditor editor = ViewProfileScreen.Find<ViewProfileEditor>(form);
-			return editor != null && editor.Visible ? editor : null;
-		}
-
 		[Fact]
 		public void ThePluginListNamesTheModuleAndItsButtonLaunchesTheProfileList()
 		{
@@ -72,19 +65,12 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 		{
 			using (ViewProfileScreen screen = new ViewProfileScreen())
 			{
-				using (new DialogDriver(delegate(Form form)
+				screen.PlayEditor("NewButton", delegate(ViewProfileEditor editor)
 				{
-					ViewProfileEditor editor = Editor(form);
-					if (editor == null)
-						return false;
-					return screen.Within(form, delegate
-					{
-						ViewProfileScreen.SelectModule(editor, "Matters");
-						ViewProfileScreen.Set(editor, "descriptionText", "Corporate View");
-						ViewProfileScreen.Click(editor, "SaveButton2");
-					});
-				}))
-					ViewProfileScreen.Click(screen.List, "NewButton");
+					ViewProfileScreen.SelectModule(editor, "Matters");
+					ViewProfileScreen.Set(editor, "descriptionText", "Corporate View");
+					ViewProfileScreen.Click(editor, "SaveButton2");
+				});
 				Data.ViewProfile saved = screen.Stored("Corporate View");
 				Assert.Equal("F", saved.SystemRequired.IsNull ? "F" : saved.SystemRequired.Value);
 				Assert.Contains("Corporate View", ViewProfileScreen.Descriptions(screen.List.Data));
@@ -165,7 +151,7 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 				using (new DialogDriver(delegate(Form form)
 				{
 					ViewProfileGroupDocklet groups = ViewProfileScreen.Find<ViewProfileGroupDocklet>(form);
-					if (groups == null || Editor(form) == null)
+					if (groups == null || ViewProfileScreen.Editor(form) == null)
 						return false;
 					return screen.Within(form, delegate
 					{
@@ -195,29 +181,22 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 			using (ViewProfileScreen screen = new ViewProfileScreen())
 			{
 				screen.SelectProfile("Litigation View");
-				using (new DialogDriver(delegate(Form form)
+				screen.PlayEditor("EditButton", delegate(ViewProfileEditor editor)
 				{
-					ViewProfileEditor editor = Editor(form);
-					if (editor == null)
-						return false;
-					return screen.Within(form, delegate
-					{
-						ViewProfileScreen.SelectModule(editor, "Matters");
-						MultiTabViewConfigBrowser tabs = ViewProfileScreen.Find<MultiTabViewConfigBrowser>(editor);
-						// Top tabs by position, each sub tab right under its parent; an ad hoc tab is starred.
-						Assert.Equal(new[] { 1, 2, 3, 4 }, new[] { ((ViewProfile_Tabs)tabs.Data[0]).Tab_id.Value, ((ViewProfile_Tabs)tabs.Data[1]).Tab_id.Value,
-							((ViewProfile_Tabs)tabs.Data[2]).Tab_id.Value, ((ViewProfile_Tabs)tabs.Data[3]).Tab_id.Value });
-						Assert.Equal("Dates-Deadlines", ((ViewProfile_Tabs)tabs.Data[2]).Tab.Caption.Value);
-						Assert.Equal("Notes*", ((ViewProfile_Tabs)tabs.Data[3]).DefaultTabCaption.Value);
-						Assert.Equal("Key Dates", ((ViewProfile_Tabs)tabs.Data[1]).Caption.Value);
-						((ViewProfile_Tabs)tabs.Data[0]).Caption = "Overview";
-						// The fields of the selected (first) tab.
-						MultiColumnViewConfigBrowser fields = ViewProfileScreen.Find<MultiColumnViewConfigBrowser>(editor);
-						Column(fields.Data, "matterName").Caption = "Name";
-						ViewProfileScreen.Click(editor, "SaveButton2");
-					});
-				}))
-					ViewProfileScreen.Click(screen.List, "EditButton");
+					ViewProfileScreen.SelectModule(editor, "Matters");
+					MultiTabViewConfigBrowser tabs = ViewProfileScreen.Find<MultiTabViewConfigBrowser>(editor);
+					// Top tabs by position, each sub tab right under its parent; an ad hoc tab is starred.
+					Assert.Equal(new[] { 1, 2, 3, 4 }, new[] { ((ViewProfile_Tabs)tabs.Data[0]).Tab_id.Value, ((ViewProfile_Tabs)tabs.Data[1]).Tab_id.Value,
+						((ViewProfile_Tabs)tabs.Data[2]).Tab_id.Value, ((ViewProfile_Tabs)tabs.Data[3]).Tab_id.Value });
+					Assert.Equal("Dates-Deadlines", ((ViewProfile_Tabs)tabs.Data[2]).Tab.Caption.Value);
+					Assert.Equal("Notes*", ((ViewProfile_Tabs)tabs.Data[3]).DefaultTabCaption.Value);
+					Assert.Equal("Key Dates", ((ViewProfile_Tabs)tabs.Data[1]).Caption.Value);
+					((ViewProfile_Tabs)tabs.Data[0]).Caption = "Overview";
+					// The fields of the selected (first) tab.
+					MultiColumnViewConfigBrowser fields = ViewProfileScreen.Find<MultiColumnViewConfigBrowser>(editor);
+					Column(fields.Data, "matterName").Caption = "Name";
+					ViewProfileScreen.Click(editor, "SaveButton2");
+				});
 				Assert.Equal("Overview", ((ViewProfile_Tabs)ViewProfileScreen.Rows(AdminTemplates.GetViewProfile_TabsTemplate(), "viewProfile_id$eq$2$tab_id$eq$1")[0]).Caption.Value);
 				Assert.Equal("Key Dates", ((ViewProfile_Tabs)ViewProfileScreen.Rows(AdminTemplates.GetViewProfile_TabsTemplate(), "viewProfile_id$eq$2$tab_id$eq$2")[0]).Caption.Value);
 				Assert.Equal("Name", ((ViewProfileColumn)ViewProfileScreen.Rows(AdminTemplates.GetViewProfileColumnTemplate(), "viewProfile_id$eq$2$tab_id$eq$1$columnName$eq$matterName")[0]).Caption.Value);
@@ -230,37 +209,30 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 			using (ViewProfileScreen screen = new ViewProfileScreen())
 			{
 				screen.SelectProfile("Litigation View");
-				using (new DialogDriver(delegate(Form form)
+				screen.PlayEditor("EditButton", delegate(ViewProfileEditor editor)
 				{
-					ViewProfileEditor editor = Editor(form);
-					if (editor == null)
-						return false;
-					return screen.Within(form, delegate
+					ViewProfileScreen.SelectModule(editor, "Contacts");
+					MultiTabViewConfigBrowser tabs = ViewProfileScreen.Find<MultiTabViewConfigBrowser>(editor);
+					LinkLabel link = (LinkLabel)tabs.Controls.Find("moduleVisibilityLabel", true)[0];
+					Assert.Equal("Available", link.Text);
+					Assert.Equal("People", tabs.Controls.Find("ModuleConfigHeaderLabel", true)[0].Text);
+					using (new DialogDriver(delegate(Form inner)
 					{
-						ViewProfileScreen.SelectModule(editor, "Contacts");
-						MultiTabViewConfigBrowser tabs = ViewProfileScreen.Find<MultiTabViewConfigBrowser>(editor);
-						LinkLabel link = (LinkLabel)tabs.Controls.Find("moduleVisibilityLabel", true)[0];
-						Assert.Equal("Available", link.Text);
-						Assert.Equal("People", tabs.Controls.Find("ModuleConfigHeaderLabel", true)[0].Text);
-						using (new DialogDriver(delegate(Form inner)
+						ViewProfile_ModuleEditor moduleEditor = ViewProfileScreen.Find<ViewProfile_ModuleEditor>(inner);
+						if (moduleEditor == null || !moduleEditor.Visible)
+							return false;
+						return screen.Within(inner, delegate
 						{
-							ViewProfile_ModuleEditor moduleEditor = ViewProfileScreen.Find<ViewProfile_ModuleEditor>(inner);
-							if (moduleEditor == null || !moduleEditor.Visible)
-								return false;
-							return screen.Within(inner, delegate
-							{
-								ViewProfileScreen.Set(moduleEditor, "hiddenCheck", true);
-								ViewProfileScreen.Click(moduleEditor, "SaveButton");
-							});
-						}))
-							typeof(MultiTabViewConfigBrowser).GetMethod("ModuleVisibilityLabel_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic)
-								.Invoke(tabs, new object[] { link, null });
-						// A hidden module's tabs can no longer be edited.
-						Assert.Equal("Hidden", link.Text);
-						Assert.False(ViewProfileScreen.Find<DataGridView>(tabs).Enabled);
-					});
-				}))
-					ViewProfileScreen.Click(screen.List, "EditButton");
+							ViewProfileScreen.Set(moduleEditor, "hiddenCheck", true);
+							ViewProfileScreen.Click(moduleEditor, "SaveButton");
+						});
+					}))
+						typeof(MultiTabViewConfigBrowser).GetMethod("ModuleVisibilityLabel_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic)
+							.Invoke(tabs, new object[] { link, null });
+					// A hidden module's tabs can no longer be edited.
+					Assert.Equal("Hidden", link.Text);
+					Assert.False(ViewProfileScreen.Find<DataGridView>(tabs).Enabled);
+				});
 				Assert.Equal("T", ((ViewProfile_Modules)ViewProfileScreen.Rows(AdminTemplates.GetViewProfile_ModulesTemplate(), "viewProfile_id$eq$2$module_id$eq$2")[0]).Hidden.Value);
 			}
 		}
@@ -271,30 +243,23 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 		private static void PlayCalendarPush(ViewProfileScreen screen, string columnName, Action<DefaultValueDocklet> play)
 		{
 			screen.SelectProfile("Litigation View");
-			using (new DialogDriver(delegate(Form form)
+			screen.PlayEditor("EditButton", delegate(ViewProfileEditor editor)
 			{
-				ViewProfileEditor editor = Editor(form);
-				if (editor == null)
-					return false;
-				return screen.Within(form, delegate
+				ViewProfileScreen.SelectModule(editor, "Matters");
+				ViewProfileScreen.SelectRow(ViewProfileScreen.Find<MultiTabViewConfigBrowser>(editor), Tab(2));
+				MultiColumnViewConfigBrowser fields = ViewProfileScreen.Find<MultiColumnViewConfigBrowser>(editor);
+				ViewProfileScreen.SelectRow(fields, Field(columnName));
+				using (new DialogDriver(delegate(Form inner)
 				{
-					ViewProfileScreen.SelectModule(editor, "Matters");
-					ViewProfileScreen.SelectRow(ViewProfileScreen.Find<MultiTabViewConfigBrowser>(editor), Tab(2));
-					MultiColumnViewConfigBrowser fields = ViewProfileScreen.Find<MultiColumnViewConfigBrowser>(editor);
-					ViewProfileScreen.SelectRow(fields, Field(columnName));
-					using (new DialogDriver(delegate(Form inner)
-					{
-						DefaultValueDocklet push = ViewProfileScreen.Find<DefaultValueDocklet>(inner);
-						if (push == null)
-							return false;
-						return screen.Within(inner, delegate { play(push); });
-					}))
-						// The designer keeps the push button hidden; its click is what raises the push.
-						typeof(Button).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
-							.Invoke(fields.Controls.Find("CalendarPushButton", true)[0], new object[] { EventArgs.Empty });
-				});
-			}))
-				ViewProfileScreen.Click(screen.List, "EditButton");
+					DefaultValueDocklet push = ViewProfileScreen.Find<DefaultValueDocklet>(inner);
+					if (push == null)
+						return false;
+					return screen.Within(inner, delegate { play(push); });
+				}))
+					// The designer keeps the push button hidden; its click is what raises the push.
+					typeof(Button).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+						.Invoke(fields.Controls.Find("CalendarPushButton", true)[0], new object[] { EventArgs.Empty });
+			});
 		}
 
 		[Fact]

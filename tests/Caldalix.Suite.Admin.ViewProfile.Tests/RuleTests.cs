@@ -36,12 +36,6 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 			return message;
 		}
 
-		private static ViewProfileEditor Editor(Form form)
-		{
-			ViewProfileEditor editor = ViewProfileScreen.Find<ViewProfileEditor>(form);
-			return editor != null && editor.Visible ? editor : null;
-		}
-
 		[Fact]
 		public void TheCalendarPushIsOnlyForDateFieldsOfTheMatterAndEntityModules()
 		{
@@ -76,21 +70,14 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 			using (ViewProfileScreen screen = new ViewProfileScreen())
 			{
 				screen.SelectProfile("Sparse View");
-				using (new DialogDriver(delegate(Form form)
+				screen.PlayEditor("EditButton", delegate(ViewProfileEditor editor)
 				{
-					ViewProfileEditor editor = Editor(form);
-					if (editor == null)
-						return false;
-					return screen.Within(form, delegate
-					{
-						ViewProfileScreen.SelectModule(editor, "Matters");
-						ViewProfile_Tabs general = (ViewProfile_Tabs)ViewProfileScreen.Find<MultiTabViewConfigBrowser>(editor).Data[0];
-						Assert.Equal("Temporary", general.Caption.Value);
-						general.Caption = "";
-						ViewProfileScreen.Click(editor, "SaveButton2");
-					});
-				}))
-					ViewProfileScreen.Click(screen.List, "EditButton");
+					ViewProfileScreen.SelectModule(editor, "Matters");
+					ViewProfile_Tabs general = (ViewProfile_Tabs)ViewProfileScreen.Find<MultiTabViewConfigBrowser>(editor).Data[0];
+					Assert.Equal("Temporary", general.Caption.Value);
+					general.Caption = "";
+					ViewProfileScreen.Click(editor, "SaveButton2");
+				});
 			}
 			Assert.Equal(0, ViewProfileScreen.Rows(tabsTemplate, "viewProfile_id$eq$" + id).Count);
 			Assert.Equal(0, ViewProfileScreen.Rows(AdminTemplates.GetViewProfileColumnTemplate(), "viewProfile_id$eq$" + id).Count);
@@ -102,19 +89,12 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 			using (ViewProfileScreen screen = new ViewProfileScreen())
 			{
 				screen.SelectProfile("Standard View");
-				using (new DialogDriver(delegate(Form form)
+				screen.PlayEditor("EditButton", delegate(ViewProfileEditor editor)
 				{
-					ViewProfileEditor editor = Editor(form);
-					if (editor == null)
-						return false;
-					return screen.Within(form, delegate
-					{
-						Assert.False(editor.Controls.Find("SaveButton2", true)[0].Enabled);
-						ViewProfileScreen.SelectModule(editor, "Matters");
-						Assert.True(ViewProfileScreen.Find<DataGridView>(ViewProfileScreen.Find<MultiTabViewConfigBrowser>(editor)).ReadOnly);
-					});
-				}))
-					ViewProfileScreen.Click(screen.List, "EditButton");
+					Assert.False(editor.Controls.Find("SaveButton2", true)[0].Enabled);
+					ViewProfileScreen.SelectModule(editor, "Matters");
+					Assert.True(ViewProfileScreen.Find<DataGridView>(ViewProfileScreen.Find<MultiTabViewConfigBrowser>(editor)).ReadOnly);
+				});
 			}
 		}
 
@@ -124,26 +104,19 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 			using (ViewProfileScreen screen = new ViewProfileScreen())
 			{
 				string message = null;
-				using (new DialogDriver(delegate(Form form)
+				screen.PlayEditor("NewButton", delegate(ViewProfileEditor editor)
 				{
-					ViewProfileEditor editor = Editor(form);
-					if (editor == null)
-						return false;
-					return screen.Within(form, delegate
+					message = MessageOf(delegate { ViewProfileScreen.Click(editor, "SummaryButton2"); });
+					// The new profile is left unsaved: its "Unsaved Changes" question is answered No.
+					using (new DialogDriver(delegate(Form question)
 					{
-						message = MessageOf(delegate { ViewProfileScreen.Click(editor, "SummaryButton2"); });
-						// The new profile is left unsaved: its "Unsaved Changes" question is answered No.
-						using (new DialogDriver(delegate(Form question)
-						{
-							if (!(question is ZenvitiaMessageBox))
-								return false;
-							question.DialogResult = DialogResult.No;
-							return true;
-						}))
-							form.Close();
-					});
-				}))
-					ViewProfileScreen.Click(screen.List, "NewButton");
+						if (!(question is ZenvitiaMessageBox))
+							return false;
+						question.DialogResult = DialogResult.No;
+						return true;
+					}))
+						editor.FindForm().Close();
+				});
 				Assert.Contains("Summary not available.  Please save the record.", message);
 			}
 		}
@@ -155,24 +128,17 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 			{
 				int tabs = -1;
 				string refused = null;
-				using (new DialogDriver(delegate(Form form)
+				screen.PlayEditor("NewButton", delegate(ViewProfileEditor editor)
 				{
-					ViewProfileEditor editor = Editor(form);
-					if (editor == null)
-						return false;
-					return screen.Within(form, delegate
-					{
-						ViewProfileScreen.Click(editor, "SaveButton2");
-						Application.DoEvents();
-						refused = screen.Errors.Count > 0 ? screen.Errors[0] : null;
-						screen.Errors.Clear();
-						// No module was picked: the editor shows the first one.
-						tabs = ViewProfileScreen.Find<MultiTabViewConfigBrowser>(editor).Data.Count;
-						ViewProfileScreen.Set(editor, "descriptionText", "Quick View");
-						ViewProfileScreen.Click(editor, "SaveButton2");
-					});
-				}))
-					ViewProfileScreen.Click(screen.List, "NewButton");
+					ViewProfileScreen.Click(editor, "SaveButton2");
+					Application.DoEvents();
+					refused = screen.Errors.Count > 0 ? screen.Errors[0] : null;
+					screen.Errors.Clear();
+					// No module was picked: the editor shows the first one.
+					tabs = ViewProfileScreen.Find<MultiTabViewConfigBrowser>(editor).Data.Count;
+					ViewProfileScreen.Set(editor, "descriptionText", "Quick View");
+					ViewProfileScreen.Click(editor, "SaveButton2");
+				});
 				Assert.Contains("Please enter a description for the View Profile record.", refused);
 				Assert.True(tabs > 0);
 				Assert.NotNull(screen.Stored("Quick View"));

@@ -62,6 +62,26 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 			return true;
 		}
 
+		/// <summary>The visible profile editor of a details form, or null.</summary>
+		public static ViewProfileEditor Editor(Form form)
+		{
+			ViewProfileEditor editor = Find<ViewProfileEditor>(form);
+			return editor != null && editor.Visible ? editor : null;
+		}
+
+		/// <summary>Presses a button of the profile list and plays a step on the profile editor it opens.</summary>
+		public void PlayEditor(string button, Action<ViewProfileEditor> step)
+		{
+			using (new DialogDriver(delegate(Form form)
+			{
+				ViewProfileEditor editor = Editor(form);
+				if (editor == null)
+					return false;
+				return Within(form, delegate { step(editor); });
+			}))
+				Click(List, button);
+		}
+
 		/// <summary>Sets a box (text or check box) and writes its bindings, as leaving it does.</summary>
 		public static void Set(Control parent, string name, object value)
 		{
