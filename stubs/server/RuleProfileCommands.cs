@@ -32,6 +32,16 @@ public partial class Commands
 	private Row RuleProfileOf(string id) =>
 		int.TryParse(id, out var n) && n > 0 ? store.Get("RULEPROFILE").Find("RULEPROFILE_ID", id) : null;
 
+	/// <summary>A MODULE row nested with its PROGRAM inside, as the type profile and user field lists send it.</summary>
+	private XElement NestedModule(Row module)
+	{
+		XElement nested = Nested("MODULE", module);
+		Row program = store.Get("PROGRAM").Find("PROGRAM_ID", module.Get("PROGRAM_ID") ?? "");
+		if (program != null)
+			nested.Add(Nested("PROGRAM", program));
+		return nested;
+	}
+
 	/// <summary>
 	/// ruleprofilelist / ruleprofileview: the generic list of RULEPROFILE (filterByModule_id = MODULE_ID, condition),
 	/// each profile with its MODULE (holding its PROGRAM) and its PROGRAM (PROGRAM_ID, else the module's).
@@ -45,13 +55,7 @@ public partial class Commands
 			Row module = store.Get("MODULE").Find("MODULE_ID", (string)element.Element("MODULE_ID") ?? "");
 			Row program = store.Get("PROGRAM").Find("PROGRAM_ID", (string)element.Element("PROGRAM_ID") ?? module?.Get("PROGRAM_ID") ?? "");
 			if (module != null)
-			{
-				XElement nested = Nested("MODULE", module);
-				Row moduleProgram = store.Get("PROGRAM").Find("PROGRAM_ID", module.Get("PROGRAM_ID") ?? "");
-				if (moduleProgram != null)
-					nested.Add(Nested("PROGRAM", moduleProgram));
-				element.Add(nested);
-			}
+				element.Add(NestedModule(module));
 			if (program != null)
 				element.Add(Nested("PROGRAM", program));
 		}

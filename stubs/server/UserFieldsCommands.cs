@@ -43,11 +43,9 @@ public partial class Commands
 				if (related != null)
 					row.Add(Nested(tag, related));
 			}
-			Add("MODULE", "MODULE", "MODULE_ID", "MODULE_ID");
-			// The module holds its PROGRAM, as in the type profiles' lists.
-			Row program = store.Get("PROGRAM").Find("PROGRAM_ID", store.Get("MODULE").Find("MODULE_ID", (string)row.Element("MODULE_ID") ?? "")?.Get("PROGRAM_ID") ?? "");
-			if (program != null)
-				row.Element("MODULE").Add(Nested("PROGRAM", program));
+			Row module = store.Get("MODULE").Find("MODULE_ID", (string)row.Element("MODULE_ID") ?? "");
+			if (module != null)
+				row.Add(NestedModule(module));
 			Add("TAB", "TAB", "TAB_ID", "TAB_ID");
 			Add("LOOKUPCATEGORYOBJ", "LOOKUPCODECATEGORY", "LOOKUPCODECATEGORY_ID", "LOOKUPCATEGORY");
 		}
