@@ -45,7 +45,7 @@ namespace Caldalix
         protected override void OnSetComplete (int index, object oldValue, object newValue)
         {
             if (oldValue != newValue)
-                OnListChanged(new ListChangedEventArgs(ListChangedType.ItemAdded,index));
+                OnListChanged(new ListChangedEventArgs(ListChangedType.ItemChanged,index));
         }
 
         public bool AllowEdit
@@ -164,8 +164,8 @@ namespace Caldalix
             object valX = sortProperty.GetValue(x); 
             object valY = sortProperty.GetValue(y); 
             
-            IComparable comp = (IComparable) valX;
-            int result = comp.CompareTo(valY);
+            IComparable comp;
+            int result = System.Collections.Comparer.Default.Compare(valX, valY);
             
             if (result == 0)
             {
