@@ -110,7 +110,7 @@ namespace Caldalix
 					foreach( object arg in args )
 					{
 						builder.Append( "{" );
-						builder.Append( arg.ToString() );
+						builder.Append( arg == null ? "null" : arg.ToString() );
 						builder.Append( "}, " );
 					}
 					builder.Length -= ", ".Length;
