@@ -262,7 +262,7 @@ namespace Caldalix
             if (curNode == null)
             {
                 // The inner error lookup passes false so it cannot recurse.
-                if (findErrorNode)
+                if (findErrorNode && xDocument != null)
                 {
                     // get an error msg if there
                     XmlNode errorNode = TraverseXPath("ERRORMESSAGE.ROW.STRINGVALUE",
