@@ -150,13 +150,6 @@ namespace Caldalix
 				return null;
 			}
 
-			try {
-				StreamWriter sw = new StreamWriter("c:/temp/testout", false, System.Text.Encoding.ASCII);
-				sw.Write(s);
-				sw.Close();
-			} catch(Exception e) {
-				System.Console.WriteLine("{0}", e.Message);
-			}
 			return s;
 		}
 
@@ -298,9 +291,9 @@ namespace Caldalix
 			MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
 			CryptoStream cs = new CryptoStream(Stream.Null, (ICryptoTransform) md5, CryptoStreamMode.Write);
 			if (tokenBytes != null) {
-				cs.Write(tokenBytes, 0, token.Length);
+				cs.Write(tokenBytes, 0, tokenBytes.Length);
 			}
-			cs.Write(phraseBytes, 0, phrase.Length);
+			cs.Write(phraseBytes, 0, phraseBytes.Length);
 			cs.Close();
 			byte[] hash = md5.Hash;
 			return hash;
@@ -325,9 +318,9 @@ namespace Caldalix
 			SHA1CryptoServiceProvider sha1 = new SHA1CryptoServiceProvider();
 			CryptoStream cs = new CryptoStream(Stream.Null, (ICryptoTransform) sha1, CryptoStreamMode.Write);
 			if (tokenBytes != null) {
-				cs.Write(tokenBytes, 0, token.Length);
+				cs.Write(tokenBytes, 0, tokenBytes.Length);
 			}
-			cs.Write(phraseBytes, 0, phrase.Length);
+			cs.Write(phraseBytes, 0, phraseBytes.Length);
 			cs.Close();
 			byte[] hash = sha1.Hash;
 			return hash;
