@@ -568,7 +568,7 @@ namespace Caldalix.Suite.Authentication
             // call login - returns false if it fails
             bool retVal = this.Login(loginManager);
             if (!retVal) this.Authenticate();
-            this.CompleteAuthentication();
+            else this.CompleteAuthentication();
         }
 
         // account validation api
@@ -581,7 +581,7 @@ namespace Caldalix.Suite.Authentication
             ServerLogicExecutor response = new ServerLogicExecutor();
             response.ServerSideObject = "com.norlania.servlets.AdminServlet";
             response.ServerCommand = "authchallengevalidation";
-            response.AddServerParam("user", "system");
+            response.AddServerParam("user", user);
             response.AddServerParam("digest", digest);
             response.Execute();
             response.ProcessServerStatus();
@@ -758,7 +758,10 @@ namespace Caldalix.Suite.Authentication
 
                 if (dialogResult != DialogResult.OK)
                 {
-                    Application.Exit();
+                    if (force)
+                    {
+                        Application.Exit();
+                    }
                     return(false);
                 }
 
