@@ -193,6 +193,12 @@ namespace Caldalix.Suite.Authentication
         {
             // The combo index doubles as the index into availableRoles. The dialog then closes
             // with OK through the button's DialogResult.
+            if (ComboRoles.SelectedIndex < 0 || ComboRoles.SelectedIndex >= availableRoles.Count)
+            {
+                // No listed role is selected, so keep the dialog open.
+                this.DialogResult = System.Windows.Forms.DialogResult.None;
+                return;
+            }
             role_id = availableRoles[ComboRoles.SelectedIndex].Id;
             description = availableRoles[ComboRoles.SelectedIndex].Description;
         }
