@@ -136,6 +136,7 @@ namespace Caldalix.Suite.Authentication {
         #endregion
 
         private ManualResetEvent cancelHandle = new ManualResetEvent(false);
+        private string currentInitialMessage = "";
 
         private void buttonsPanel_Paint(object sender, PaintEventArgs e) {
         }
@@ -1610,6 +1611,7 @@ namespace Caldalix.Suite.Authentication {
             }
 
             cancelHandle.Reset();
+            currentInitialMessage = initialMessage;
             loginWorker.RunWorkerAsync(new EventThread(this, handler, initialMessage));
         }
 
@@ -1621,9 +1623,9 @@ namespace Caldalix.Suite.Authentication {
         private void loginWorker_RunWorkerCompleted(Object sender, RunWorkerCompletedEventArgs e) {
 	        ControlsEnabled = true;
 	        if (e.Error != null)
-		        ShowStatus(false, (string) e.Result + " failed!", 100, "Error: " + e.Error.Message);
+		        RealShowStatus(false, currentInitialMessage + " failed!", 100, "Error: " + e.Error.Message);
 	        else
-		        ShowStatus(false, null, 100, null);
+		        RealShowStatus(false, null, 100, null);
         }
 
         /// <summary>
@@ -1689,10 +1691,17 @@ namespace Caldalix.Suite.Authentication {
                 DialogResult closed = sLogin.ShowDialog(this);
                 if (closed == DialogResult.OK)
                 {
-                    ControlsEnabled = false;
-                    this.XmlLogin = sLogin.xDoc;
-                    okClicked = true;
-                    OnLoginClicked(EventArgs.Empty);
+                    bool ce = this.controlsEnabled;
+                    try {
+                        ControlsEnabled = false;
+                        this.XmlLogin = sLogin.xDoc;
+                        okClicked = true;
+                        OnLoginClicked(EventArgs.Empty);
+                    }
+                    finally {
+                        ControlsEnabled = ce;
+                        okClicked = false;
+                    }
                 }
             }
             else
