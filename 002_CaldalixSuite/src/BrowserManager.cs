@@ -128,8 +128,9 @@ namespace Caldalix.Suite
             object URL = url;
             object Missing = System.Reflection.Missing.Value;
             webBrowser.Navigate2(ref URL, ref Missing, ref Missing, ref Missing, ref Missing);
-            // This handler is added on every navigation, so the same browser gains one more
-            // subscription each call.
+            // Any earlier subscription is removed first, so the same browser keeps a single
+            // subscription however often it navigates.
+            webBrowser.NewWindow2 -= new DWebBrowserEvents2_NewWindow2EventHandler(webBrowser_NewWindow2);
             webBrowser.NewWindow2 += new DWebBrowserEvents2_NewWindow2EventHandler(webBrowser_NewWindow2);
         }
 
