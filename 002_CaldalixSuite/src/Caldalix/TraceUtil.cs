@@ -80,10 +80,10 @@ namespace Caldalix {
                 var builder = new StringBuilder();
                 AppendCallerMethodSignature(builder);
                 builder.Append("(");
-                if (args.Length > 0) {
+                if (args != null && args.Length > 0) {
                     foreach (var arg in args) {
                         builder.Append("{");
-                        builder.Append(arg.ToString());
+                        builder.Append(arg == null ? "null" : arg.ToString());
                         builder.Append("}, ");
                     }
                     builder.Length -= ", ".Length;
