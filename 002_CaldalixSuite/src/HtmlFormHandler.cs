@@ -70,7 +70,7 @@ namespace Caldalix.Suite
                 iPos += 6;
                 string currInput = content.Substring(iPos);
                 iEnd = currInput.IndexOf(">");
-                string item = currInput.Substring(0, iEnd-1);
+                string item = currInput.Substring(0, iEnd);
                 string sType = LookForAttribute(item, "TYPE=").ToUpper();
                 string sName = LookForAttribute(item, "NAME=");
                 // Submit inputs, button inputs and unnamed inputs are left out of the submitted
