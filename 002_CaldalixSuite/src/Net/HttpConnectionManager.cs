@@ -166,7 +166,7 @@ namespace Caldalix.Suite.Net
             {
                 // With a login form, the check runs through its ExecuteHandler under this status
                 // text. Otherwise it runs on the caller's thread.
-                loginForm.ExecuteHandler(new EventHandler(DoVerifyUrl), "Verifying Server URL");
+                loginForm.ExecuteHandler(new EventHandler(delegate(object s, EventArgs e) { DoVerifyUrl(sender, ve); }), "Verifying Server URL");
             }
             else
             {
