@@ -307,7 +307,8 @@ namespace Caldalix.Suite.Net
 				// Parse out the server name and path from the URL
 				int i = url.IndexOf("://");
 				string s = url.Substring(i + 3);
-				string servletSuffix = s.Substring(s.IndexOf("/"));
+				int slash = s.IndexOf("/");
+				string servletSuffix = slash < 0 ? "" : s.Substring(slash);
 				path = servletSuffix.EndsWith("/") ? servletSuffix + "servlet/" : servletSuffix + "/servlet/";
 				// We need to remove any existing Token in the hashtable.
 				// Because we are re-adding a (possibly -same- old) value at the end, we must first delete it here.
