@@ -194,7 +194,8 @@ namespace Caldalix.Suite.Admin.Account
 				form.HeaderText = attr.SecurityAttribute.Description.Value;
 
 				IAccountAttributeImplementation impl = GetAttributeImplementation(attr);
-				// A null implementation is not checked here, unlike in the toggle handler.
+				// GetAttributeImplementation has already told the user why nothing can be edited.
+				if(impl == null) return;
 				AdminEditor editor = impl.GetAccountAccessEditor();
 				if(editor == null) 
 				{
@@ -301,10 +302,10 @@ namespace Caldalix.Suite.Admin.Account
 			{
 				// Let the impl make the changes before allowing it to save.
 				IAccountAttributeImplementation impl = SecurityUtil.GetSecurityAttributeImplementation(attr.SecurityAttribute);
-				impl.AccountSecurityAttribute = attr;
+				if(impl != null) impl.AccountSecurityAttribute = attr;
 				// One incomplete row cancels the whole save and nothing is sent, unless the caller
 				// forces saving.
-				if(!impl.IsConfigurationComplete() && !e.ForceSavingBeforeEdit)
+				if(impl != null && !impl.IsConfigurationComplete() && !e.ForceSavingBeforeEdit)
 				{
 					e.Cancel = true;
 					ZenvitiaMessageBox.ShowDialog("At least one user/attribute association configuration is incomplete.  Please complete the configuration before saving the information.");
