@@ -69,6 +69,9 @@ namespace Caldalix.Suite.Admin.Account
 
         private void ListView_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (this.ListView.SelectedRows.Count == 0)
+                return;
+
             SelectPerson();
         }
 
@@ -80,7 +83,10 @@ namespace Caldalix.Suite.Admin.Account
 
             // "DisName" must match the column Name set in the designer. The Select button path
             // makes sure a row is selected before this runs.
-            String selectedUser = this.ListView.SelectedRows[0].Cells["DisName"].Value.ToString();
+            object selectedValue = this.ListView.SelectedRows[0].Cells["DisName"].Value;
+            if (selectedValue == null)
+                return;
+            String selectedUser = selectedValue.ToString();
             selectedUserName = (NullableString)selectedUser;
             Form frm = this.FindForm();
             if (frm != null)
