@@ -179,7 +179,7 @@ namespace Caldalix.Suite.Admin.Account
                     // Matching is by User_id rather than by reference, so a reloaded copy of the
                     // user still finds its row. Only the first match is selected, and nothing is
                     // selected when no id matches.
-                    if (((User)grid.Rows[i].DataBoundItem).User_id == ((User)value).User_id)
+                    if (!grid.Rows[i].IsNewRow && ((User)grid.Rows[i].DataBoundItem).User_id == ((User)value).User_id)
                     {
                         grid.Rows[i].Selected = true;
                         break;
