@@ -199,7 +199,7 @@ namespace Caldalix.Suite.Admin.Authentication
       if (ZenvitiaUtil.EmptyStringToNull (password) == null)
         exec.AddServerParam ("password", (string)null);
       else
-        exec.AddServerParam ("password", NORLANIACryptRC4MD5.EncryptString (this.authentication.LdapPassword.Value, "<ldap-password-key>"));
+        exec.AddServerParam ("password", NORLANIACryptRC4MD5.EncryptString (password, "<ldap-password-key>"));
 
       exec.AddServerParam ("domain", this.authenticationDocklet.LdapDomain);
       exec.AddServerParam ("userDomain", this.authenticationDocklet.LdapUserDomain);
