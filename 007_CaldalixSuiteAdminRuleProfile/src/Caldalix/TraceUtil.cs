@@ -87,14 +87,13 @@ namespace Caldalix
                 StringBuilder stringBuilder = new StringBuilder();
                 AppendCallerMethodSignature(stringBuilder);       
                 stringBuilder.Append("(");
-                if (args.Length > 0)
+                if (args != null && args.Length > 0)
                 {
                     foreach (object arg in args)
                     {
                         stringBuilder.Append("{");
-                        // A null argument throws here, since ToString is called without a null
-                        // check.
-                        stringBuilder.Append(arg.ToString());
+                        // A null argument appends nothing, so it prints as "{}".
+                        stringBuilder.Append(arg);
                         stringBuilder.Append("}, ");
                     }
                     // Trims the trailing ", " left by the last argument, so two arguments print as
