@@ -82,6 +82,7 @@ namespace Caldalix.Suite.Admin.RuleProfile {
             tabRuleBrowser.CurrentModule = module;
             tabRuleBrowser.ParentTab = parentTab;
             // bind the event handler
+            tabRuleBrowser.OnRefreshColumnRuleList -= new EventHandler<RefreshColumnRuleListEventArgs>(RefreshColumnRuleList);
             tabRuleBrowser.OnRefreshColumnRuleList += new EventHandler<RefreshColumnRuleListEventArgs>(RefreshColumnRuleList);
 
             return tabRuleBrowser;
@@ -89,9 +90,16 @@ namespace Caldalix.Suite.Admin.RuleProfile {
 
         public IExtBindingList TabViews {
             get {
-                // The returned list is myTabViews itself. Rows from every cached sub-manager are
-                // appended to it.
+                // The returned list holds the rows of myTabViews. Rows from every cached sub-manager
+                // are appended to it.
                 IExtBindingList result = myTabViews;
+                if (result != null && mySubTabManagers != null && mySubTabManagers.Count > 0) {
+                    result = new BindingList();
+                    IEnumerator ownItr = myTabViews.GetEnumerator();
+                    while (ownItr.MoveNext()) {
+                        result.Add(ownItr.Current);
+                    }
+                }
                 if (mySubTabManagers != null) {
                     IEnumerator itr = mySubTabManagers.Keys.GetEnumerator();
                     while (itr.MoveNext()) {
@@ -177,6 +185,7 @@ namespace Caldalix.Suite.Admin.RuleProfile {
                 bindParms1.Add("parentTab_id", tab_id.ToString());
                 IExtBindingList secondLevelTabList = factory1.GetItems(AdminTemplates.GetRuleProfile_TabsTemplate(), "cumulativetabrule", bindParms1, null, true);
                 secondLevelTabList.AllowNew = false;
+                int thirdLevelTotal = 0;
                 for (int j = 0; j < secondLevelTabList.Count; j++) {
                     //insert the result set into the existing list
                     topLevelTabList.Insert(i + 1, secondLevelTabList[j]);
@@ -207,10 +216,11 @@ namespace Caldalix.Suite.Admin.RuleProfile {
                         ((RuleProfile_Tabs)thirdLevelTabList[k]).Tab.Description = (currTabDescription1 == "") ? "" : olditem.OriginalTabCaption + "-" + currTabDescription1;
                         ((RuleProfile_Tabs)thirdLevelTabList[k]).AcceptChanges();
                     }
+                    thirdLevelTotal += thirdLevelTabList.Count;
                 }
 
-                //skip secondLevelTabList.Count
-                i += secondLevelTabList.Count;
+                //skip the inserted second and third level rows
+                i += secondLevelTabList.Count + thirdLevelTotal;
             }
             return topLevelTabList;
         }
@@ -238,7 +248,6 @@ namespace Caldalix.Suite.Admin.RuleProfile {
             IAdminPage page = subManager.InitUI();
             if (page is MultiTabRuleConfigBrowser) {
                 ((MultiTabRuleConfigBrowser)page).ColumnViewDockSite = e.ColumnViewDockSite;
-                ((MultiTabRuleConfigBrowser)page).OnRefreshColumnRuleList += new EventHandler<RefreshColumnRuleListEventArgs>(RefreshColumnRuleList);
                 ((MultiTabRuleConfigBrowser)page).InitTab();
             }
             // The page is docked into the site given by the event. This happens whether or not the
