@@ -82,7 +82,7 @@ namespace Caldalix.Suite.Admin.RuleProfile
 			TreeNode program = null;
 			DataFactory df = new DataFactory();
 			Module mod = (Module) df.GetItem(AdminTemplates.GetModuleTemplate(), "modulelist", null, "module_id$" + SearchCondition.equals + "$" + moduleID.ToString(), false);
-			string sprogram = mod.Caption.Value;
+			string sprogram = mod.Caption.IsNull ? mod.Name.Value : mod.Caption.Value;
 			program = this.tree.Nodes[programStr];
 			if (program == null)
 			{
