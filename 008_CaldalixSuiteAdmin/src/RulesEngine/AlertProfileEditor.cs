@@ -190,9 +190,8 @@ namespace Caldalix.Suite.Admin.RulesEngine
 
 
 
-        // Matches when DescName is any part of this text. For example, "Email URL base" and "URL
-        // base" both match.
-        if ("E-mail URL base Email URL base".IndexOf(sp1) > -1)
+        // Matches when DescName is exactly "E-mail URL base" or "Email URL base".
+        if (sp1 == "E-mail URL base" || sp1 == "Email URL base")
         {
           String strNull = "Null";
           // The literal text "Null" counts as no value, the same as an empty string.
