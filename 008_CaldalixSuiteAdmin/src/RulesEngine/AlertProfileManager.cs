@@ -261,7 +261,7 @@ namespace Caldalix.Suite.Admin.RulesEngine
                     parameters += Extension.param_sep;
 
                 ScriptParameter p = profile.ParametersCollection[i];
-                parameters += p.Name.Value + "=" + p.ParameterValue.Value;
+                parameters += p.Name.Value + "=" + (p.ParameterValue.IsNull ? "" : p.ParameterValue.Value);
             }
             String adminParameters = "";
             // With no admin parameters, the only value stored is the disabled flag taken from the
