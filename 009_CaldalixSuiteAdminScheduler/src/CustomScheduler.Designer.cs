@@ -149,6 +149,12 @@ namespace Caldalix.Suite.Admin.Scheduler
 
         private void Bind()
         {
+            this.minuteZenvitiaTextBox.DataBindings.Clear();
+            this.hourZenvitiaTextBox.DataBindings.Clear();
+            this.dayZenvitiaTextBox.DataBindings.Clear();
+            this.monthZenvitiaTextBox.DataBindings.Clear();
+            this.dayOfWeekZenvitiaTextBox.DataBindings.Clear();
+            this.expressionZenvitiaTextBox.DataBindings.Clear();
             this.minuteZenvitiaTextBox.DataBindings.Add("SafeStringBind", schedule, "ExpressionMinutes");
             this.hourZenvitiaTextBox.DataBindings.Add("SafeStringBind", schedule, "ExpressionHours");
             this.dayZenvitiaTextBox.DataBindings.Add("SafeStringBind", schedule, "ExpressionDays");
