@@ -80,6 +80,7 @@ namespace Caldalix.Suite.Admin.Scheduler
 
         private void Bind()
         {
+            this.dayZenvitiaNumericUpDown.DataBindings.Clear();
             this.dayZenvitiaNumericUpDown.DataBindings.Add("Value", schedule, "ExpressionDaysInterval");
         }
     }
