@@ -388,6 +388,11 @@ namespace Caldalix.Suite.Admin.Scheduler
 		public void DeleteSchedule( object sender, DeleteEventArgs e )
 		{					
 			TaskSchedule selected = (TaskSchedule) this.scheduleDocklet.SelectedItem;
+			if ( selected == null )
+			{
+				ZenvitiaMessageBox.Show("Please select an item in the grid to delete.");
+				return;
+			}
 			DataFactory imFactory = new DataFactory();
 			imFactory.DeleteItem(this.taskTemplate, selected.Id.ToString());
 			Caldalix.Suite.Net.SessionState.GetInstance().SessionDataChanged = true;
@@ -416,7 +421,7 @@ namespace Caldalix.Suite.Admin.Scheduler
 			varTbl.Add("id", ((TaskSchedule) this.scheduleDocklet.SelectedItem).Id.ToString() );
 
 			XmlTraverser xTraverser = ServerLogicExecutor.ExecCommand(this.taskTemplate.ServerSideObject, "schedulercontrol", varTbl);
-			string status = xTraverser.GetSimpleStringValue("TASKPAUSESTATUS");
+			string status = xTraverser.GetSimpleStringValue("TASKPAUSESTATUS") ?? string.Empty;
 
 			if (status.Equals("SUCCESS"))
 			{
@@ -441,7 +446,7 @@ namespace Caldalix.Suite.Admin.Scheduler
 			varTbl.Add("id", ((TaskSchedule) this.scheduleDocklet.SelectedItem).Id.ToString() );
 			XmlTraverser xTraverser = ServerLogicExecutor.ExecCommand(this.taskTemplate.ServerSideObject, "schedulercontrol", varTbl);
 			
-			string status = xTraverser.GetSimpleStringValue("TASKRUNSTATUS");
+			string status = xTraverser.GetSimpleStringValue("TASKRUNSTATUS") ?? string.Empty;
 			if (status.Equals("SUCCESS"))
 			{
 				this.RefreshSchedules( sender, e );
@@ -619,7 +624,7 @@ namespace Caldalix.Suite.Admin.Scheduler
 		private void saveSchedule( object sender, Caldalix.SaveEventArgs e )
 		{
 			object data = e.Data;
-			// Uses a month-first, 12-hour clock with the current culture's AM/PM designator.
+			// Uses a month-first, 12-hour clock with the invariant culture's AM/PM designator.
 			const string dateTimeFormat = "MM/dd/yyyy hh:mm:ss tt";
 
 			DataFactory factory = new DataFactory();
@@ -645,7 +650,7 @@ namespace Caldalix.Suite.Admin.Scheduler
 			withAttributes.Add("expression", taskSchedule.Expression.ToString() );
 			if ( taskSchedule.EndDate.IsNull == false )
 			{
-				withAttributes.Add("endDate", taskSchedule.EndDate.Value.ToString( dateTimeFormat ));
+				withAttributes.Add("endDate", taskSchedule.EndDate.Value.ToString( dateTimeFormat, System.Globalization.CultureInfo.InvariantCulture ));
 			}
 			else 
 			{
@@ -663,7 +668,7 @@ namespace Caldalix.Suite.Admin.Scheduler
 				withAttributes.Add("repeatInterval", taskSchedule.RepeatInterval.ToString() );
 
 			{
-				withAttributes.Add("startDate", taskSchedule.StartDate.Value.ToString(dateTimeFormat));
+				withAttributes.Add("startDate", taskSchedule.StartDate.Value.ToString(dateTimeFormat, System.Globalization.CultureInfo.InvariantCulture));
 			}
 			withAttributes.Add("task.id", taskSchedule.Task.Id.ToString() );
             string taskparam=string.Empty;
@@ -678,7 +683,10 @@ namespace Caldalix.Suite.Admin.Scheduler
                     
                     SuiteEmailSettings ses = new SuiteEmailSettings();
                     ses.Get();
-                    parameter.ParValue = ses.EmailBaseURL.Value.ToString();
+                    if ("Null" != ses.EmailBaseURL.ToString())
+                        parameter.ParValue = ses.EmailBaseURL.Value.ToString();
+                    else
+                        parameter.ParValue = null;
                 }
 				// A missing required value cancels the save but does not stop the loop. Every
 				// missing parameter gets its own message before the return below.
