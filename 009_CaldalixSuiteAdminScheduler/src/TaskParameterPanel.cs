@@ -83,11 +83,13 @@ namespace Caldalix.Suite.Admin.Scheduler
 					try
 					{
 						string text = this.textParameterValue.Text;
-						// Parsing uses the current culture. "d" shows the short date, so a stored
-						// "2024-03-05 14:00" shows as that culture's date only, and TextChanged
-						// stores it that way.
+						var storedValue = this.parameter.ParValue;
+						// Parsing uses the current culture. A value with no time of day shows as the
+						// short date, otherwise the time is shown too. The stored value is kept as it
+						// was until the user edits the text.
 						DateTime dateTime = DateTime.Parse(text);
-						this.textParameterValue.Text = dateTime.ToString("d");
+						this.textParameterValue.Text = dateTime.ToString(dateTime.TimeOfDay == TimeSpan.Zero ? "d" : "G");
+						this.parameter.ParValue = storedValue;
 					}
 					catch (Exception)
 					{
