@@ -608,7 +608,9 @@ namespace Caldalix.Suite.Admin.Scheduler {
             ea.NewSelection = taskComboBox.SelectedItem;
             ea.NewSelectionIndex = taskComboBox.SelectedIndex;
             
-            click( this, ea );
+            if (click != null) {
+                click( this, ea );
+            }
         }
 
         private void taskComboBox_Validated( object sender, System.EventArgs e ) {
