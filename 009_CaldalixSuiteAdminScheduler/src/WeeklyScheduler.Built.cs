@@ -184,12 +184,19 @@ namespace Caldalix.Suite.Admin.Scheduler
         /// </summary>
         private void Bind()
         {
+            this.sundayZenvitiaCheckBox.DataBindings.Clear();
             this.sundayZenvitiaCheckBox.DataBindings.Add("Checked", schedule, "Sunday");
+            this.mondayZenvitiaCheckBox.DataBindings.Clear();
             this.mondayZenvitiaCheckBox.DataBindings.Add( "Checked", schedule, "Monday");
+            this.tuesdayZenvitiaCheckBox.DataBindings.Clear();
             this.tuesdayZenvitiaCheckBox.DataBindings.Add("Checked", schedule, "Tuesday");
+            this.wednesdayZenvitiaCheckBox.DataBindings.Clear();
             this.wednesdayZenvitiaCheckBox.DataBindings.Add("Checked", schedule, "Wednesday");
+            this.thursdayZenvitiaCheckBox.DataBindings.Clear();
             this.thursdayZenvitiaCheckBox.DataBindings.Add("Checked", schedule, "Thursday");
+            this.fridayZenvitiaCheckBox.DataBindings.Clear();
             this.fridayZenvitiaCheckBox.DataBindings.Add("Checked", schedule, "Friday");
+            this.saturdayZenvitiaCheckBox.DataBindings.Clear();
             this.saturdayZenvitiaCheckBox.DataBindings.Add("Checked", schedule, "Saturday");
         }
 	}
