@@ -180,7 +180,7 @@ namespace Caldalix.Suite.Admin.Security
 			
 			// Setting SelectedItem in code does not raise SelectionChangeCommitted, so the handler
 			// is called directly to show the attribute's profile once access listeners are done.
-			if( ProfileCombo.SelectedItem != attribute.Profile )
+			if( attribute != null && ProfileCombo.SelectedItem != attribute.Profile )
 			{
 				ProfileCombo.SelectedItem = attribute.Profile;
 				ProfileSelectionChanged(this, EventArgs.Empty);
