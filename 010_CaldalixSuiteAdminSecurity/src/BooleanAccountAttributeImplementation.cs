@@ -122,11 +122,12 @@ namespace Caldalix.Suite.Admin.Security
 			// go to the DB and calculate the cumulative access level.
 			DataFactory df = new DataFactory();
 			IDictionary<string, string> args = new Dictionary<string, string>();
-			// Account_id and Program_id are read through .Value, so the attribute must be set and
-			// both must hold values before this is called.
+			// Account_id is read through .Value, so the attribute must be set and it must hold a
+			// value before this is called. Program_id is passed only when it holds a value.
 			args.Add("user_id", this.accountAttribute.Account_id.Value.ToString());
 			args.Add("securityAttribute_id", this.accountAttribute.SecurityAttribute_id.ToString());
-			args.Add("program_id", this.accountAttribute.SecurityAttribute.Program_id.Value.ToString());
+			if (this.accountAttribute.SecurityAttribute.Program_id.IsNull == false)
+				args.Add("program_id", this.accountAttribute.SecurityAttribute.Program_id.Value.ToString());
 			args.Add("overrideAccessLevel", overrideAccessLevel);
 			// The users template is always used here, even when the attribute belongs to a group.
 			// The server is expected to return the user's combined level given this override.
