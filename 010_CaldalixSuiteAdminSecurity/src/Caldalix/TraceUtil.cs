@@ -87,8 +87,8 @@ namespace Caldalix
                     foreach (object obj in args) 
                     {
                         formatBuilder.Append("{");
-                        // A null argument throws here, because ToString is called on every entry.
-                        formatBuilder.Append(obj.ToString());
+                        // A null argument appends nothing, so it logs as "{}".
+                        formatBuilder.Append(obj);
                         formatBuilder.Append("}, ");
                     }
                     // Drops the ", " left after the last argument, so two arguments log as
