@@ -307,6 +307,9 @@ namespace Caldalix.Suite.Admin.Security{
 
         private void carryButton_Click(object sender, EventArgs e) {
             // Passes the current row's Access cell to Carry, whatever column is selected.
+            if (this.AccessGrid.CurrentCellAddress.Y < 0) {
+                return;
+            }
             this.AccessGrid.Carry(this.AccessGrid.Rows[this.AccessGrid.CurrentCellAddress.Y].Cells[this.AccessColumn.Index]);
         }        
     }
