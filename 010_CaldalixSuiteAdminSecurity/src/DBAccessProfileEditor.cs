@@ -165,7 +165,10 @@ namespace Caldalix.Suite.Admin.Security
             // The new profile replaces the old one before the table grid is rebound to its
             // TableAccess list.
             this.profile = data;
+            DescriptionText.DataBindings.Clear();
+            DescriptionText.DataBindings.Add("SafeStringBind", profile, "Description");
             DoBinding();
+            ResetTableDependencies();
             TableGrid.Refresh();
 
         }
