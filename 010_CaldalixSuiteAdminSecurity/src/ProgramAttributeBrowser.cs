@@ -119,6 +119,8 @@ namespace Caldalix.Suite.Admin.Security
                 // Reads the current item of the list given to SetData from this control's binding
                 // context, and the cast assumes every item is a SecurityAttribute.
                 CurrencyManager cm = (CurrencyManager)BindingContext[attributes, ""];
+                if (cm.Position < 0)
+                    return null;
                 return (SecurityAttribute)cm.Current;
             }
         }
