@@ -261,6 +261,7 @@ namespace Caldalix.Suite.Admin.Security
 		{
 			CurrencyManager cm = (CurrencyManager)this.BindingContext[Data,""];
 			int pos = cm.Position;
+			if ( pos < 0 ) return;
 			// A null level is carried as the explicit text "Unspecified", so every row below gets
 			// a non-null value.
 			string carry_value = ((Program_Groups)((IList)Data)[pos]).AccessLevel.IsNull ? "Unspecified" : ((Program_Groups)((IList)Data)[pos]).AccessLevel.Value;
