@@ -49,7 +49,7 @@ namespace Caldalix.Suite.Admin.Security
             isEditable = true;
             base.AdminGrid = ListView;
 
-            accessColumn = OverrideAccessColumn;
+            accessColumn = zenvitiaDataGridViewTextBoxColumn2;
             toggleColumn = ToggleImageColumn;
         }
 
@@ -510,6 +510,10 @@ namespace Caldalix.Suite.Admin.Security
         {
             CurrencyManager manager = (CurrencyManager)BindingContext[Data, ""];
             Int32 position = manager.Position;
+            if (position < 0)
+            {
+                return;
+            }
             // A null override is carried down as the literal "Unspecified".
             String accessLevel = ((Program_Users)this.Data[position]).OverrideAccessLevel.IsNull ?
                 "Unspecified" : ((Program_Users)this.Data[position]).OverrideAccessLevel.Value;
