@@ -79,6 +79,10 @@ namespace Caldalix.Suite.Admin.Security
         {
             CurrencyManager cm = (CurrencyManager)this.BindingContext[this.Data, ""];
             int sel = cm.Position;
+            if (sel < 0)
+            {
+                return;
+            }
 
             SecurityAttribute_Users currentRow = (SecurityAttribute_Users)((IList)this.Data)[sel];
 
