@@ -296,6 +296,8 @@ namespace Caldalix.Suite.Admin.Security
 			// A non-null object of another type throws InvalidCastException here; null is
 			// accepted.
 			attribute = (Caldalix.Suite.Data.IUserAccessLevel)data;
+			bool wasInited = formInited;
+			formInited = false;
 			// Shown when there is no attribute or its override is null or empty.
 			OverrideAccessLevelCombo.Text = "Unspecified";
 
@@ -308,6 +310,7 @@ namespace Caldalix.Suite.Admin.Security
 				CumulativeValueLabel.Text = attribute.CumulativeAccessLevel.IsNull ? "Unspecified" : attribute.CumulativeAccessLevel.Value;
 				MembershipDetailLabel.Text = attribute.InheritedAccessLevelExplanation.IsNull ? "This user does not inherit any access rights from its group memberships." : attribute.InheritedAccessLevelExplanation.Value;
 			}
+			formInited = wasInited;
 		}
 
 		private void OverrideAccessLevelCombo_SelectedIndexChanged(object sender, System.EventArgs e)
