@@ -60,7 +60,8 @@ namespace Caldalix.Suite.Admin.Security
 			base.Bind ();
 
 			AccessGrid.DataSource = widget.Access;
-			AccessColumn.Items.AddRange(new object[] { availableRights });
+			foreach (NullableTypes.NullableString right in availableRights)
+				AccessColumn.Items.Add(right);
 
 			// The message label appears only when there are no access entries, and the grid only
 			// when there is at least one. The hidden label is also collapsed to zero height.
