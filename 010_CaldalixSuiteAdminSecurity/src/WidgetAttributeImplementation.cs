@@ -403,7 +403,7 @@ namespace Caldalix.Suite.Admin.Security
             {
                 if (accountAttribute is SecurityAttribute_Users)
                 {
-                    if (accountAttribute.AccessLevel.Value == "Unspecified")
+                    if (accountAttribute.AccessLevel.IsNotNull && accountAttribute.AccessLevel.Value == "Unspecified")
                         profileCandidate = inheritedProfile;
                     else
                         profileCandidate = newProfile;
@@ -423,7 +423,7 @@ namespace Caldalix.Suite.Admin.Security
             // The attribute keeps a profile only when its level is "Limited". Any other level
             // clears it, although a user at "Unspecified" gets it reset to the inherited profile
             // just below.
-            accountSecAttribute.Profile = (profile == null || accountSecAttribute.AccessLevel.Value != "Limited") ?
+            accountSecAttribute.Profile = (profile == null || accountSecAttribute.AccessLevel.IsNull || accountSecAttribute.AccessLevel.Value != "Limited") ?
                 null : profile;
 
             // if we have a pointer to the inherited profile, this MUST BE A USER. Groups do not
@@ -432,7 +432,7 @@ namespace Caldalix.Suite.Admin.Security
             {
                 // Unspecified users show the read-only inherited profile as a choice in the list.
                 // The early return skips the removal and the details reload below.
-                if (accountSecAttribute.AccessLevel.Value == "Unspecified")
+                if (accountSecAttribute.AccessLevel.IsNotNull && accountSecAttribute.AccessLevel.Value == "Unspecified")
                 {
                     accountSecAttribute.Profile = inheritedProfile;
                     // The inherited profile is built in GetWidgetAccessProfiles but never added to
