@@ -296,9 +296,9 @@ namespace Caldalix.Suite.Admin.Tab
 			IList items = new ArrayList();
 			foreach (OutputTabs ot in outputTabBrowser.ExcludedList)
 			{
-				// Only rows with an OutputModulesTabs_id exist on the server, so only they can be
+				// Only rows with an OutputModulesTabs_id other than -1 exist on the server, so only they can be
 				// deleted. An unlinked row that was moved out of the included list sends nothing.
-				if (!ot.OutputModulesTabs_id.IsNull)
+				if (!ot.OutputModulesTabs_id.IsNull && ot.OutputModulesTabs_id.Value != -1)
 				{
 					items.Add(ot);
 				}
@@ -311,10 +311,10 @@ namespace Caldalix.Suite.Admin.Tab
 			IList items = new ArrayList();
 			foreach (OutputTabs ot in outputTabBrowser.IncludedList)
 			{
-				// A null OutputModulesTabs_id marks a report that is not yet linked to this tab,
+				// A null or -1 OutputModulesTabs_id marks a report that is not yet linked to this tab,
 				// so only those rows from the included list produce Create requests. Rows that
-				// already have an id are left alone.
-				if (ot.OutputModulesTabs_id.IsNull)
+				// already have a stored id are left alone.
+				if (ot.OutputModulesTabs_id.IsNull || ot.OutputModulesTabs_id.Value == -1)
 				{
 					items.Add(ot);
 				}
@@ -327,7 +327,7 @@ namespace Caldalix.Suite.Admin.Tab
 			IList items = new ArrayList();
 			foreach (OutputDocumentTabs odt in outputDocumentTabBrowser.ExcludedList)
 			{
-				if (!odt.OutputDocumentModulesTabs_id.IsNull)
+				if (!odt.OutputDocumentModulesTabs_id.IsNull && odt.OutputDocumentModulesTabs_id.Value != -1)
 				{
 					items.Add(odt);
 				}
@@ -340,7 +340,7 @@ namespace Caldalix.Suite.Admin.Tab
 			IList items = new ArrayList();
 			foreach (OutputDocumentTabs odt in outputDocumentTabBrowser.IncludedList)
 			{
-				if (odt.OutputDocumentModulesTabs_id.IsNull)
+				if (odt.OutputDocumentModulesTabs_id.IsNull || odt.OutputDocumentModulesTabs_id.Value == -1)
 				{
 					items.Add(odt);
 				}
@@ -406,7 +406,7 @@ namespace Caldalix.Suite.Admin.Tab
 			IList items = new ArrayList();
 			foreach (WidgetTabs wt in widgetTabBrowser.ExcludedList)
 			{
-				if (!wt.Widget_Tabs_id.IsNull)
+				if (!wt.Widget_Tabs_id.IsNull && wt.Widget_Tabs_id.Value != -1)
 				{
 					items.Add(wt);
 				}
@@ -419,7 +419,7 @@ namespace Caldalix.Suite.Admin.Tab
 			IList items = new ArrayList();
 			foreach (WidgetTabs wt in widgetTabBrowser.IncludedList)
 			{
-				if (wt.Widget_Tabs_id.IsNull)
+				if (wt.Widget_Tabs_id.IsNull || wt.Widget_Tabs_id.Value == -1)
 				{
 					items.Add(wt);
 				}
