@@ -28,7 +28,7 @@ namespace Caldalix
 					foreach( object arg in args )
 					{
 						builder.Append( "{" );
-						builder.Append( arg.ToString() );
+						builder.Append( arg );
 						builder.Append( "}, " );
 					}
 					// Drops the trailing ", " after the last argument, so two arguments give
