@@ -81,13 +81,13 @@ namespace Caldalix
 				StringBuilder builder = new StringBuilder();
 				AppendCallerMethodSignature(builder);
 				builder.Append("(");
-				if (args.Length > 0)
+				if (args != null && args.Length > 0)
 				{
 					foreach (object arg in args)
 					{
 						builder.Append("{");
-						// A null argument throws NullReferenceException here.
-						builder.Append(arg.ToString());
+						// A null argument appends nothing between the braces.
+						builder.Append(arg);
 						builder.Append("}, ");
 					}
 					// Removes the trailing ", " after the last argument, giving "M({a}, {b})".
