@@ -105,8 +105,8 @@ namespace Caldalix.Suite.Admin.TemplateImport
 		}
 		
 		/// <summary>
-		/// Throws if Address or ProxyServerAddress is null.
+		/// Throws if Address is null.
 		/// </summary>
-		public override int GetHashCode() { return base.GetHashCode () ^ Address.GetHashCode() ^ ProxyServerAddress.GetHashCode() ^ ProxyServerPort.GetHashCode(); }
+		public override int GetHashCode() { return base.GetHashCode () ^ Address.GetHashCode() ^ (ProxyServerAddress == null ? 0 : ProxyServerAddress.GetHashCode()) ^ ProxyServerPort.GetHashCode(); }
 	}
 }
