@@ -145,6 +145,7 @@ namespace Caldalix.Suite.Admin.TemplateImport
             if (e.ColumnIndex == includedColumn.Index)
             {
                 // Update count and import button
+                grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
                 UpdateCountControls();
             }
         }
@@ -247,7 +248,7 @@ namespace Caldalix.Suite.Admin.TemplateImport
                     // Included values are strings, not booleans: the column maps checked to "T"
                     // and unchecked, null and indeterminate to "F". Only values starting with T or
                     // t count, so "T" counts and "F" does not.
-                    count += row.Cells[includedColumn.Name].Value.ToString().StartsWith("T", StringComparison.InvariantCultureIgnoreCase)
+                    count += Convert.ToString(row.Cells[includedColumn.Name].Value).StartsWith("T", StringComparison.InvariantCultureIgnoreCase)
                                  ? 1
                                  : 0;
                 }
