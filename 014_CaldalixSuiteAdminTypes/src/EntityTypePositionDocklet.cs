@@ -20,6 +20,7 @@ namespace Caldalix.Suite.Admin.Types
         private System.ComponentModel.IContainer components = null;
         ArrayList typeRelClasses = null;
         LookupCode lookupCode = null;
+        ArrayList shownRelationships = new ArrayList();
 
         public EntityTypePositionDocklet()
         {
@@ -116,6 +117,7 @@ namespace Caldalix.Suite.Admin.Types
         protected override void InitListBox()
         {
             CListItems.Items.Clear();
+            shownRelationships.Clear();
             if (typeRelClasses != null)
             {
                 IEnumerator myEnumerator = typeRelClasses.GetEnumerator();
@@ -125,11 +127,12 @@ namespace Caldalix.Suite.Admin.Types
                     
                     string display;
                     NullableString n = relationship.RelationshipClassDescription;
-                    display = n.Value;
+                    display = n.IsNull ? null : n.Value;
 
                     // Relationships with a null or empty description are left out of the list.
                     if (!string.IsNullOrEmpty(display))
                     {
+                        shownRelationships.Add(relationship);
                         CListItems.Items.Add(display, !relationship.EntityType_cd.IsNull);
                     }
                 }
@@ -150,7 +153,7 @@ namespace Caldalix.Suite.Admin.Types
                 return;
             }
 
-            PermanentRelationship relationship = (PermanentRelationship)typeRelClasses[e.Index];
+            PermanentRelationship relationship = (PermanentRelationship)shownRelationships[e.Index];
             // ItemCheck is raised before the check state changes, so the new state is read from
             // e.NewValue.
             if (e.NewValue == System.Windows.Forms.CheckState.Checked)
