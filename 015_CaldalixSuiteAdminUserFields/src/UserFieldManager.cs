@@ -534,7 +534,7 @@ namespace Caldalix.Suite.Admin.UserFields
                     ufp = (UserFieldProfile)items[0];
                 }
 
-                InvokeDetailsForm(ufp, match, items.Length, ZenvitiaEditType.Edit);
+                InvokeDetailsForm(ufp, items.Length > 1 ? match : null, items.Length, ZenvitiaEditType.Edit);
             }
         }
 
@@ -568,7 +568,7 @@ namespace Caldalix.Suite.Admin.UserFields
                     // Zero or one selected record saves the edited item directly. This path also
                     // covers new and copied items. For those, selectedCount can be 0, so the
                     // status may read "1 of 0".
-                    if (selectedCount <= 1)
+                    if (selectedCount <= 1 || ufEditor.ControlStatus == null)
                     {
                         ResetType(ufp);
 
@@ -635,14 +635,14 @@ namespace Caldalix.Suite.Admin.UserFields
         }
 
         /// <summary>
-        /// Only applies when the item's Module_ID equals ENTITY_CLASS_CAT; every other item passes
+        /// Only applies when the item's Module_ID equals 3, the entity module; every other item passes
         /// through untouched. The category comes from where the chosen type sits in the editor's
         /// list compared with the Company and Court header rows. For example, with Company at 1,
         /// Court at 6 and the chosen type at 8, the type lies past Court, so it is a court type.
         /// </summary>
         private bool PopulateEcounselEntityCat(ref UserFieldProfile ufp)
         {
-            if (ufp.Module_ID != ENTITY_CLASS_CAT)
+            if (ufp.Module_ID != 3)
             {
                 return true;
             }
@@ -741,8 +741,8 @@ namespace Caldalix.Suite.Admin.UserFields
                 }
 
                 int successCount = 0;
-                // ufips.Count is read before the null check that follows.
-                int selectedCount = ufips.Count;
+                // A null selection counts as zero records.
+                int selectedCount = ufips == null ? 0 : ufips.Count;
 
                 if (ufips == null || ufips.Count < 1)
                 {
@@ -816,9 +816,15 @@ namespace Caldalix.Suite.Admin.UserFields
 
                 UserFieldProfile ufp = (UserFieldProfile)ufps[0];
 
+                NullableInt32 originalId = ufp.UserFieldProfile_id;
                 ufp.UserFieldProfile_id = NullableInt32.Null;
 
                 InvokeDetailsForm(ufp, null, 1, ZenvitiaEditType.Copy);
+
+                if (ufp.UserFieldProfile_id.IsNull)
+                {
+                    ufp.UserFieldProfile_id = originalId;
+                }
             }
         }
 
@@ -1131,14 +1137,14 @@ namespace Caldalix.Suite.Admin.UserFields
         /// </summary>
         private void CustomizeField(DataItemEventArgs e)
         {
-            if (page.SelectedItems.Length > 1)
+            if (page.SelectedItems != null && page.SelectedItems.Length > 1)
             {
                 string message = "You may only customize one user field profile at a time.  Please change your selection to one user field profile.";
                 ZenvitiaMessageBox.ShowDialog(message, "Error", MessageBoxButtons.OK);
 
                 return;
             }
-            else if (page.SelectedItems.Length == 0)
+            else if (page.SelectedItems == null || page.SelectedItems.Length == 0)
             {
                 string message = "Please select a user field profile to customize.";
                 ZenvitiaMessageBox.ShowDialog(message, "Error", MessageBoxButtons.OK);
