@@ -129,8 +129,8 @@ namespace Caldalix
 					foreach (object arg in args)
 					{
 						traceMessage.Append("{");
-						// A null argument throws here, since ToString is called directly.
-						traceMessage.Append(arg.ToString());
+						// A null argument appends nothing between the braces.
+						traceMessage.Append(arg);
 						traceMessage.Append("}, ");
 					}
 
