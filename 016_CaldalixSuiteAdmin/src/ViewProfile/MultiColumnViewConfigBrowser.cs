@@ -530,7 +530,7 @@ namespace Caldalix.Suite.Admin.ViewProfile {
 					// later rows find it.
 					if (index < 0) {
 						this.MaskList.Add(item.EditMask.Value);
-						this.MaskCaptionsList.Add(item.EditMask.Value);
+						index = this.MaskCaptionsList.Add(item.EditMask.Value);
 					}
 					if (index > -1) {
 						row.Cells[this.EditMaskColumn.Index].Value = MaskCaptionsList[index];
