@@ -137,10 +137,11 @@ namespace Caldalix.Suite.Admin.ViewProfile
             vpc.ViewProfileColumn_id = NullableTypes.NullableInt32.Null;
             DataFactory dbViewProfileColumn = new DataFactory();
             dbViewProfileColumn.UpdateItem(AdminTemplates.GetViewProfileColumnTemplate(), vpc, null);
-            // Copies the id assigned by the column insert; without it the default value would be
-            // saved with no parent.
-            record.ViewProfileColumn_id = vpc.ViewProfileColumn_id;
          }
+
+         // Copies the column's current id, including one assigned by this or an earlier column
+         // insert; without it the default value would be saved with no parent.
+         record.ViewProfileColumn_id = record.ViewProfileColumn.ViewProfileColumn_id;
 
          DataFactory dbDefaultValue = new DataFactory();
          dbDefaultValue.UpdateItem(AdminTemplates.GetDefaultValueTemplate(), record, null);
