@@ -335,7 +335,7 @@ namespace Caldalix.Suite.Admin.ViewProfile
 			// Subscribers fill Panel1 with the tab view browser and Panel2 with the column view
 			// browser; with no subscriber both panels stay empty.
 			EventHandler<RefreshTabViewListEventArgs> refreshHandler = (EventHandler<RefreshTabViewListEventArgs>)this.Events[onRefreshTabViewList];
-			if (refreshHandler != null)
+			if (refreshHandler != null && module != null)
 			{
 				RefreshTabViewListEventArgs tvListArgs = new RefreshTabViewListEventArgs();
 				tvListArgs.ViewProfile = currentProfile;
