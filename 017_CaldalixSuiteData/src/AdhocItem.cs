@@ -309,7 +309,16 @@ namespace Caldalix.Suite.Data
             if(valueAsString.IsNull || valueAsString.IsEmpty)
                 dateValue = NullableDateTime.Null;
             else
-                dateValue = new NullableDateTime( Convert.ToDateTime(valueAsString.Value));  
+            {
+                try
+                {
+                    dateValue = new NullableDateTime( Convert.ToDateTime(valueAsString.Value));  
+                }
+                catch ( FormatException )
+                {
+                    dateValue = NullableDateTime.Null;
+                }
+            }
         }
         #endregion
 
