@@ -23,7 +23,7 @@ namespace Caldalix.Suite.Data
         NullableBoolean boolIsScript;
         NullableString tableName;
         NullableString parameters;
-        ScriptParameters parametersCollection;
+        ScriptParameters parametersCollection = new ScriptParameters();
 
         public Alert()
         {
