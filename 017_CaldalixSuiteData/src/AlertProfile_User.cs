@@ -137,9 +137,9 @@ namespace Caldalix.Suite.Data
         {
             get
             {
-                // This reads through User without checking for null, so it needs a user object to
-                // be attached.
-                return User.UserName.IsNull ? "" : User.UserName.Value;
+                // This gives an empty name when no user object is attached, even if user_id is
+                // set.
+                return (User == null || User.UserName.IsNull) ? "" : User.UserName.Value;
             }
         }
 
