@@ -78,8 +78,8 @@ namespace Caldalix.Suite.Data
 
 			if (requestType == ChangeRequest_Type.Delete)
 			{
-				// Deleted items get -1 here, so ProcessResponse must not also add them:
-				// Hashtable.Add throws on a duplicate key.
+				// Deleted items get -1 here, and ProcessResponse keeps it even when the server
+				// answers an id for them.
 				idStore.Add(item, -1);
 			}
 		}
@@ -127,7 +127,7 @@ namespace Caldalix.Suite.Data
 				int id = Convert.ToInt32(serverXmlTraverser.GetSimpleStringValue("RECORD" + idValue));
 
 				// Zero or negative ids are not stored, and GetId then throws for that item.
-				if (id > 0) idStore.Add(item, id);
+				if (id > 0 && !idStore.ContainsKey(item)) idStore.Add(item, id);
 			}
 
 			return;
