@@ -119,7 +119,7 @@ namespace Caldalix.Suite.Data
 			XmlTraverser xTrav = new XmlTraverser();
 			xTrav.XDocument = executor.ResponseAsXmlDocument();
 
-			ArrayList matches = (ArrayList)(object)xTrav.GetAll("HOMEPAGEDESIGN");
+			IList<IDictionary> matches = xTrav.GetAll("HOMEPAGEDESIGN");
 			if (matches == null) return null;
 			// Only the first HOMEPAGEDESIGN match is used; any further matches are ignored.
 			if (matches.Count == 0) return null;
