@@ -88,12 +88,14 @@ namespace Caldalix.Suite.Data
 		{
 			// Shows the name with its file type only when the type isn't blank, for example
 			// "Letter (docx)".
+			if (output.OutputName.IsNull)
+				return String.Empty;
 			if (!output.OutputFileType.IsNull)
 			{
 				if (output.OutputFileType.Value.Trim().Length >0)
 					return output.OutputName.Value + " (" + output.OutputFileType.Value + ")";
 			}
-			// Throws through .Value if OutputName is null.
+			// OutputName is known not to be null here.
 			return output.OutputName.Value;
 		}
 	}
