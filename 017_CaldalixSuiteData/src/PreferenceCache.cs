@@ -53,19 +53,26 @@ namespace Caldalix.Suite.Data
         /// <returns>Cache key.</returns>
         private string GetKey(string name, int user_id, int module_id)
         {
-            // Ids of 0 or less are left out of the key, so with user 0 and module 5 the key is
-            // "name@#@5", the same as user 5 and module 0. The name is used exactly as given, so
-            // lookup is case sensitive here.
+            // Ids of 0 or less leave an empty part in the key, so each id keeps its own position.
+            // The name is used exactly as given, so lookup is case sensitive here.
             string key = name;
 
             if (user_id > 0)
             {
                 key = key + separator + user_id;
             }
+            else
+            {
+                key = key + separator;
+            }
 
             if (module_id > 0)
             {
                 key = key + separator + module_id;
+            }
+            else
+            {
+                key = key + separator;
             }
 
             return key;

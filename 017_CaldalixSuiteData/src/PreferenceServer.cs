@@ -229,8 +229,8 @@ namespace Caldalix.Suite.Data
 
         public void Put(string name, NullableString value)
         {
-            // Passes -1 as the module id, not 0 like the string Put; GetKey leaves out ids of 0 or
-            // less, so -1 and 0 produce the same cache key.
+            // Passes -1 as the module id, not 0 like the string Put; GetKey leaves an empty part for
+            // ids of 0 or less, so -1 and 0 produce the same cache key.
             Put(name, -1, value);
         }
 
