@@ -191,6 +191,7 @@ namespace Caldalix.Suite.Data
         /// synchronized between the client and the server modules. Default value of module id is 0.</param>
         private void Put(String name, int user_id, int module_id, String value) 
         {
+            executor.ConnectionSettings = new HttpConnectionSettings(SessionState.GetInstance().ConnectionSettings);
             executor.AddServerParam("cmd", "putpreferencevalue");
             executor.AddServerParam("item", name);
             executor.AddServerParam("user_id", user_id.ToString());
