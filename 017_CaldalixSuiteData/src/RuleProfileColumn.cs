@@ -239,9 +239,14 @@ namespace Caldalix.Suite.Data
 			}
 			set
 			{
-				// The setter writes the plain default caption without the type suffix, so reading
-				// back gives the decorated text. OriginalDefaultCaption keeps the loaded value.
-				defaultCaption = value; 
+				// The setter writes the plain default caption, dropping a type suffix the value
+				// already ends with, so reading back gives the decorated text once.
+				// OriginalDefaultCaption keeps the loaded value.
+				string suffix = " (" + (columnType.IsNull?"Unknown type":columnType.Value) + ")";
+				if (!value.IsNull && value.Value.EndsWith(suffix, StringComparison.Ordinal))
+					defaultCaption = value.Value.Substring(0, value.Value.Length - suffix.Length);
+				else
+					defaultCaption = value; 
 			}
 		}
 		/// <summary>
