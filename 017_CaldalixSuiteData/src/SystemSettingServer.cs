@@ -90,6 +90,8 @@ namespace Caldalix.Suite.Data
 
 		public void Put(string item, int module_id, string value)
 		{
+			serverLogicExecutor.ConnectionSettings = new HttpConnectionSettings(SessionState.GetInstance().ConnectionSettings);
+
 			serverLogicExecutor.AddServerParam("cmd", "putsystemsettingvalue");
 			serverLogicExecutor.AddServerParam("item", item);
 			serverLogicExecutor.AddServerParam("module_id", Convert.ToString(module_id));
