@@ -65,7 +65,9 @@ namespace Caldalix.Suite.Data
 
 		public override string ToString()
 		{
-			// Throws if the widget never received a NAME, because Value is read on a null name.
+			// Returns an empty string if the widget never received a NAME.
+			if (widget.Name.IsNull)
+				return string.Empty;
 			return widget.Name.Value;
 		}
 	}
