@@ -43,6 +43,10 @@ namespace Caldalix.UI {
 				if(components != null) {
 					components.Dispose();
 				}
+				if(graphics != null) {
+					graphics.Dispose();
+					graphics = null;
+				}
 			}
 			base.Dispose(disposing);
 		}
