@@ -191,7 +191,7 @@ namespace Caldalix.UI
 
         public Color GetBackColor()
         {
-            ZenvitiaControlBackgroundStyle backgroundStyle = this.backgroundStyle;
+            ZenvitiaControlBackgroundStyle backgroundStyle = this.BackgroundStyle;
 
             switch (backgroundStyle)
             {
