@@ -1334,7 +1334,7 @@ namespace Caldalix.UI
 
 
 					captionSize							= graphics.MeasureString( captions[index], font ).ToSize();
-					individualTabsBounds[index]			= new Rectangle( controlBounds.Left + tabStripWidth,
+					individualTabsBounds[index]			= new Rectangle( tabStripWidth,
 						controlBounds.Top, captionSize.Width + tabCaptionPaddingX * 2,
 						tabStripHeight );
 					tabStripWidth						+= individualTabsBounds[index].Width;
