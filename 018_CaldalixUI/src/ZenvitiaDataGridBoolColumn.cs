@@ -121,7 +121,8 @@ namespace Caldalix.UI {
             if (member != null) {
                 Object newVal = value;
 
-                // NullableString properties get the TrueValue, FalseValue or NullValue text. A
+                // NullableString properties get the TrueValue, FalseValue or NullValue text, or a
+                // null when NullValue is not a string. A
                 // value that is neither bool nor DBNull writes nothing.
                 if (member.PropertyType == typeof(NullableString)) {
                     if (newVal is bool) {
@@ -133,7 +134,7 @@ namespace Caldalix.UI {
                             member.SetValue(source.List[rowNum], new NullableString((string) FalseValue), null);
                         }
                     } else if (value == DBNull.Value) {
-                        member.SetValue(source.List[rowNum], new NullableString((string) NullValue), null);
+                        member.SetValue(source.List[rowNum], NullValue is string ? new NullableString((string) NullValue) : NullableString.Null, null);
                     }
                 } else {
                     base.SetColumnValueAtRow(source, rowNum, value);
