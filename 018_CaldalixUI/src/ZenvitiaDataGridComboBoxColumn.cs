@@ -155,7 +155,7 @@ namespace Caldalix.UI
             // Any value with a bool IsNull property that is true is shown as an empty string. This
             // is found by reflection, so it covers every nullable type without listing them.
             object val = base.GetColumnValueAtRow (source, rowNum);
-            PropertyInfo pi = val.GetType().GetProperty("IsNull");
+            PropertyInfo pi = val == null ? null : val.GetType().GetProperty("IsNull");
             if (pi != null)
             {
                 object isnull = pi.GetValue(val, null) ;
@@ -173,10 +173,11 @@ namespace Caldalix.UI
         /// <param name="RowNum"></param>
         protected override void Abort(int RowNum)
         {
-            // This is the only place the handler is removed, so after an abort, selection changes
-            // no longer raise OnSelectionChanged.
+            // The handler is detached while rolling back, so the rollback itself does not raise
+            // OnSelectionChanged.
             Combo.SelectedIndexChanged -= new EventHandler (SelectionChanged) ;
             RollBack() ;
+            Combo.SelectedIndexChanged += new EventHandler (SelectionChanged) ;
             HideComboBox() ;
             EndEdit() ;
         } // Abort
