@@ -118,8 +118,8 @@ namespace Caldalix.UI
         {
             // Paint a custom Image
             SolidBrush Backbrush = new SolidBrush(System.Drawing.Color.White);
-            // These two overloads expect the cell to hold a byte array; the brush overload below
-            // expects an Image.
+            // These overloads, including the brush overload below, expect the cell to hold a byte
+            // array.
             Bitmap image = ExtractImageFromOleContainer((Byte[])GetColumnValueAtRow(Source, RowNum));
             g.FillRectangle(Backbrush, Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height);
             // Centred horizontally and drawn at its natural size. For example, a 60-wide image in
@@ -145,7 +145,7 @@ namespace Caldalix.UI
             }
 
             // Paint a custom Image
-            Image image = (Image)GetColumnValueAtRow(Source, RowNum);
+            Image image = ExtractImageFromOleContainer((Byte[])GetColumnValueAtRow(Source, RowNum));
             g.FillRectangle(BackBrush, Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height);
             g.DrawImage(image, Bounds.X + ((Bounds.Width - image.Width) >> 1), Bounds.Y, image.Width, image.Height);
         }
@@ -157,7 +157,7 @@ namespace Caldalix.UI
             ResourceManager RM = new ResourceManager("DataGridWithImages.Resource", this.GetType().Assembly);
 
             // Bitmaps are not produced correctly by the DataGrid, so lets look for their signature and strip it off.
-            byte[] ImageData = new byte[8000];
+            byte[] ImageData = new byte[Math.Max(Data.Length - 72, 0)];
             System.IO.MemoryStream MS = null;
 
             // Bitmap? => Remove first 72 bytes due to corrupt image container used in Access
