@@ -167,8 +167,8 @@ namespace Caldalix.UI
 		}
 		protected override void Paint(Graphics g,Rectangle bounds,CurrencyManager source,int rowNum,Brush backBrush,Brush foreBrush,bool alignToRight)
 		{
-			// The value may already be formatted or blanked by GetColumnValueAtRow; any type other
-			// than the three checked here paints as empty text.
+			// The value may already be formatted or blanked by GetColumnValueAtRow; any other
+			// non-null value paints as its ToString text.
 			object val=GetColumnValueAtRow(source, rowNum);
 			string text="";
 			if(val is NullableString)
@@ -184,6 +184,10 @@ namespace Caldalix.UI
 			else if(val is string)
 			{
 				text=(string)val;
+			}
+			else if(val!=null && !(val is DBNull))
+			{
+				text=val.ToString();
 			}
 			Rectangle r=bounds;
 			if(fixedColumn) backBrush=new SolidBrush(SystemColors.ScrollBar);
