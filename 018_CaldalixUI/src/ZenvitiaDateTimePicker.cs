@@ -148,8 +148,7 @@ namespace Caldalix.UI
         [RefreshProperties(RefreshProperties.Repaint)]
         public new string CustomFormat
         {
-            // Only stores the value. It is applied at the next RefreshFormat, when Format or
-            // IsNull changes, not immediately.
+            // Stores the value and applies it at once through RefreshFormat.
             get
             {
                 return this.customFormat;
@@ -157,6 +156,7 @@ namespace Caldalix.UI
             set
             {
                 this.customFormat = value;
+                this.RefreshFormat();
             }
         }
 
@@ -231,7 +231,7 @@ namespace Caldalix.UI
         [RefreshProperties(RefreshProperties.Repaint)]
         public string NullText
         {
-            // Only stores the text. It is shown at the next RefreshFormat.
+            // Stores the text and shows it at once through RefreshFormat.
             get
             {
                 return this.nullText;
@@ -239,6 +239,7 @@ namespace Caldalix.UI
             set
             {
                 this.nullText = value;
+                this.RefreshFormat();
             }
         }
 
@@ -266,10 +267,15 @@ namespace Caldalix.UI
                     this.IsNull = true;
                     return;
                 }
-                // SetIsNull raises no event. ValueChanged therefore comes only from base.Value,
-                // and only when the date differs from the one held.
-                base.Value = value.Value;
+                // When empty and the date equals the one held, IsNull raises ValueChanged.
+                // Otherwise SetIsNull raises no event and ValueChanged comes from base.Value.
+                if (this.isNull && base.Value == value.Value)
+                {
+                    this.IsNull = false;
+                    return;
+                }
                 this.SetIsNull(false);
+                base.Value = value.Value;
             }
         }
 
