@@ -33,13 +33,13 @@ namespace Caldalix.UI
         /// <param name="value"></param>
         public new void SetError(System.Windows.Forms.Control control, string value)
         {
-            // Only null restores the saved dock. An empty string takes the other branch like any
-            // message.
-            if (value == null)
+            // Null or an empty string clears the error and restores the saved dock.
+            if (string.IsNullOrEmpty(value))
             {
                 // Restore the original Dock style.
                 if (this.dockStyles.ContainsKey(control))
                 {
+                    control.Width += this.GetIconPadding(control) + this.Icon.Width;
                     control.Dock = this.dockStyles[control];
                     this.dockStyles.Remove(control);
                 }
