@@ -659,8 +659,10 @@ namespace Caldalix.UI
       // - 4) / 8 * 8 = 16, with a margin of (22 - 16) / 2 = 3 on each side.
       int iconSize = (captionBounds.Height - 4) / 8 * 8;
       int iconMargin = (captionBounds.Height - iconSize) / 2;
-      iconToDraw = new Icon(this.Icon, iconSize, iconSize);
-      e.Graphics.DrawIcon(iconToDraw, iconMargin, iconMargin);
+      using (iconToDraw = new Icon(this.Icon, iconSize, iconSize))
+      {
+        e.Graphics.DrawIcon(iconToDraw, iconMargin, iconMargin);
+      }
 
       // draw the caption text
       using (Font font = NativeMethods.GetCaptionFont())
