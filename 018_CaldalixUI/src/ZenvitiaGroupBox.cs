@@ -199,14 +199,14 @@ namespace Caldalix.UI
 
             Color backColor = backgroundStyleHelper.GetBackColor();
 
-            // When no color is tied to the style, BackColor is never serialized through this
-            // method.
+            // When no color is tied to the style, BackColor is serialized whenever it differs
+            // from the ambient color that ResetBackColor returns to.
             if (backColor == Color.Empty)
             {
-                return false;
+                return BackColor != (Parent != null ? Parent.BackColor : DefaultBackColor);
             }
 
-            return BackColor == backColor;
+            return BackColor != backColor;
         }
 
         /// <summary>
