@@ -31,7 +31,8 @@ namespace Caldalix.UI
                 // every read rather than cached.
                 if (backColor == Color.Empty)
                 {
-                    return ZenvitiaControlBackgroundStyleHelper.CalculateAppropriateBackColor(this);
+                    Color calculatedColor = ZenvitiaControlBackgroundStyleHelper.CalculateAppropriateBackColor(this);
+                    return calculatedColor == Color.Empty ? base.BackColor : calculatedColor;
                 }
                 else
                 {
