@@ -119,11 +119,17 @@ namespace Caldalix.UI
 		}
 		
 		/// <summary>
-		/// The colour is written by the designer only when it differs from the computed one.
+		/// The colour is written by the designer only when it differs from the adaptive one or,
+		/// where none applies, from the inherited one.
 		/// </summary>
 		public bool ShouldSerializeBackColor()
 		{
-			return base.BackColor != CalculateAppropriateBackColor();
+			Color adaptiveBackColor = ZenvitiaControlBackgroundStyleHelper.CalculateAppropriateBackColor(this);
+			if (adaptiveBackColor == Color.Empty)
+			{
+				return base.BackColor != (Parent != null ? Parent.BackColor : DefaultBackColor);
+			}
+			return base.BackColor != adaptiveBackColor;
 		}
 	}
 }
