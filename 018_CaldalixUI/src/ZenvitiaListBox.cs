@@ -669,7 +669,7 @@ namespace Caldalix.UI
 				m2.Msg = WM_VSCROLL;
 				// The wheel delta is in the high word of WParam; negative means the wheel turned
 				// toward the user.
-				int i = m.WParam.ToInt32() >> 16;
+				int i = unchecked((short)(m.WParam.ToInt64() >> 16));
 				// Integer division: a delta of −240 with a scroll delta of 120 gives −2. A delta
 				// smaller than one notch gives 0, and nothing scrolls.
 				int times = i / SystemInformation.MouseWheelScrollDelta;
