@@ -165,7 +165,7 @@ namespace Caldalix.UI
             if( backColor == Color.Empty )
                 return false;			
             else
-                return ( BackColor == backColor );
+                return ( BackColor != backColor );
         }
 
         /// <summary>
