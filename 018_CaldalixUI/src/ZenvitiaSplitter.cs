@@ -53,6 +53,9 @@ namespace Caldalix.UI
 		/// <summary>Contains the tool tips of the <see cref="ZenvitiaSplitter"/> control.</summary>
 		private string[] gripToolTip;
 
+		/// <summary>Indicates whether the current press started on the visible grip.</summary>
+		private bool gripPressed;
+
 		/// <summary>Describes how to display the background of a <see cref="ZenvitiaSplitter"/> control.</summary>
 		private readonly ZenvitiaControlBackgroundStyleHelper backgroundStyleHelper;
 
@@ -300,6 +303,7 @@ namespace Caldalix.UI
 		{
 			Exceptions.ThrowIfNull(e, "e");
 
+			gripPressed = false;
 			ZenvitiaForm parentForm = FindForm() as ZenvitiaForm;
 			// The owning ZenvitiaForm may consume the press first.
 			if (parentForm == null || !parentForm.PerformMouseDown(this, e))
@@ -308,8 +312,9 @@ namespace Caldalix.UI
 
 				// A press on a visible grip is withheld from the base class so it cannot start a
 				// drag. With GripStyle None the whole control drags.
-				if (GripStyle == SplitterGripStyle.None ||
-					!GetGripBounds().Contains(GetMousePosition()))
+				gripPressed = GripStyle != SplitterGripStyle.None &&
+					GetGripBounds().Contains(GetMousePosition());
+				if (!gripPressed)
 				{
 					base.OnMouseDown(e);
 				}
@@ -361,11 +366,12 @@ namespace Caldalix.UI
 			Exceptions.ThrowIfNull(e, "e");
 
 			Invalidate();
-			// A release inside the grip raises GripClicked for any button, wherever the press
-			// started, and the release is then not passed to the base class. Releases are not
+			// A release inside the grip after a press on the visible grip raises GripClicked for
+			// any button, and the release is then not passed to the base class. Releases are not
 			// offered to the form.
-			if (GetGripBounds().Contains(GetMousePosition()))
+			if (gripPressed && GetGripBounds().Contains(GetMousePosition()))
 			{
+				gripPressed = false;
 				OnGripClicked(EventArgs.Empty);
 			}
 			else
@@ -466,7 +472,7 @@ namespace Caldalix.UI
 		public bool ShouldSerializeBackColor()
 		{
 			Color color = backgroundStyleHelper.GetBackColor();
-			return (color == Color.Empty ? false : BackColor == color);
+			return (color == Color.Empty ? false : BackColor != color);
 		}
 
 		#endregion Methods
