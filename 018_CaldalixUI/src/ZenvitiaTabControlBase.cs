@@ -622,7 +622,7 @@ namespace Caldalix.UI
                     }
                     // Ctrl+Tab works from any child and wraps around. For example, with 3 pages at
                     // index 2 it goes to 3, which wraps to 0. Shift reverses the direction.
-                    if (((keyData & Keys.Control) == Keys.Control) && ((keyData & Keys.Tab) == Keys.Tab))
+                    if (((keyData & Keys.Control) == Keys.Control) && ((keyData & Keys.KeyCode) == Keys.Tab))
                     {
                         selectedIndex += ((keyData & Keys.Shift) == Keys.Shift) ? -1 : 1;
                         if (selectedIndex < 0)
