@@ -27,6 +27,7 @@ namespace Caldalix.Suite.Admin
         private ZenvitiaDataGridView adminGrid;
         protected bool hideEmptyGrid = false;
         protected bool forceSaveBeforeEdit = false;
+        private bool lastSaveCancelled = false;
         #endregion
 
         #region constructor
@@ -277,7 +278,7 @@ namespace Caldalix.Suite.Admin
             base.RefreshDisplay();
 
             int prevSelectedId = -1;
-            if (SelectedItem != null)
+            if (SelectedItem != null && AdminTemplates.GetSelectedTemplate(SelectedItem) != null)
             {
                 DataTemplate template = AdminTemplates.GetSelectedTemplate(SelectedItem);
                 string keyProperty = template.KeyField;
@@ -358,6 +359,11 @@ namespace Caldalix.Suite.Admin
                     SaveData(true);
                     cm = (CurrencyManager)this.BindingContext[this.Data, ""];
                     cm.Position = position;
+                    if (lastSaveCancelled)
+                    {
+                        ZenvitiaMessageBox.Show("Problem saving data. Please fix the error before editing the selected item(s).");
+                        return;
+                    }
                 }
                 catch (ServerLogicException)
                 {
@@ -474,6 +480,7 @@ namespace Caldalix.Suite.Admin
             try
             {
                 RaiseOnSaveAll(saveAllArgs);
+                lastSaveCancelled = saveAllArgs.Cancel;
                 if (!saveAllArgs.Cancel)
                     SetStatusText("Data saved", false);
                 else
