@@ -246,7 +246,8 @@ namespace Caldalix.Suite.Admin
                 return;
             }
 
-            var adminPage = this.Tree.SelectedNode.Tag as IAdminPage;
+            IAdminPage adminPage;
+            this.subPagesByTreeNode.TryGetValue(this.Tree.SelectedNode, out adminPage);
             if (adminPage != null && false == adminPage.CanClose)
             {
                 var dialogResult = ZenvitiaMessageBox.ShowDialog(
