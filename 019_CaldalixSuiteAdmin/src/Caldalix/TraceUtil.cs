@@ -47,7 +47,7 @@ namespace Caldalix {
 				if(args.Length > 0) {
 					foreach(object arg in args) {
 						stringBuilder.Append("{");
-						stringBuilder.Append(arg.ToString());
+						stringBuilder.Append(arg);
 						stringBuilder.Append("}, ");
 					}
 					// Removes the trailing ", " after the last argument, so (a, b) prints as
