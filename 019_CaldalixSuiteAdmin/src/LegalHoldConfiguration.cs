@@ -195,14 +195,17 @@ namespace Caldalix.Suite.Admin
         {
             if ("enabled".Equals(value))
             {
+                UseProxy = true;
                 NeedProxyAuth = false;
             }
             else if ("authenticated".Equals(value))
             {
+                UseProxy = true;
                 NeedProxyAuth = true;
             }
             else
             {
+                UseProxy = false;
                 NeedProxyAuth = false;
             }
         }
@@ -433,6 +436,7 @@ namespace Caldalix.Suite.Admin
         private HttpConnectionSettings setProxyInfo(HttpConnectionSettings settings)
         {
             // Set the proxy.
+            settings.UseProxy = UseProxy;
             settings.NeedProxyAuth = NeedProxyAuth;
             settings.ProxyAuthType = ProxyAuthType;
             settings.ProxyDomain = ProxyDomain;
