@@ -20,6 +20,8 @@ namespace Caldalix.Suite.Admin
         private DataTemplate dataTemplate;
         private string infoCommand;
         private string importCommand;
+        private bool pickTemplatePerRule;
+        private bool scriptImportFailed;
         /// <summary>
         /// Keys into Events, one per event; each handler list is stored under its own object.
         /// </summary>
@@ -32,8 +34,9 @@ namespace Caldalix.Suite.Admin
         public ScriptImporter()
         {
             // A null template makes ImportRule pick one from the server's SERVICETYPE value, and
-            // the choice then sticks for later imports.
+            // the choice is made again for each imported rule.
             this.dataTemplate = null;
+            this.pickTemplatePerRule = true;
             this.infoCommand = "getruleinfo";
             this.importCommand = "importrulescript";
         }
@@ -100,10 +103,11 @@ namespace Caldalix.Suite.Admin
             DialogResult result = dlg.ShowDialog();
             if (result == DialogResult.OK)
             {
-                // Errors from either import path are shown here and make the result false, so
-                // success means no exception escaped.
+                // Errors from either import path are shown and make the result false, so
+                // success means no exception escaped and no server error was reported.
                 try
                 {
+                    this.scriptImportFailed = false;
                     if (dlg.FileName.ToLower().EndsWith(".xml"))
                     {
                         ImportXmlData(dlg.FileName);
@@ -112,7 +116,7 @@ namespace Caldalix.Suite.Admin
                     {
                         ImportScript(dlg.FileName);
                     }
-                    success = true;
+                    success = !this.scriptImportFailed;
                 }
                 catch (Exception except)
                 {
@@ -142,6 +146,7 @@ namespace Caldalix.Suite.Admin
             }
             catch (ServerLogicException excpt)
             {
+                this.scriptImportFailed = true;
                 MessageBox.Show("The Server returned an error. " + excpt.Message);
             }
         }
@@ -236,9 +241,9 @@ namespace Caldalix.Suite.Admin
 
             string ruleType;
 
-            // Only looked up while no template is set; once set, later responses with another
-            // SERVICETYPE still use the first template.
-            if (this.dataTemplate == null)
+            // Looked up while no template is set, and for each rule when the default constructor
+            // was used.
+            if (this.dataTemplate == null || this.pickTemplatePerRule)
             {
                 IDictionary servicetypeElement = traverser.Get("SERVICETYPE");
                 ruleType = (string)servicetypeElement["STRINGVALUE"];
@@ -258,6 +263,7 @@ namespace Caldalix.Suite.Admin
                         break;
                     default:
                         // An unknown type leaves the template null, which goes on into CreateItem.
+                        this.dataTemplate = null;
                         break;
                 }
             }
