@@ -125,9 +125,8 @@ namespace Caldalix
 					foreach (object arg in args)
 					{
 						methodSignature.Append("{");
-						// A null argument throws here, because ToString is called on each element
-						// directly.
-						methodSignature.Append(arg.ToString());
+						// A null argument is written as an empty pair of braces.
+						methodSignature.Append(arg);
 						methodSignature.Append("}, ");
 					}
 
