@@ -421,8 +421,8 @@ namespace Caldalix.Suite.Admin.SystemSettings
 			// bound filter names when checkForDefaultFilters reads SelectedItem and Text.
 			base.Bind();
 
-			// The check reads SelectedItem.GetType(), so it needs both filter lists to have at
-			// least one item selected.
+			// The check reads the entities list's SelectedItem.GetType(), so that list needs an
+			// item selected.
 			checkForDefaultFilters();
 
 			// This runs last so that the report group reflects the enable checkbox after binding
@@ -439,7 +439,7 @@ namespace Caldalix.Suite.Admin.SystemSettings
 			string newMattersFilterValue = "";
 
 			//	Verify that the combo box's sselected item and/or selected text are valid.
-			if (typeof(DynamicFilterValue).Equals( mattersFilterCombo.SelectedItem.GetType() ))
+			if (mattersFilterCombo.SelectedItem != null && typeof(DynamicFilterValue).Equals( mattersFilterCombo.SelectedItem.GetType() ))
 			{
 				DynamicFilterValue valueToExtractContentsFrom = 
 					(DynamicFilterValue)mattersFilterCombo.SelectedItem;
@@ -465,7 +465,7 @@ namespace Caldalix.Suite.Admin.SystemSettings
 			string newEntitiesFilterValue = "";
 
 			//	Verify that the combo box's sselected item and/or selected text are valid.
-			if (typeof(DynamicFilterValue).Equals( entitiesFilterCombo.SelectedItem.GetType() ))
+			if (entitiesFilterCombo.SelectedItem != null && typeof(DynamicFilterValue).Equals( entitiesFilterCombo.SelectedItem.GetType() ))
 			{
 				DynamicFilterValue valueToExtractContentsFrom =
 					(DynamicFilterValue)entitiesFilterCombo.SelectedItem;
@@ -639,7 +639,15 @@ namespace Caldalix.Suite.Admin.SystemSettings
 			// neither the "My Matters" default nor the current "ID=Text" selection is cleared and
 			// the combo reset to its first item, so a stale or renamed filter cannot survive a
 			// save.
-			if (existingMattersFilterValue.Length > 0 && typeof(DynamicFilterValue).Equals( mattersFilterCombo.SelectedItem.GetType() ))
+			if (existingMattersFilterValue.Length > 0 && mattersFilterCombo.SelectedItem == null)
+			{
+				//	Remove the stored selection, because it matches no item in the list.
+				data.MattersFilter = "";
+				data.MattersFilterID = "";
+				data.MattersFilterName = "";
+				mattersFilterCombo.SelectedIndex = 0;
+			}
+			else if (existingMattersFilterValue.Length > 0 && typeof(DynamicFilterValue).Equals( mattersFilterCombo.SelectedItem.GetType() ))
 			{
 				//	Verify that the combo box's selected item and/or selected text are valid.
 				DynamicFilterValue selectedMatterValue = (DynamicFilterValue)mattersFilterCombo.SelectedItem;
