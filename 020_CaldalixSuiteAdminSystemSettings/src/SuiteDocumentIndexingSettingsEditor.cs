@@ -19,6 +19,7 @@ namespace Caldalix.Suite.Admin.SystemSettings
 		/// Shared between Indexing and MonitorIndex. No shown code resets it to false once set.
 		/// </summary>
 		public bool bFinishedIndexing = false;
+		private string indexingError = null;
         private SuiteDocumentIndexingSettings data;
         private System.ComponentModel.IContainer components;
         private ZenvitiaButton refreshAllSettingsButton;
@@ -593,6 +594,7 @@ namespace Caldalix.Suite.Admin.SystemSettings
 
         public void Indexing()
         {
+            indexingError = null;
             try
             {
                 ServerLogicExecutor executor = new ServerLogicExecutor();
@@ -601,9 +603,10 @@ namespace Caldalix.Suite.Admin.SystemSettings
                 executor.Execute();
                 executor.ProcessServerStatus();
             }
-            catch (ServerLogicException)
+            catch (ServerLogicException ex)
             {
                 // Something wrong when it was running.
+                indexingError = ex.Message;
             }
             // Set whether the batch call returned or threw, so MonitorIndex's loop ends in both
             // cases.
@@ -682,10 +685,17 @@ namespace Caldalix.Suite.Admin.SystemSettings
                 // Done with indexing - do the following when 
                 // a. all records are indexed
                 // b. some record(s) are skipped
-                base.SetStatusText("The indexing is complete.", false);
-                // Reached only after the loop ends normally, so the counts shown reflect the
-                // finished index. The error paths skip this refresh.
-                GetIndexStoreInfo();
+                if (indexingError != null)
+                {
+                    base.SetStatusText("Error in running batch indexing.", indexingError, true);
+                }
+                else
+                {
+                    base.SetStatusText("The indexing is complete.", false);
+                    // Reached only after the loop ends normally, so the counts shown reflect the
+                    // finished index. The error paths skip this refresh.
+                    GetIndexStoreInfo();
+                }
                 UpdateIndexProgressBar(0, 0, true);
             }
             catch (ServerLogicException ex)
