@@ -53,6 +53,7 @@ namespace Caldalix.Suite.Admin.SystemSettings
             executor.ServerCommand = "duplicatenamecheckingsettingsview";
 
             executor.Execute();
+            executor.ProcessServerStatus();
 
             var xmlTraverser = new XmlTraverser(executor.ResponseAsXmlDocument());
 
