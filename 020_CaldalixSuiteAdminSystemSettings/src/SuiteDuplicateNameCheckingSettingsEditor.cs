@@ -132,7 +132,9 @@ namespace Caldalix.Suite.Admin.SystemSettings {
 			entityPartialLink_Click(entityPartialLink, EventArgs.Empty);
 			int newValue = EntityPartialCharacters.Value;
 			if (PromptForPartialMatching(ref newValue)) {
-				EntityPartialCharacters = newValue;
+				try {
+					EntityPartialCharacters = newValue;
+				} catch (ArgumentOutOfRangeException) { /* keep current value */}
 			}
 		}
 
