@@ -334,6 +334,7 @@ namespace Caldalix.Suite.Admin.Security
 		private void carryButton_Click(object sender, System.EventArgs e)
 		{
 			// Uses the current cell's row, whatever its column; only the access cell is carried.
+			if(AccessGrid.CurrentCellAddress.Y < 0) return;
 			AccessGrid.Carry(AccessGrid.Rows[AccessGrid.CurrentCellAddress.Y].Cells[AccessColumn.Index]);
 		}
 	}
