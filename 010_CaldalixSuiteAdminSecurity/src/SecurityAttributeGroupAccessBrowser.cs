@@ -167,6 +167,8 @@ namespace Caldalix.Suite.Admin.Security{
 		private void CarryButton_Click(object sender, System.EventArgs e)  {
 			CurrencyManager manager = (CurrencyManager)this.BindingContext[this.Data, ""];
 			int position = manager.Position;
+			if (position < 0)
+				return;
 			SecurityAttribute_Groups original = (SecurityAttribute_Groups)this.Data[position];
 			IAccountAttributeImplementation implementation = SecurityUtil.GetSecurityAttributeImplementation(original.SecurityAttribute) ;
 			// A null level is carried as the literal "Unspecified". AllowCarry can refuse it.
