@@ -403,7 +403,7 @@ namespace Caldalix.Suite.Admin.Security {
             // Sync the combo with whatever profile the handlers left on the attribute. Setting
             // SelectedItem in code does not raise SelectionChangeCommitted, so the handler is
             // called directly.
-            if (ProfileCombo.SelectedItem != attribute.Profile)
+            if (attribute != null && ProfileCombo.SelectedItem != attribute.Profile)
             {
                 ProfileCombo.SelectedItem = attribute.Profile;
                 ProfileSelectionChanged(this, EventArgs.Empty);
