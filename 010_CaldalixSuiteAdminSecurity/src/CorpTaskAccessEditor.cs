@@ -183,7 +183,8 @@ namespace Caldalix.Suite.Admin.Security
 			AccessGrid.DataSource = corpTask.Access;
 			// AvailableLGRights must be assigned before Bind so the Access column has choices for
 			// each AccessLevel.
-			AccessColumn.Items.AddRange(availableRights);
+			foreach (NullableString right in availableRights)
+				AccessColumn.Items.Add(right);
 			// The label shows only when the task has no access entries, and the grid shows only
 			// when it has some.
 			AccessLabel.Visible = corpTask.Access.Count == 0;
