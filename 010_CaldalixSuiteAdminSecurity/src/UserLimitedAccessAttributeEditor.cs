@@ -279,6 +279,8 @@ namespace Caldalix.Suite.Admin.Security
         protected override void SetData(object data)
         {
             attribute = (IUserAccessLevel)data;
+            bool wasInited = formInited;
+            formInited = false;
             // Defaults first, so a null attribute or a null or empty override leaves the combo on
             // "Unspecified".
             this.OverrideAccessLevelCombo.Text = "Unspecified";
@@ -293,6 +295,7 @@ namespace Caldalix.Suite.Admin.Security
                 CumulativeValueLabel.Text = (attribute.CumulativeAccessLevel.IsNull) ? "Unspecified" : attribute.CumulativeAccessLevel.Value;
                 MembershipDetailLabel.Text= (attribute.InheritedAccessLevelExplanation.IsNull) ? "This user does not inherit any access rights from its group memberships." : attribute.InheritedAccessLevelExplanation.Value;
              }
+            formInited = wasInited;
         }
         //------------------------------------------------------------//
         private void OverrideAccessLevelCombo_SelectedIndexChanged(object sender, System.EventArgs e)
