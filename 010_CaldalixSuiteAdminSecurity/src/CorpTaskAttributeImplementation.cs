@@ -291,7 +291,7 @@ namespace Caldalix.Suite.Admin.Security {
                     // An unassociated user marked "Unspecified" shows the access inherited from
                     // groups; every other unassociated account starts on newProfile, which stays
                     // null unless assigned elsewhere.
-                    if (accountAttribute.AccessLevel.Value == "Unspecified") {
+                    if (!accountAttribute.AccessLevel.IsNull && accountAttribute.AccessLevel.Value == "Unspecified") {
                         selectedProfile = inheritedProfile;
                     } else {
                         selectedProfile = newProfile;
@@ -319,9 +319,9 @@ namespace Caldalix.Suite.Admin.Security {
             // The account carries a profile only while its level is "Limited"; any other level
             // clears it, except that the user branch below then sets the inherited profile for
             // "Unspecified".
-            accountSecAttribute.Profile = (profile == null || accountSecAttribute.AccessLevel.Value != "Limited") ? null : profile;
+            accountSecAttribute.Profile = (profile == null || accountSecAttribute.AccessLevel.IsNull || accountSecAttribute.AccessLevel.Value != "Limited") ? null : profile;
             if (accountSecAttribute is SecurityAttribute_Users) {
-                if (accountSecAttribute.AccessLevel.Value == "Unspecified") {
+                if (!accountSecAttribute.AccessLevel.IsNull && accountSecAttribute.AccessLevel.Value == "Unspecified") {
                     accountSecAttribute.Profile = inheritedProfile;
                     // For an "Unspecified" user the synthetic inherited profile is shown in the
                     // list; every other path removes it, so it is never saved as a real profile.
