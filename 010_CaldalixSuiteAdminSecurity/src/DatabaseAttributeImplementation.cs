@@ -413,7 +413,7 @@ namespace Caldalix.Suite.Admin.Security
             {
                 // Null Profile
                 if ((accountAttribute is SecurityAttribute_Users) &&
-                    accountAttribute.AccessLevel.Value == "Unspecified")
+                    !accountAttribute.AccessLevel.IsNull && accountAttribute.AccessLevel.Value == "Unspecified")
                     currentProfile = inheritedProfile;
                 else    // For specific profile
                     currentProfile = newProfile;
@@ -432,14 +432,14 @@ namespace Caldalix.Suite.Admin.Security
         private void initHierarchy( IAccountSecurityAttribute accountSecAttribute, DatabaseAccessProfile dbaProfile )
         {
             // Init account security attribute
-            accountSecAttribute.Profile = ( dbaProfile != null && accountSecAttribute.AccessLevel.Value == "Limited" ) 
+            accountSecAttribute.Profile = ( dbaProfile != null && !accountSecAttribute.AccessLevel.IsNull && accountSecAttribute.AccessLevel.Value == "Limited" ) 
                 ? dbaProfile as DataItem
                 : null;
 
             // Init editor
             if (accountSecAttribute is SecurityAttribute_Users)
             {
-                if (accountSecAttribute.AccessLevel.Value == "Unspecified")
+                if (!accountSecAttribute.AccessLevel.IsNull && accountSecAttribute.AccessLevel.Value == "Unspecified")
                 {
                     accountSecAttribute.Profile = inheritedProfile;
                     if (editor != null)
