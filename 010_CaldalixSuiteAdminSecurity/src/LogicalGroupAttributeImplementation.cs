@@ -356,7 +356,7 @@ namespace Caldalix.Suite.Admin.Security
 				}
 			} else {
 				if (accountAttribute is SecurityAttribute_Users) {
-					if (accountAttribute.AccessLevel.Value == "Unspecified")
+					if (!accountAttribute.AccessLevel.IsNull && accountAttribute.AccessLevel.Value == "Unspecified")
 						lgProfileSelected = inheritedProfile;
 					else
 						lgProfileSelected = newProfile;
@@ -373,9 +373,9 @@ namespace Caldalix.Suite.Admin.Security
 			// Profile is kept only when the access level is "Limited"; any other level clears it
 			// here, though a user at "Unspecified" has it replaced by the inherited profile just
 			// below.
-			accountSecAttribute.Profile = (lgAttribute == null || accountSecAttribute.AccessLevel.Value != "Limited") ? null : lgAttribute;
+			accountSecAttribute.Profile = (lgAttribute == null || accountSecAttribute.AccessLevel.IsNull || accountSecAttribute.AccessLevel.Value != "Limited") ? null : lgAttribute;
 			if (accountSecAttribute is SecurityAttribute_Users) {
-				if (accountSecAttribute.AccessLevel.Value == "Unspecified") { //provide inherited rights as default for this profile
+				if (!accountSecAttribute.AccessLevel.IsNull && accountSecAttribute.AccessLevel.Value == "Unspecified") { //provide inherited rights as default for this profile
 					accountSecAttribute.Profile = (DataItem)inheritedProfile;
 					// The inherited profile is added to the shared profile list only while the
 					// user is at "Unspecified", so the editor can show it as the selection. Every
