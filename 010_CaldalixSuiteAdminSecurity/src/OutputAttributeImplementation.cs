@@ -391,7 +391,7 @@ namespace Caldalix.Suite.Admin.Security
 				{
 					// A user with no stored profile at "Unspecified" shows the inherited profile;
 					// every other case falls back to newProfile.
-					if (accountAttribute.AccessLevel.Value == "Unspecified")
+					if (!accountAttribute.AccessLevel.IsNull && accountAttribute.AccessLevel.Value == "Unspecified")
 					{
 						accountProfile = inheritedProfile;
 					}
@@ -414,10 +414,10 @@ namespace Caldalix.Suite.Admin.Security
 			// A profile is attached only when the level is "Limited"; for users at "Unspecified"
 			// the next block replaces it with the inherited profile, so this assignment order
 			// matters.
-			accountSecAttribute.Profile = (profile != null && accountSecAttribute.AccessLevel.Value == "Limited") ? profile : null;
+			accountSecAttribute.Profile = (profile != null && !accountSecAttribute.AccessLevel.IsNull && accountSecAttribute.AccessLevel.Value == "Limited") ? profile : null;
 			if (accountSecAttribute is SecurityAttribute_Users)
 			{
-				if (accountSecAttribute.AccessLevel.Value == "Unspecified")
+				if (!accountSecAttribute.AccessLevel.IsNull && accountSecAttribute.AccessLevel.Value == "Unspecified")
 				{
 					accountSecAttribute.Profile = inheritedProfile;
 					// The inherited profile is added to the shared list so the editor can show it
