@@ -104,6 +104,84 @@ namespace Caldalix.Tests
 			}
 		}
 
+		/// <summary>Filters the users' list to nothing, as a user typing an unknown name does.</summary>
+		static void FilterToNobody(Control users)
+		{
+			ZenvitiaHintTextBox filter = Person.Field<ZenvitiaHintTextBox>(users, "filterText");
+			filter.Text = "nobody by this name";
+			typeof(ZenvitiaHintTextBox).GetMethod("OnAccepted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(filter, new object[] { System.EventArgs.Empty });
+		}
+
+		[Fact]
+		public void CarryWithNoUserListedChangesNothing()
+		{
+			using (Form host = Person.Host((Control)new SecurityAttributeManager().InitUI()))
+			{
+				ProgramAttributeBrowser attributes = ShowProgram(host, "eCounsel");
+				int deleteMatters = 0;
+				while (((SecurityAttribute)attributes.Data[deleteMatters]).Description.Value != "Delete Matters")
+					deleteMatters++;
+				Person.Select(attributes, attributes.Data, deleteMatters);
+				int listed = -1;
+				Person.WhenShown<DetailsForm>(delegate(DetailsForm form)
+				{
+					SecurityAttributeUserAccessBrowser users = Person.Find<SecurityAttributeUserAccessBrowser>(form);
+					FilterToNobody(users);
+					listed = users.Data.Count;
+					Person.Click(users, "CarryButton");
+					form.Close();
+				});
+				Person.Failure = null;
+				using (Person.StrayForms stray = new Person.StrayForms(15, host))
+				{
+					Person.Click(attributes, "EditButton");
+					Assert.Empty(stray.Closed);
+				}
+				Assert.Null(Person.Failure);
+				Assert.Equal(0, listed);
+			}
+		}
+
+		[Fact]
+		public void AProgramsUsersGetTheLevelMenuAndCarryWithNoUserListedChangesNothing()
+		{
+			using (Form host = Person.Host((Control)new SecurityAttributeManager().InitUI()))
+			{
+				ProgramAttributeBrowser attributes = ShowProgram(host, "Secretariat");
+				List<string> offered = new List<string>();
+				int listed = -1;
+				Person.Failure = null;
+				Person.WhenShown<DetailsForm>(delegate(DetailsForm form)
+				{
+					ProgramUserAccessBrowser users = Person.Find<ProgramUserAccessBrowser>(form);
+					Person.ShowTabOf(users);
+					DataGridView grid = Person.Find<DataGridView>(users);
+					grid.CurrentCell = grid.Rows[0].Cells[0];
+					typeof(ContextMenu).GetMethod("OnPopup", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+						.Invoke(grid.ContextMenu, new object[] { System.EventArgs.Empty });
+					foreach (MenuItem item in grid.ContextMenu.MenuItems)
+						offered.Add(item.Text);
+
+					FilterToNobody(users);
+					listed = users.Data.Count;
+					Person.Click(users, "CarryButton");
+					form.Close();
+				});
+				using (Person.StrayForms stray = new Person.StrayForms(15, host))
+				{
+					LinkLabel programAccess = Person.Field<LinkLabel>(attributes, "ProgramAccessLabel");
+					typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+						.Invoke(programAccess, new object[] { new LinkLabelLinkClickedEventArgs(null) });
+					Assert.Empty(stray.Closed);
+				}
+				Assert.Null(Person.Failure);
+				Assert.Contains("Change access level to \"Allow\"", offered);
+				Assert.Contains("Change access level to \"Deny\"", offered);
+				Assert.Equal(0, listed);
+			}
+		}
+
 		[Fact]
 		public void CumulativeAccessIsTheOverrideElseTheGroupsElseTheDefault()
 		{
