@@ -421,8 +421,6 @@ namespace Caldalix.Suite.Admin.SystemSettings
 			// bound filter names when checkForDefaultFilters reads SelectedItem and Text.
 			base.Bind();
 
-			// The check reads the entities list's SelectedItem.GetType(), so that list needs an
-			// item selected.
 			checkForDefaultFilters();
 
 			// This runs last so that the report group reflects the enable checkbox after binding
@@ -682,7 +680,15 @@ namespace Caldalix.Suite.Admin.SystemSettings
 				existingEntitiesFilterValue = (string)data.EntitiesFilter;
 			}
 
-			if (existingEntitiesFilterValue.Length > 0 && typeof(DynamicFilterValue).Equals(entitiesFilterCombo.SelectedItem.GetType()))
+			if (existingEntitiesFilterValue.Length > 0 && entitiesFilterCombo.SelectedItem == null)
+			{
+				//	Remove the stored selection, because it matches no item in the list.
+				data.EntitiesFilter = "";
+				data.EntitiesFilterID = "";
+				data.EntitiesFilterName = "";
+				entitiesFilterCombo.SelectedIndex = 0;
+			}
+			else if (existingEntitiesFilterValue.Length > 0 && typeof(DynamicFilterValue).Equals(entitiesFilterCombo.SelectedItem.GetType()))
 			{
 				//	Verify that the combo box's selected item and/or selected text are valid.
 				DynamicFilterValue selectedEntityValue = (DynamicFilterValue)entitiesFilterCombo.SelectedItem;
