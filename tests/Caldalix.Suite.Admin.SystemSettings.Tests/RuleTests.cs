@@ -123,5 +123,33 @@ namespace Caldalix.Suite.Admin.SystemSettings.Tests
 				Assert.NotEqual("20", ((SuiteOfficeLinkSettings)SettingsScreen.Reload(settings)).AttachMaxSize.ToString());
 			}
 		}
+
+		[Fact]
+		public void AZeroCountForEntityPartialMatchingKeepsTheCurrentCount()
+		{
+			using (SettingsScreen screen = new SettingsScreen(new SuiteSettingsManager().Initialize()))
+			{
+				SuiteDuplicateNameCheckingSettingsEditor editor = SettingsScreen.Open<SuiteDuplicateNameCheckingSettingsEditor>(SettingsScreen.Find<SuiteSettingsBrowser>(screen.Dock));
+				SuiteDuplicateNameCheckingSettings settings = (SuiteDuplicateNameCheckingSettings)editor.Data;
+				int count = settings.EntityDuplicateCheckLegalNameChars.Value;
+				LinkLabel link = SettingsScreen.Field<LinkLabel>(editor, "entityPartialLink");
+				string text = link.Text;
+
+				using (new DialogDriver(form =>
+				{
+					if (!(form is Caldalix.UI.InputBox))
+						return false;
+					SettingsScreen.Field<TextBox>(form, "valueText").Text = "0";
+					SettingsScreen.Field<Button>(form, "okButton").PerformClick();
+					return true;
+				}))
+				{
+					SettingsScreen.Call(editor, "entityPartialLink_LinkClicked", link, new LinkLabelLinkClickedEventArgs(null));
+				}
+
+				Assert.Equal(count, settings.EntityDuplicateCheckLegalNameChars.Value);
+				Assert.Equal(text, link.Text);
+			}
+		}
 	}
 }
