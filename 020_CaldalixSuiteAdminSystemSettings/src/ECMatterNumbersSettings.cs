@@ -127,6 +127,7 @@ namespace Caldalix.Suite.Admin.SystemSettings
             exec.ServerCommand = "currentmattersequenceviewcommand";
             exec.ServerSideObject = "com.norlania.servlets.AdminServlet";
             exec.Execute();
+            exec.ProcessServerStatus();
             XmlTraverser xml = new XmlTraverser(exec.ResponseAsXmlDocument());
             MatterNumberGenerationSequence = ((NullableString)xml.GetSimpleStringValue("SEQUENCE")).ToInt32(0);
 		}
