@@ -171,6 +171,37 @@ namespace Caldalix.Suite.Admin.Scheduler.Tests
 		}
 
 		[Fact]
+		public void AnEndDateSavedUnderAGermanCultureKeepsItsDayAndTime()
+		{
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			DateTime end = new DateTime(DateTime.Today.Year + 1, 3, 25, 15, 45, 0);
+			try
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+				using (SchedulerScreen screen = new SchedulerScreen())
+				{
+					using (SchedulerScreen.Edit(delegate(TaskScheduleEditor editor)
+					{
+						TaskSchedule schedule = (TaskSchedule)editor.Data;
+						schedule.Description = "Ends in March";
+						schedule.Task.setParameterValue("daysToKeep", "3");
+						SchedulerScreen.Field<ZenvitiaCheckBox>(editor, "endDateZenvitiaCheckBox").Checked = true;
+						ZenvitiaDateTimePicker picker = SchedulerScreen.Field<ZenvitiaDateTimePicker>(editor, "endDateDateTimePicker");
+						picker.SafeBind = new NullableDateTime(end);
+						picker.DataBindings[0].WriteValue();
+						SchedulerScreen.Save(editor);
+					}))
+						SchedulerScreen.Command(screen.Schedules, "NewItem");
+				}
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+			Assert.Equal(end, SchedulerScreen.Stored("Ends in March").EndDate.Value);
+		}
+
+		[Fact]
 		public void AScheduleIsPausedResumedAndRunNow()
 		{
 			using (SchedulerScreen screen = new SchedulerScreen())
