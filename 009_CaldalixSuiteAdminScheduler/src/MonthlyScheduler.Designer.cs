@@ -110,6 +110,11 @@ namespace Caldalix.Suite.Admin.Scheduler
 
         private void Bind()
         {
+            this.dayMonthlyZenvitiaNumericUpDown.DataBindings.Clear();
+            this.nthDayOfWeekZenvitiaRadioButton.DataBindings.Clear();
+            this.nthDayOfWeekDayZenvitiaStringLookupComboBox.DataBindings.Clear();
+            this.dayZenvitiaRadioButton.DataBindings.Clear();
+            this.nthDayOfWeekOrderZenvitiaStringLookupComboBox.DataBindings.Clear();
             this.dayMonthlyZenvitiaNumericUpDown.DataBindings.Add("Value", schedule, "ExpressionDaysNumber");
             this.nthDayOfWeekZenvitiaRadioButton.DataBindings.Add("Checked", schedule, "MonthlyNthDayOfWeek");
             this.nthDayOfWeekDayZenvitiaStringLookupComboBox.DataBindings.Add("SelectedValue", schedule, "MonthlyNthDayOfWeekDay");
