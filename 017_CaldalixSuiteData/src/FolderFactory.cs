@@ -52,9 +52,7 @@ namespace Caldalix.Suite.Data
 			XmlDocument xmlDoc = executor.ResponseAsXmlDocument();
 			XmlTraverser trav = new XmlTraverser();
 			trav.XDocument = xmlDoc;
-			// The cast assumes GetAll returns an ArrayList of Hashtable rows; any other type
-			// throws InvalidCastException.
-			ArrayList xmlFolders = (ArrayList) trav.GetAll("FOLDER");
+			IList xmlFolders = (IList) trav.GetAll("FOLDER");
 
 			ArrayList folders = new ArrayList();
 			// Empty rows are skipped, so the result may hold fewer folders than FOLDER elements.
