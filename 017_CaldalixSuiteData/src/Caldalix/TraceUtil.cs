@@ -163,9 +163,8 @@ namespace Caldalix
 					foreach( object o in args )
 					{
 						stringBuilder.Append( "{" );
-						// A null argument throws NullReferenceException here, so callers must not
-						// pass null values.
-						stringBuilder.Append( o.ToString() );
+						// A null argument appends nothing between the braces.
+						stringBuilder.Append( o );
 						stringBuilder.Append( "}, " );
 					}
 		
