@@ -100,6 +100,74 @@ namespace Caldalix.Tests
 			Assert.False(factory.IsAccessDenied("groups", "select"));
 		}
 
+		[Fact]
+		public void AServerIdAnsweredForADeletedItemLeavesItsIdAtMinusOne()
+		{
+			HomePageMessage item = LoadedMessage();
+			ChangeRequest request = new ChangeRequest();
+			request.AddRequest(item, ChangeRequest_Type.Delete);
+
+			request.ProcessResponse(Traverser("<R><RECORD1><ROW><STRINGVALUE>5</STRINGVALUE></ROW></RECORD1></R>"));
+
+			Assert.Equal(-1, request.GetId(item));
+		}
+
+		[Fact]
+		public void GetDesignReadsTheFirstDesignOfTheReply()
+		{
+			HomePage design = new CannedHomePages("<R><HOMEPAGEDESIGN><ROW><HOMEPAGEDESIGN_ID>4</HOMEPAGEDESIGN_ID>"
+				+ "<USER_ID>1</USER_ID><DESIGNDATA>two columns</DESIGNDATA></ROW></HOMEPAGEDESIGN></R>").GetDesign(4);
+
+			Assert.Equal(4, design.HomePageDesign_id);
+			Assert.Equal("two columns", design.DesignData);
+		}
+
+		[Fact]
+		public void AnAlertReadsTheParametersGivenAsANode()
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml("<PARAMETERS><PARAMETER><NAME>days</NAME><VALUE>5</VALUE></PARAMETER></PARAMETERS>");
+			Hashtable values = new Hashtable();
+			values.Add("ALERT_ID", "3");
+			values.Add("PARAMETERS", doc.DocumentElement);
+
+			Alert alert = new Alert();
+			alert.Init(values);
+
+			Assert.Equal("5", alert.ParametersCollection.Get("days").StringValue.Value);
+		}
+
+		[Fact]
+		public void ADateWrittenInAnotherCultureLoadsAsNoDate()
+		{
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			try
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+				XmlDocument doc = new XmlDocument();
+				doc.LoadXml("<USERFIELD USERFIELD_ID=\"7\"><USERFIELDVALUE>31.12.2024</USERFIELDVALUE></USERFIELD>");
+
+				AdhocDateItem item = new AdhocDateItem();
+				item.Init(doc.DocumentElement);
+
+				Assert.Equal(7, item.Item_id.Value);
+				Assert.True(item.DateValue.IsNull);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
+
+		/// <summary>A HomePageFactory whose executor answers every request with the given XML.</summary>
+		class CannedHomePages : HomePageFactory
+		{
+			public CannedHomePages(string reply)
+			{
+				executor = new CannedExecutor(reply);
+			}
+		}
+
 		/// <summary>A DataFactory whose executor answers every request with the given XML.</summary>
 		class CannedFactory : DataFactory
 		{
