@@ -203,13 +203,12 @@ namespace Caldalix
             object valX2 = secondSortProperty.GetValue(x); 
             object valY2 = secondSortProperty.GetValue(y); 
             
-            IComparable comp = (IComparable) valX1;
-            int result = comp.CompareTo(valY1);
+            IComparable comp;
+            int result = System.Collections.Comparer.Default.Compare(valX1, valY1);
             
             if (result == 0)
             {
-                comp = (IComparable) valX2;
-                result = comp.CompareTo(valY2);
+                result = System.Collections.Comparer.Default.Compare(valX2, valY2);
                 if (result == 0)
                 {
                     comp = x as IComparable;
