@@ -1,6 +1,9 @@
 using System;
 using System.Collections;
+using System.ComponentModel;
 using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
 using System.Text;
 using System.Xml;
 using Caldalix;
@@ -73,6 +76,36 @@ namespace Caldalix.Tests
 			}
 			Assert.Equal("<ROOT/>", new StreamUtil(new MemoryStream(zipped.ToArray())).ConvertToString(true));
 			Assert.Equal("<ROOT/>", new StreamUtil(new MemoryStream(Encoding.UTF8.GetBytes("\uFEFF<ROOT/>"))).ConvertToString(false));
+		}
+
+		public class Row
+		{
+			public string Name { get; set; }
+			public int Order { get; set; }
+		}
+
+		[Fact]
+		public void SortingPutsARowWithoutAValueFirst()
+		{
+			IExtBindingList list = new BindingList();
+			list.Add(new Row { Name = "b", Order = 1 });
+			list.Add(new Row { Name = null, Order = 1 });
+			list.Add(new Row { Name = "a", Order = 1 });
+			PropertyDescriptorCollection props = TypeDescriptor.GetProperties(typeof(Row));
+
+			list.ApplySort(props["Name"], ListSortDirection.Ascending);
+			Assert.Equal(new string[] { null, "a", "b" }, list.Cast<Row>().Select(r => r.Name));
+
+			list.ApplySort(props["Order"], props["Name"], ListSortDirection.Descending);
+			Assert.Equal(new string[] { "b", "a", null }, list.Cast<Row>().Select(r => r.Name));
+		}
+
+		[Fact]
+		public void HashesTakeEveryByteOfTextBeyondAscii()
+		{
+			string expected = string.Concat(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("tokenpässwörd")).Select(b => b.ToString("x")));
+			Assert.Equal(expected, ZenvitiaUtil.GetMD5Hash("pässwörd", "token"));
+			Assert.NotEqual(ZenvitiaUtil.GetSHA1Hash("pässwörd", null), ZenvitiaUtil.GetSHA1Hash("pässwörx", null));
 		}
 
 		[Fact]
