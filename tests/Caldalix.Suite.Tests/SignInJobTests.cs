@@ -122,6 +122,22 @@ namespace Caldalix.Tests
 		}
 
 		[Fact]
+		public void AServerAddressWithoutAPathSignsIn()
+		{
+			HttpConnectionSettings bare = new HttpConnectionSettings();
+			bare.Url = "http://127.0.0.1:" + server.Port;
+			SessionState.GetInstance().ConnectionSettings = bare;
+			try
+			{
+				Assert.True(Login(ServerFixture.Password));
+			}
+			finally
+			{
+				SessionState.GetInstance().ConnectionSettings = server.Settings;
+			}
+		}
+
+		[Fact]
 		public void PasswordChangeReachesTheServer()
 		{
 			Assert.True(Login(ServerFixture.Password));
