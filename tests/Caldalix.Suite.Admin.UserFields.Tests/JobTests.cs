@@ -171,6 +171,27 @@ namespace Caldalix.Suite.Admin.UserFields.Tests
 		}
 
 		[Fact]
+		public void ANewFieldIsSavedWhileSeveralFieldsAreSelected()
+		{
+			List<string> said = new List<string>();
+			using (UserFieldsScreen screen = new UserFieldsScreen())
+			using (TypesScreen.Answer(DialogResult.Yes, said))
+			{
+				using (TypesScreen.InDetails(delegate(DetailsForm form, UserFieldEditor editor)
+				{
+					Choose(editor, "ModuleEditCombo", "Matters");
+					Choose(editor, "TabEditCombo", "General (General)");
+					Choose(editor, "DataTypeCombo", "String");
+					TypesScreen.Type(editor, "DescriptionText", "Opposing Counsel");
+					TypesScreen.Click(editor, "SaveButton");
+				}))
+					screen.Press("NewButton", "Country of Registration", "Closing Date");
+			}
+			Assert.DoesNotContain(said, s => s.Contains("You are about to update"));
+			Assert.Single(UserFieldsScreen.Stored(), p => p.Description.Value == "Opposing Counsel");
+		}
+
+		[Fact]
 		public void DeletingAProfileCountsItsFieldsAndTakesThemAlongAfterBothConfirmations()
 		{
 			using (UserFieldsScreen screen = new UserFieldsScreen())
