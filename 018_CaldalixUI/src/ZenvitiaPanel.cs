@@ -161,9 +161,10 @@ namespace Caldalix.UI
         {
             Color backColor =	backgroundStyleHelper.GetBackColor();
 
-            // When the style supplies no colour, BackColor is never persisted.
+            // When the style supplies no colour, BackColor is persisted when it differs from the
+            // ambient colour that ResetBackColor returns to.
             if( backColor == Color.Empty )
-                return false;			
+                return ( BackColor != ( Parent != null ? Parent.BackColor : DefaultBackColor ) );
             else
                 return ( BackColor != backColor );
         }
