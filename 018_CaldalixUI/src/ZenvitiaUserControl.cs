@@ -173,11 +173,11 @@ namespace Caldalix.UI
     public new bool ShouldSerializeBackColor()
     {
       Color newColor = backgroundStyleHelper.GetBackColor();
-      // The back colour is serialized only when a style colour exists and BackColor differs from
-      // it.
+      // The back colour is serialized when it differs from the style colour or, where the style
+      // gives none, from the ambient colour that ResetBackColor returns to.
       if (newColor == Color.Empty)
       {
-        return false;
+        return BackColor != (Parent != null ? Parent.BackColor : DefaultBackColor);
       }
       else
       {
