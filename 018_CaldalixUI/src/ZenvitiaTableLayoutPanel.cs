@@ -173,11 +173,12 @@ namespace Caldalix.UI
     public bool ShouldSerializeBackColor()
     {
       Color newColor = backgroundStyleHelper.GetBackColor();
-      // When the style gives no colour, BackColor is never written to designer code. Otherwise it
-      // is written only when it differs from the style's colour.
+      // When the style gives no colour, BackColor is written to designer code when it differs
+      // from the ambient colour that ResetBackColor returns to. Otherwise it is written only
+      // when it differs from the style's colour.
       if (newColor == Color.Empty)
       {
-        return false;
+        return BackColor != (Parent != null ? Parent.BackColor : DefaultBackColor);
       }
       else
       {
