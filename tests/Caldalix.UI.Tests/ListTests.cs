@@ -201,5 +201,44 @@ namespace Caldalix.UI.Tests
 			Assert.Equal("B", grid.Rows[2].Cells[0].Value);
 			Assert.Equal("A", grid.Rows[0].Cells[0].Value);
 		}
+
+		class ProbeBoolColumn : ZenvitiaDataGridBoolColumn
+		{
+			public void Set(CurrencyManager source, int row, object value)
+			{
+				SetColumnValueAtRow(source, row, value);
+			}
+		}
+
+		class ProbeComboBoxColumn : ZenvitiaDataGridComboBoxColumn
+		{
+			public object Get(CurrencyManager source, int row)
+			{
+				return GetColumnValueAtRow(source, row);
+			}
+		}
+
+		[Fact]
+		public void DataGridColumnsTakeEmptyValues()
+		{
+			List<Row> rows = new List<Row> { new Row { Code = null, Access = "T" } };
+			CurrencyManager source = (CurrencyManager)new BindingContext()[rows];
+
+			// the check box set to its indeterminate state stores a null flag (NullValue as
+			// Windows' DataGridBoolColumn sets it; Mono's starts at null)
+			ProbeBoolColumn check = new ProbeBoolColumn();
+			check.MappingName = "Access";
+			check.TrueValue = "T";
+			check.FalseValue = "F";
+			check.NullValue = DBNull.Value;
+			check.Set(source, 0, DBNull.Value);
+			Assert.True(rows[0].Access.IsNull);
+
+			// a row whose value is null is read for painting
+			ProbeComboBoxColumn combo = new ProbeComboBoxColumn();
+			combo.MappingName = "Code";
+			combo.PropertyDescriptor = source.GetItemProperties()["Code"];
+			Assert.Null(combo.Get(source, 0));
+		}
 	}
 }
