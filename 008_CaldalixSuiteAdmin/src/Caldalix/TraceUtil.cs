@@ -99,7 +99,7 @@ namespace Caldalix
 
                 stringBuilder.Append("(");
 
-                if (args.Length > 0)
+                if (args != null && args.Length > 0)
                 {
                     foreach (object arg in args)
                     {
