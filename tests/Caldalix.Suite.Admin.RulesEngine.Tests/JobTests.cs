@@ -188,6 +188,35 @@ namespace Caldalix.Suite.Admin.RulesEngine.Tests
 		}
 
 		[Fact]
+		public void AnAlertsParametersAreSavedAsGivenABlankOneAsEmpty()
+		{
+			// A parameter described "Email" is the alert's own, not the system's e-mail base URL.
+			AlertProfileManager manager = new AlertProfileManager();
+			manager.InitUI();
+			AlertProfile profile = (AlertProfile)new DataFactory().CreateItem(AdminTemplates.GetAlertProfileTemplate());
+			profile.Name = "Stale Invoices";
+			profile.TableName = "INVOICE";
+			ScriptParameter recipient = new ScriptParameter();
+			recipient.Name = "recipient";
+			recipient.DescName = "Email";
+			recipient.Type = ScriptParameter.type_str;
+			recipient.StringValue = "ops@example.test";
+			ScriptParameter days = new ScriptParameter();
+			days.Name = "days";
+			days.DescName = "Days overdue";
+			days.Type = ScriptParameter.type_int;
+			profile.ParametersCollection.Add(recipient);
+			profile.ParametersCollection.Add(days);
+			using (RulesScreen.Edit(delegate(DetailsForm form, AlertProfileEditor editor)
+			{
+				RulesScreen.Save(editor);
+				form.Close();
+			}))
+				RulesScreen.Call(manager, "InvokeDetailsForm", profile, true);
+			Assert.Equal("recipient=ops@example.test" + Extension.param_sep + "days=", StoredAlert("Stale Invoices").Parameters.Value);
+		}
+
+		[Fact]
 		public void ARuleWithoutANameIsRefusedAndTheListStaysWhole()
 		{
 			// A stored nameless profile crashed the program on Edit (AlertProfileManager reads Name.Value).
