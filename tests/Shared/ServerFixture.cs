@@ -2,7 +2,7 @@
 // starts it on a free loopback port with a temporary copy of its data, points the client's connection
 // settings at it, and stops it at the end. A part's test project includes it with
 //   <Compile Include="../Shared/ServerFixture.cs" />
-// (the project must reference 002_CaldalixSuite) and uses it as [Collection(ServerFixture.Collection)].
+// (the project must reference Caldalix.Suite) and uses it as [Collection(ServerFixture.Collection)].
 using System;
 using System.Diagnostics;
 using System.IO;
