@@ -1,4 +1,4 @@
-// Written for this build from its caller (SecurityAttributeBrowser.2.cs BuildTree): the image list of
+// Written for this build from its caller (SecurityAttributeBrowser.Tree.cs BuildTree): the image list of
 // the security attribute tree, one blank 16x16 placeholder image per AdminTreeIcons index.
 using System;
 using System.Drawing;

@@ -1,4 +1,4 @@
-// Written for this build from its caller (SecurityAttributeBrowser.2.cs BuildTree): the image indexes
+// Written for this build from its caller (SecurityAttributeBrowser.Tree.cs BuildTree): the image indexes
 // of the security attribute tree's nodes, in AdminImages' list.
 namespace Caldalix.Suite.Admin.Security
 {

@@ -1,4 +1,4 @@
-// Written for this build from its caller (SecurityAttributeBrowser.2.cs BuildTree): the wait cursor and
+// Written for this build from its caller (SecurityAttributeBrowser.Tree.cs BuildTree): the wait cursor and
 // keeping a tree's expanded nodes across a rebuild.
 using System.Collections;
 using System.Windows.Forms;

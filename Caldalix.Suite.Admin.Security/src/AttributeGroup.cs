@@ -1,4 +1,4 @@
-// Written for this build from its caller (SecurityAttributeBrowser.2.cs BuildTree), which only takes
+// Written for this build from its caller (SecurityAttributeBrowser.Tree.cs BuildTree), which only takes
 // it as the key of the tree's second level.
 namespace Caldalix.Suite.Admin.Security
 {

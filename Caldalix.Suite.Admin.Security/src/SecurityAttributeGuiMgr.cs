@@ -1,4 +1,4 @@
-// Written for this build: SecurityAttributeBrowser (its .2.cs piece) keeps one in a field and nothing
+// Written for this build: SecurityAttributeBrowser (its .Tree.cs piece) keeps one in a field and nothing
 // calls on it, so the class holds nothing more.
 namespace Caldalix.Suite.Admin.Security
 {

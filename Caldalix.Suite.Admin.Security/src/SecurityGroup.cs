@@ -1,4 +1,4 @@
-// Written for this build from its caller (SecurityAttributeBrowser.2.cs BuildTree): a security group
+// Written for this build from its caller (SecurityAttributeBrowser.Tree.cs BuildTree): a security group
 // under a security attribute, shown by its value and stamped with its program.
 using Caldalix.Suite.Data;
 
