@@ -115,10 +115,10 @@ namespace Caldalix.Suite.Data
                 // Matches are collected first and removed afterwards, because removing from the
                 // list while foreach walks it would break the enumeration.
                 ArrayList toRemove = new ArrayList();
-                foreach (Program put in programs)
+                foreach (Program program in programs)
                 {
-                    if (put.Program_id == 3)
-                        toRemove.Add(put);
+                    if (program.Program_id == 3)
+                        toRemove.Add(program);
                 }
                 foreach (Program toremove in toRemove)
                     programs.Remove(toremove);
