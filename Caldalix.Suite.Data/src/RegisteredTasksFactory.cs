@@ -27,10 +27,10 @@ namespace Caldalix.Suite.Data
             // fill collection with objects
             ArrayList collection = new ArrayList();
             
-            IEnumerator numerator = elements.GetEnumerator();
-            while (numerator.MoveNext())
+            IEnumerator enumerator = elements.GetEnumerator();
+            while (enumerator.MoveNext())
             {
-                Hashtable t1 = (Hashtable)numerator.Current;
+                Hashtable t1 = (Hashtable)enumerator.Current;
                 // Empty rows are skipped, so the collection holds only initialized tasks and is
                 // empty when no TASK rows are found.
                 if (t1.Count != 0)
