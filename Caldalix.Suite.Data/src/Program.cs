@@ -70,10 +70,10 @@ namespace Caldalix.Suite.Data
 
                     IList info = (IList)xmlParser.GetAll(elements);
 
-                    IEnumerator numerator = info.GetEnumerator();
-                    while (numerator.MoveNext())
+                    IEnumerator enumerator = info.GetEnumerator();
+                    while (enumerator.MoveNext())
                     {
-                        IDictionary d1 = (IDictionary)numerator.Current;
+                        IDictionary d1 = (IDictionary)enumerator.Current;
                         // Rows with no values are skipped so no empty modules are added.
                         if (d1.Count != 0)
                         {
