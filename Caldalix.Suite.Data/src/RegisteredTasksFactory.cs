@@ -30,13 +30,13 @@ namespace Caldalix.Suite.Data
             IEnumerator enumerator = elements.GetEnumerator();
             while (enumerator.MoveNext())
             {
-                Hashtable t1 = (Hashtable)enumerator.Current;
+                Hashtable taskValues = (Hashtable)enumerator.Current;
                 // Empty rows are skipped, so the collection holds only initialized tasks and is
                 // empty when no TASK rows are found.
-                if (t1.Count != 0)
+                if (taskValues.Count != 0)
                 {
                     RunnableTask o1 = new RunnableTask();
-                    o1.Init(t1);
+                    o1.Init(taskValues);
                     collection.Add(o1);
                 }
             }
