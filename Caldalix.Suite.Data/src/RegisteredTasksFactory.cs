@@ -35,9 +35,9 @@ namespace Caldalix.Suite.Data
                 // empty when no TASK rows are found.
                 if (taskValues.Count != 0)
                 {
-                    RunnableTask o1 = new RunnableTask();
-                    o1.Init(taskValues);
-                    collection.Add(o1);
+                    RunnableTask task = new RunnableTask();
+                    task.Init(taskValues);
+                    collection.Add(task);
                 }
             }
 
