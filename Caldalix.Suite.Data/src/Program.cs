@@ -73,12 +73,12 @@ namespace Caldalix.Suite.Data
                     IEnumerator enumerator = info.GetEnumerator();
                     while (enumerator.MoveNext())
                     {
-                        IDictionary d1 = (IDictionary)enumerator.Current;
+                        IDictionary moduleValues = (IDictionary)enumerator.Current;
                         // Rows with no values are skipped so no empty modules are added.
-                        if (d1.Count != 0)
+                        if (moduleValues.Count != 0)
                         {
                             Module module = new Module();
-                            module.Init(d1);
+                            module.Init(moduleValues);
                             modules.Add((Module)module);
                         }
                     }
