@@ -162,19 +162,19 @@ namespace Caldalix.Suite.Data
             xmlParser.XDocument = doc;
             // A null result, with no PREFERENCEVALUE row, yields a preference with a null value,
             // which the caller turns into "".
-            IDictionary d1= xmlParser.Get("PREFERENCEVALUE");
+            IDictionary preferenceValues= xmlParser.Get("PREFERENCEVALUE");
 
             string value = "";
 
-            if (d1 == null)
+            if (preferenceValues == null)
             {
                 return new Preference(name, user_id, module_id, null);
             }         
            
             // A row without STRINGVALUE gives an empty string rather than a null value.
-            if (d1.Contains("STRINGVALUE"))
+            if (preferenceValues.Contains("STRINGVALUE"))
             {
-                value = (string)d1["STRINGVALUE"];
+                value = (string)preferenceValues["STRINGVALUE"];
             }
 
             Preference preference = CreatePreference(name, user_id, module_id, value);
