@@ -99,10 +99,10 @@ namespace Caldalix.Suite.Data
                 System.Xml.XmlNode nodes= (System.Xml.XmlNode) values["RELATIONSHIPCLASS"];
                 Caldalix.XmlTraverser xmlParser = new Caldalix.XmlTraverser();
                 xmlParser.XDocument=nodes.OwnerDocument;
-                IDictionary d1;
-                d1  = xmlParser.Get(nodes);
+                IDictionary relationshipClassValues;
+                relationshipClassValues  = xmlParser.Get(nodes);
                 relationshipClass = new RelationshipClass();
-                relationshipClass.Init(d1);
+                relationshipClass.Init(relationshipClassValues);
 
             }
 
