@@ -168,10 +168,9 @@ namespace Caldalix.Suite.Data
                 if (module == null)
                     return new NullableString("");
                 
-                NullableString st1 = module.Caption;
                 // Both the null case and the empty case fall through to Name, so an empty caption
                 // never reaches the UI as the default.
-                if ((! st1.IsNull) && (! module.Caption.IsEmpty))
+                if ((! module.Caption.IsNull) && (! module.Caption.IsEmpty))
                     return module.Caption;
 
                 return module.Name;
