@@ -98,7 +98,7 @@ namespace Caldalix.Suite.Data
 				XmlNode node =(XmlNode)values["RULEPROFILE"];
 				XmlTraverser xmlTraverser = new XmlTraverser();
 				xmlTraverser.XDocument = node.OwnerDocument;
-				IDictionary ruleProfileValues = (IDictionary)xmlTraverser.Get(node);
+				IDictionary ruleProfileValues = xmlTraverser.Get(node);
 				ruleProfile = new RuleProfile();
 				ruleProfile.Init(ruleProfileValues);
 			}
