@@ -190,7 +190,7 @@ namespace Caldalix.Suite.Data
 				XmlNode node =(XmlNode)values["TAB"];
 				XmlTraverser xmlTraverser = new XmlTraverser();
 				xmlTraverser.XDocument = node.OwnerDocument;
-				IDictionary tabValues = (IDictionary)xmlTraverser.Get(node);
+				IDictionary tabValues = xmlTraverser.Get(node);
 				tab = new Tab();
 				tab.Init(tabValues);
 			}
@@ -199,7 +199,7 @@ namespace Caldalix.Suite.Data
 				XmlNode node =(XmlNode)values["RULEPROFILE"];
 				XmlTraverser xmlTraverser = new XmlTraverser();
 				xmlTraverser.XDocument = node.OwnerDocument;
-				IDictionary ruleProfileValues = (IDictionary)xmlTraverser.Get(node);
+				IDictionary ruleProfileValues = xmlTraverser.Get(node);
 				ruleProfile = new RuleProfile();
 				ruleProfile.Init(ruleProfileValues);
 			}
