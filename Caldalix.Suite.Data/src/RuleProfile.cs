@@ -174,7 +174,7 @@ namespace Caldalix.Suite.Data
 				XmlNode node =(XmlNode)values["MODULE"];
 				XmlTraverser xmlTraverser = new XmlTraverser();
 				xmlTraverser.XDocument = node.OwnerDocument;
-				IDictionary moduleValues = (IDictionary)xmlTraverser.Get(node);
+				IDictionary moduleValues = xmlTraverser.Get(node);
 				module = new Module();
 				module.Init(moduleValues);
 			}
@@ -186,7 +186,7 @@ namespace Caldalix.Suite.Data
                 XmlNode node = (XmlNode)values["PROGRAM"];
                 XmlTraverser xmlTraverser = new XmlTraverser();
                 xmlTraverser.XDocument = node.OwnerDocument;
-                IDictionary programValues = (IDictionary)xmlTraverser.Get(node);
+                IDictionary programValues = xmlTraverser.Get(node);
                 program = new Program();
                 program.Init(programValues);
                 // The program is attached only when a module record was also present; otherwise it
