@@ -153,7 +153,7 @@ namespace Caldalix.Suite.Data
 			{
 				// Convert.ToInt32 on an object accepts either a string or a numeric value, so this
 				// works whichever form the loader supplies.
-				ruleProfile_id = Convert.ToInt32((object)values["RULEPROFILE_ID"]);
+				ruleProfile_id = Convert.ToInt32(values["RULEPROFILE_ID"]);
 			}
 			if (values.Contains("DESCRIPTION"))
 			{
@@ -161,7 +161,7 @@ namespace Caldalix.Suite.Data
 			}
 			if (values.Contains("MODULE_ID"))
 			{
-				module_id = Convert.ToInt32((object)values["MODULE_ID"]);
+				module_id = Convert.ToInt32(values["MODULE_ID"]);
 			}
 			if (values.Contains("SYSTEMREQUIRED"))
 			{
