@@ -79,7 +79,7 @@ namespace Caldalix.Suite.Data
                         {
                             Module module = new Module();
                             module.Init(moduleValues);
-                            modules.Add((Module)module);
+                            modules.Add(module);
                         }
                     }
                 }
