@@ -148,7 +148,7 @@ namespace Caldalix.Suite.Data
 			XmlNode node = (XmlNode)values["VALUESLIST"];
 			Caldalix.XmlTraverser xt = new Caldalix.XmlTraverser();
 			xt.XDocument = node.OwnerDocument;
-			IList itemsList = (IList)((IList)xt.GetAll(node));
+			IList itemsList = (IList)xt.GetAll(node);
 
 			ArrayList answerList = new ArrayList();
 			foreach(IDictionary item in itemsList)
