@@ -37,7 +37,7 @@ namespace Caldalix.Suite.Data
         public NullableString ExecutionLevelStr { 
             get
             {
-                string result = (NullableBoolean)(executionLevel == 1) ? "Rejection" : "Warning";
+                string result = (executionLevel == 1) ? "Rejection" : "Warning";
                 return result;
             }
             set
