@@ -95,7 +95,7 @@ namespace Caldalix.Suite.Data
 			get
 			{ 
 				// A null program id is looked up as 0.
-				return SuiteCommon.GetProgramName((NullableInt32) ((program_id.IsNull) ? (NullableInt32) 0 : (Int32) program_id.Value));
+				return SuiteCommon.GetProgramName((program_id.IsNull) ? (NullableInt32) 0 : program_id.Value);
 			}
 		}
 		public NullableString Version
