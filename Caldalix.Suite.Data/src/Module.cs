@@ -139,14 +139,14 @@ namespace Caldalix.Suite.Data
             Module othrModule = (Module)obj;
             bool equal = true;
 
-            // Comparing NullableInt32 gives a NullableBoolean; the cast applies that type's rules
+            // Comparing NullableInt32 gives a NullableBoolean, and that type's rules apply
             // when either side is null.
-            if ((NullableBoolean)(module_id != othrModule.Module_id))
+            if (module_id != othrModule.Module_id)
             {
                 equal = false;
             }
 
-            if ((NullableBoolean)(name != othrModule.Name))
+            if (name != othrModule.Name)
             {
                 equal = false;
             }
