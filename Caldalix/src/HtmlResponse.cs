@@ -25,13 +25,13 @@ namespace Caldalix
 			StreamReader reader = new StreamReader( stream, System.Text.Encoding.UTF8 );
 
 			string textLine = "";
-			char[] cha = new Char[256];
-			int aaa = reader.Read(cha, 0, 256);
-			while (aaa > 0) 
+			char[] buffer = new Char[256];
+			int charsRead = reader.Read(buffer, 0, 256);
+			while (charsRead > 0) 
 			{
-				string strLine = new string(cha, 0, aaa);
+				string strLine = new string(buffer, 0, charsRead);
 				textLine +=  strLine;
-				aaa = reader.Read(cha, 0, 256);
+				charsRead = reader.Read(buffer, 0, 256);
 			}
 			reader.Close();
 			return textLine;
