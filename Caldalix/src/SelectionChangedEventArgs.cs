@@ -8,7 +8,7 @@ namespace Caldalix
 	public class SelectionChangedEventArgs : EventArgs
 	{
 		private object newSelection;
-		private int newSelectionIndexd;
+		private int newSelectionIndex;
 
 		#region Properties
 
@@ -26,9 +26,8 @@ namespace Caldalix
 		/// </summary>
 		public int NewSelectionIndex
 		{
-			// The property reads the oddly named field newSelectionIndexd.
-			get {return newSelectionIndexd;}
-			set {newSelectionIndexd = value;}
+			get {return newSelectionIndex;}
+			set {newSelectionIndex = value;}
 		}
 		#endregion
 
