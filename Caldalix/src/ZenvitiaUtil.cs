@@ -289,7 +289,7 @@ namespace Caldalix
 			byte[] phraseBytes = System.Text.Encoding.UTF8.GetBytes(phrase.ToCharArray());
 			byte[] tokenBytes = token == null ? null : System.Text.Encoding.UTF8.GetBytes(token.ToCharArray());
 			MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-			CryptoStream cs = new CryptoStream(Stream.Null, (ICryptoTransform) md5, CryptoStreamMode.Write);
+			CryptoStream cs = new CryptoStream(Stream.Null, md5, CryptoStreamMode.Write);
 			if (tokenBytes != null) {
 				cs.Write(tokenBytes, 0, tokenBytes.Length);
 			}
@@ -316,7 +316,7 @@ namespace Caldalix
 			byte[] phraseBytes = System.Text.Encoding.UTF8.GetBytes(phrase.ToCharArray());
 			byte[] tokenBytes = token == null ? null : System.Text.Encoding.UTF8.GetBytes(token.ToCharArray());
 			SHA1CryptoServiceProvider sha1 = new SHA1CryptoServiceProvider();
-			CryptoStream cs = new CryptoStream(Stream.Null, (ICryptoTransform) sha1, CryptoStreamMode.Write);
+			CryptoStream cs = new CryptoStream(Stream.Null, sha1, CryptoStreamMode.Write);
 			if (tokenBytes != null) {
 				cs.Write(tokenBytes, 0, tokenBytes.Length);
 			}
