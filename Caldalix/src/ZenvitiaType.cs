@@ -12,8 +12,7 @@ namespace Caldalix
 			if (typeString == null) {
 				return null;
 			}
-			string m = typeString;
-			string[] parts = m.Split(',');
+			string[] parts = typeString.Split(',');
 			if (parts.Length != 2) {
 				return null;
 			}
