@@ -93,11 +93,11 @@ namespace Caldalix
 
 				if (encrypt)
 				{
-					transform = ((SymmetricAlgorithm)symAlg).CreateEncryptor( keyBytes,  null);
+					transform = symAlg.CreateEncryptor( keyBytes,  null);
 				}
 				else
 				{
-					transform = ((SymmetricAlgorithm)symAlg).CreateDecryptor( keyBytes,  null);
+					transform = symAlg.CreateDecryptor( keyBytes,  null);
 				}	
 			}
 			else if ( serviceProvider == PKCryptServiceProvider.DES )
