@@ -1078,7 +1078,7 @@ namespace Caldalix.Suite.Authentication {
                     // always copied into settings, whatever the save type.
                     if (executeClick) {
                         switch (this.settings.HttpSaveType) {
-                            case 3:
+                            case HttpConnectionSettings.AUTH_SAVE_ALL:
                                 if (settings.HttpPassword != this.TextServerPassword.Text)
                                     changed = true;
                                 if (settings.HttpUser != this.TextServerUser.Text)
@@ -1086,13 +1086,13 @@ namespace Caldalix.Suite.Authentication {
                                 if (settings.HttpDomain != this.TextServerDomain.Text)
                                     changed = true;
                                 break;
-                            case 2:
+                            case HttpConnectionSettings.AUTH_SAVE_DOMAIN_USERNAME:
                                 if (settings.HttpUser != this.TextServerUser.Text)
                                     changed = true;
                                 if (settings.HttpDomain != this.TextServerDomain.Text)
                                     changed = true;
                                 break;
-                            case 1:
+                            case HttpConnectionSettings.AUTH_SAVE_DOMAIN:
                                 if (settings.HttpDomain != this.TextServerDomain.Text)
                                     changed = true;
                                 break;
