@@ -352,7 +352,7 @@ namespace Caldalix.Suite.Authentication
                 string myVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
                 while (myVersion.Split('.').Length > 2)
                     myVersion = myVersion.Substring(0, myVersion.LastIndexOf('.'));
-                Regex ipRegex = new Regex(@"\d+\.\d+\.\d+\.\d+");
+                Regex versionRegex = new Regex(@"\d+\.\d+\.\d+\.\d+");
 
                 Match match = null;
                 if (traverser != null)
@@ -360,8 +360,8 @@ namespace Caldalix.Suite.Authentication
                     if (traverser.Contains("STRINGVALUE"))
                     {
                         string serverVersion = (string)traverser["STRINGVALUE"];
-                        ipRegex = new Regex(@"\d+\.\d+\.\d+\.\d+");
-                        match = ipRegex.Match(serverVersion);
+                        versionRegex = new Regex(@"\d+\.\d+\.\d+\.\d+");
+                        match = versionRegex.Match(serverVersion);
                     }
                 }
                 if (match != null && match.Length > 0)
