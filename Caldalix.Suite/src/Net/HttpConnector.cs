@@ -1072,7 +1072,7 @@ namespace Caldalix.Suite.Net
                             errorBody = sr.ReadToEnd();
                         }
                         TraceUtil.TraceMessage(errorBody);
-                        TraceUtil.TraceException((WebException)e, false);
+                        TraceUtil.TraceException(e, false);
                     }
 
                     throw e;
