@@ -84,11 +84,11 @@ namespace Caldalix.Suite
 
         private static string fixTimeFormat(string timeFormat)
         {
-            if ((timeFormat != null) && timeFormat.ToString().EndsWith("a"))
+            if ((timeFormat != null) && timeFormat.EndsWith("a"))
             {
                 //DateTimeFormatInfo doesn't use 'a' to Am/pm identifier.  Uses 'tt'
-                timeFormat = timeFormat.ToString().Substring(0, timeFormat.ToString().Length - 1);
-                timeFormat = timeFormat.ToString() + "tt";
+                timeFormat = timeFormat.Substring(0, timeFormat.Length - 1);
+                timeFormat = timeFormat + "tt";
             }
             return timeFormat;
         }
