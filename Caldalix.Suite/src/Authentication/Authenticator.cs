@@ -547,7 +547,7 @@ namespace Caldalix.Suite.Authentication
             loginManager.IsHashedPassword = (true);
 
             // get the platform
-            if (DatabasePlatform.Oracle.ValueText.ToString().Equals((string)dbKey.GetValue("platform"),
+            if (DatabasePlatform.Oracle.ValueText.Equals((string)dbKey.GetValue("platform"),
                 StringComparison.InvariantCultureIgnoreCase))
             {
                 loginManager.Platform = DatabasePlatform.Oracle;

@@ -187,7 +187,7 @@ namespace Caldalix.Suite.Authentication
 			}
 			if (this.platform != null)
 			{
-				executor.AddServerParam("platform", this.platform.ValueText.ToString());
+				executor.AddServerParam("platform", this.platform.ValueText);
 			}
 			if (this.applicationName != null)
 			{
