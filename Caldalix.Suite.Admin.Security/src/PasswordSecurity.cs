@@ -125,9 +125,9 @@ namespace Caldalix.Suite.Admin.Security
         private String GetPref(XmlTraverser xTrav, String name)
         {
             String tag = ZenvitiaUtil.ToXmlTag(name);
-            IDictionary braces = xTrav.Get(tag);
-            if (braces == null) { return null; }
-            return braces.Contains("STRINGVALUE") ? (String)braces["STRINGVALUE"] : null;
+            IDictionary pref = xTrav.Get(tag);
+            if (pref == null) { return null; }
+            return pref.Contains("STRINGVALUE") ? (String)pref["STRINGVALUE"] : null;
         }
     }
 }
