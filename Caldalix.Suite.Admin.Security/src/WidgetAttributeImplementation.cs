@@ -155,18 +155,18 @@ namespace Caldalix.Suite.Admin.Security
         public string CalculateCumulativeAccessLevel(string overrideAccessLevel)
         {
             DataFactory factory = new DataFactory();
-            IDictionary<string, string> father = new Dictionary<string, string>();
-            father.Add("user_id", accountAttribute.Account_id.Value.ToString());
-            father.Add("securityAttribute_id", accountAttribute.SecurityAttribute_id.ToString());
-            father.Add("overrideAccessLevel", overrideAccessLevel);
+            IDictionary<string, string> args = new Dictionary<string, string>();
+            args.Add("user_id", accountAttribute.Account_id.Value.ToString());
+            args.Add("securityAttribute_id", accountAttribute.SecurityAttribute_id.ToString());
+            args.Add("overrideAccessLevel", overrideAccessLevel);
             if (accountAttribute.SecurityAttribute.Program_id.IsNotNull)
             {
-                father.Add("program_id", accountAttribute.SecurityAttribute.Program_id.Value.ToString());
+                args.Add("program_id", accountAttribute.SecurityAttribute.Program_id.Value.ToString());
             }
 
             IList data = factory.GetItems(
                 AdminTemplates.GetSecurityAttribute_UsersTemplate(),
-                father);
+                args);
 
             // An empty or null result shows a message and returns an empty level instead of
             // throwing.
@@ -291,16 +291,16 @@ namespace Caldalix.Suite.Admin.Security
         private DataItem GetAccountSecurityWidgetAccessProfile()
         {
             DataFactory factory = new DataFactory();
-            IDictionary<string, string> father = new Dictionary<string, string>();
-            father.Add("account_id", account_id.ToString());
-            father.Add("accountType", (accountAttribute is SecurityAttribute_Users) ? "user" : "groups");
+            IDictionary<string, string> args = new Dictionary<string, string>();
+            args.Add("account_id", account_id.ToString());
+            args.Add("accountType", (accountAttribute is SecurityAttribute_Users) ? "user" : "groups");
 
             if (accountAttribute.SecurityAttribute.Program_id.IsNotNull)
             {
-                father.Add("program_id", accountAttribute.SecurityAttribute.Program_id.Value.ToString());
+                args.Add("program_id", accountAttribute.SecurityAttribute.Program_id.Value.ToString());
             }
 
-            DataItem profile = factory.GetItem(acctSecurityWidgetAccessAttrTemplate, "widgetaccessprofileassociationforaccount", father, null, true);
+            DataItem profile = factory.GetItem(acctSecurityWidgetAccessAttrTemplate, "widgetaccessprofileassociationforaccount", args, null, true);
 
             // An account with no stored association gets a blank row from the template, so callers
             // never receive null.
@@ -475,16 +475,16 @@ namespace Caldalix.Suite.Admin.Security
         private IExtBindingList BuildProfileDetails(int widgetAccessProfile_id)
         {
             DataFactory factory = new DataFactory();
-            IDictionary<string, string> father = new Dictionary<string, string>();
+            IDictionary<string, string> param = new Dictionary<string, string>();
 
             // Passing the target OA Profile id
             if (widgetAccessProfile_id > 0)
             {
-                father.Add("widgetAccessProfile_id", widgetAccessProfile_id.ToString());
+                param.Add("widgetAccessProfile_id", widgetAccessProfile_id.ToString());
             }
-            father.Add("securityAttribute_id", (accountAttribute.SecurityAttribute_id.Value).ToString());
+            param.Add("securityAttribute_id", (accountAttribute.SecurityAttribute_id.Value).ToString());
 
-            IExtBindingList details = factory.GetItems(AdminTemplates.GetWidgetAccessTemplate(), "cumulativewidgetaccess", father, null, true);
+            IExtBindingList details = factory.GetItems(AdminTemplates.GetWidgetAccessTemplate(), "cumulativewidgetaccess", param, null, true);
             // Same rule as elsewhere: the detail grid lists every widget and does not allow new
             // rows.
             details.AllowNew = false;
@@ -802,7 +802,7 @@ namespace Caldalix.Suite.Admin.Security
         {
             DataFactory factory = new DataFactory();
             factory.CreateDummyItem = false;
-            IDictionary<string, string> father = new Dictionary<string, string>();
+            IDictionary<string, string> args = new Dictionary<string, string>();
 
             // -1 marks an unsaved profile, so the details request carries the security attribute
             // only.
@@ -810,15 +810,15 @@ namespace Caldalix.Suite.Admin.Security
 
             if (oaProfile_id > 0)
             {
-                father.Add("widgetAccessProfile_id", oaProfile_id.ToString());
+                args.Add("widgetAccessProfile_id", oaProfile_id.ToString());
             }
 
-            father.Add("securityAttribute_id", profile.SecurityAttribute_id.Value.ToString());
+            args.Add("securityAttribute_id", profile.SecurityAttribute_id.Value.ToString());
 
             IExtBindingList details = factory.GetItems(
                 AdminTemplates.GetWidgetAccessTemplate(),
                 "cumulativewidgetaccess",
-                father, null, true);
+                args, null, true);
 
             details.AllowNew = false;
             profile.Details = details;
