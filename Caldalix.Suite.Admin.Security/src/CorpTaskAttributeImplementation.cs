@@ -509,7 +509,7 @@ namespace Caldalix.Suite.Admin.Security {
                 cr.AcceptChanges();
                 // After ChangeItems and AcceptChanges the profile holds its server id, which is
                 // returned to the caller.
-                e.Id = (int)(((CorpTaskAccessProfile)data).CorpTaskAccessProfile_id.Value);
+                e.Id = ((CorpTaskAccessProfile)data).CorpTaskAccessProfile_id.Value;
                 // Publishing makes Notify reload the browser list with the saved profile.
                 UIObject.GetInstance().EventService.Publish("profile_properties_changed", e.Data);
                 SessionState.GetInstance().SessionDataChanged = true;
