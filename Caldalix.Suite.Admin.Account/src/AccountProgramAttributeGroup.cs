@@ -45,7 +45,7 @@ namespace Caldalix.Suite.Admin.Account
 			this.program = program;
 
 			// A null program stands for the suite-wide group and maps to program id 0.
-			program_id = program == null ? 0 : (int)program.Program_id.Value;
+			program_id = program == null ? 0 : program.Program_id.Value;
 			accountProgramTemplate = this.accountType == Account_Type.at_user ? AdminTemplates.GetUserProgramTemplate() : AdminTemplates.GetGroupProgramTemplate();
 			acctSecAttrsTemplate = this.accountType == Account_Type.at_user ? AdminTemplates.GetSecurityAttribute_UsersTemplate() : AdminTemplates.GetSecurityAttribute_GroupsTemplate();
 			accountIdField = this.accountType == Account_Type.at_user ? "user_id" : "groups_id";
