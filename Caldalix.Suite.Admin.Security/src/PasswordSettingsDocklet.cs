@@ -607,18 +607,16 @@ namespace Caldalix.Suite.Admin.Security
         /// </summary>
         protected override void Bind()
         {
-            string safeBind = "SafeBind";
-            string safeInt32Bind = "SafeInt32Bind";
-            CheckRequireChangeAfterLogin.DataBindings.Add(safeBind, this.ps, "RequireChangeAfterInitialLogin");
-            TextMinLength.DataBindings.Add(safeInt32Bind, this.ps, "MinLength");
-            CheckRequireAlphabets.DataBindings.Add(safeBind, this.ps, "RequireAlpha");
-            CheckRequireNumbers.DataBindings.Add(safeBind, this.ps, "RequireNumeric");
-            CheckRequireSpecialChars.DataBindings.Add(safeBind, this.ps, "RequireSpecialChars");
-            CheckExpires.DataBindings.Add(safeBind, this.ps, "ForceExpiration");
-            TextDuration.DataBindings.Add(safeInt32Bind, this.ps, "Duration");
-            TextExpirationWarning.DataBindings.Add(safeInt32Bind, this.ps, "WarnBefore");
-            TextNumAttempts.DataBindings.Add(safeInt32Bind, this.ps, "LockoutAfter");
-            CheckRequireResetAfterLockout.DataBindings.Add(safeBind, this.ps, "ForceChangeAfterLockout");
+            CheckRequireChangeAfterLogin.DataBindings.Add("SafeBind", this.ps, "RequireChangeAfterInitialLogin");
+            TextMinLength.DataBindings.Add("SafeInt32Bind", this.ps, "MinLength");
+            CheckRequireAlphabets.DataBindings.Add("SafeBind", this.ps, "RequireAlpha");
+            CheckRequireNumbers.DataBindings.Add("SafeBind", this.ps, "RequireNumeric");
+            CheckRequireSpecialChars.DataBindings.Add("SafeBind", this.ps, "RequireSpecialChars");
+            CheckExpires.DataBindings.Add("SafeBind", this.ps, "ForceExpiration");
+            TextDuration.DataBindings.Add("SafeInt32Bind", this.ps, "Duration");
+            TextExpirationWarning.DataBindings.Add("SafeInt32Bind", this.ps, "WarnBefore");
+            TextNumAttempts.DataBindings.Add("SafeInt32Bind", this.ps, "LockoutAfter");
+            CheckRequireResetAfterLockout.DataBindings.Add("SafeBind", this.ps, "ForceChangeAfterLockout");
             TextEmail.DataBindings.Add("SafeStringBind", this.ps, "EmailToAddressesForLockoutNotification");
             FromAddressText.DataBindings.Add("SafeStringBind", this.ps, "EmailFromAddressesForLockoutNotification");
             // Runs after the bindings are added, so the enabled state of the expiry fields matches
