@@ -297,17 +297,17 @@ namespace Caldalix.Suite.Admin.Security
             // Cycles to the next right. With rights {"A","B","C"}, "B" becomes "C", "C" wraps to
             // "A", and an unknown or null level becomes "A". Needs at least one right, or
             // rights[0] throws.
-            int jj = 0;
-            for (int y = 0; y < rights.Length; y++)
+            int index = 0;
+            for (int i = 0; i < rights.Length; i++)
             {
-                if (rights[y] == szAccessLevel)
+                if (rights[i] == szAccessLevel)
                 {
-                    jj = (y + 1) % rights.Length;
+                    index = (i + 1) % rights.Length;
                     break;
                 }
             }
             // Set the new value and refresh the selected row.
-            logicalGroupAccess.AccessLevel = rights[jj];
+            logicalGroupAccess.AccessLevel = rights[index];
         }
         private void carryButton_Click(object sender, System.EventArgs e)
         {
