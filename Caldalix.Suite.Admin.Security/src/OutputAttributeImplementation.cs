@@ -636,17 +636,17 @@ namespace Caldalix.Suite.Admin.Security
 		private void InitAccountSecurityOutputAccessProfileForUpdate(NullableInt32 oaProfile_id, NullableInt32 acct_secAttr_id)
 		{
 			// A null profile id is stored as 0, the same value used to clear an association.
-			int spValue = (oaProfile_id.IsNull) ? 0 : oaProfile_id.Value;
+			int profile_id = (oaProfile_id.IsNull) ? 0 : oaProfile_id.Value;
 			if (currentProfile is SecurityAttribute_Users_OP)
 			{
 				SecurityAttribute_Users_OP item = (SecurityAttribute_Users_OP)currentProfile;
-				item.OutputAccessProfile_id = spValue;
+				item.OutputAccessProfile_id = profile_id;
 				item.SecurityAttribute_Users_id = acct_secAttr_id;
 			}
 			else
 			{
 				SecurityAttribute_Groups_OP item = (SecurityAttribute_Groups_OP)currentProfile;
-				item.OutputAccessProfile_id = spValue;
+				item.OutputAccessProfile_id = profile_id;
 				item.SecurityAttribute_Groups_id = acct_secAttr_id;
 			}
 		}
