@@ -106,8 +106,7 @@ namespace Caldalix.Suite.Admin.SystemSettings
                 {
                     // A null or unrecognised stored value shows as the prior-month option, so
                     // prior month is the effective default.
-                    NullableString str = this.AutoPopulateServiceDates_WhichMonth;
-                    if (!str.IsNull)
+                    if (!this.AutoPopulateServiceDates_WhichMonth.IsNull)
                     {
                         if (this.AutoPopulateServiceDates_WhichMonth.Value == "SAME MONTH")
                         {
@@ -232,16 +231,13 @@ namespace Caldalix.Suite.Admin.SystemSettings
             // shows no selection.
             get 
             {
-                NullableString str = this.AutoPopulateInvoiceDate_WhichDate;
-                if (!str.IsNull)
+                if (!this.AutoPopulateInvoiceDate_WhichDate.IsNull)
                 {
-                    NullableString str2 = this.AutoPopulateInvoiceDate_WhichDate;
-                    if (str2.Value == "0")
+                    if (this.AutoPopulateInvoiceDate_WhichDate.Value == "0")
                     {
                         return "Leave date blank";
                     }
-                    NullableString str3 = this.AutoPopulateInvoiceDate_WhichDate;
-                    if (str3.Value == "1")
+                    if (this.AutoPopulateInvoiceDate_WhichDate.Value == "1")
                     {
                         return "Use today's date";
                     }
@@ -297,11 +293,9 @@ namespace Caldalix.Suite.Admin.SystemSettings
         {
             get 
             {
-                NullableString str = this.AutoPopulateMatterInvoiceAmount_WhichAmount;
-                if (!str.IsNull)
+                if (!this.AutoPopulateMatterInvoiceAmount_WhichAmount.IsNull)
                 {
-                    NullableString str2 = this.AutoPopulateMatterInvoiceAmount_WhichAmount;
-                    if (str2.Value == "0")
+                    if (this.AutoPopulateMatterInvoiceAmount_WhichAmount.Value == "0")
                     {
                         return "Make amount zero";
                     }
@@ -350,11 +344,9 @@ namespace Caldalix.Suite.Admin.SystemSettings
         {
             get 
             {
-                NullableString str = this.AutoPopulateInvoiceDetailAmount_WhichAmount;
-                if (!str.IsNull)
+                if (!this.AutoPopulateInvoiceDetailAmount_WhichAmount.IsNull)
                 {
-                    NullableString str2 = this.AutoPopulateInvoiceDetailAmount_WhichAmount;
-                    if (str2.Value == "0")
+                    if (this.AutoPopulateInvoiceDetailAmount_WhichAmount.Value == "0")
                     {
                         return "Make amount zero";
                     }
@@ -403,16 +395,13 @@ namespace Caldalix.Suite.Admin.SystemSettings
         {
             get 
             {
-                NullableString str = this.AutoPopulateInvoiceDetailDate_WhichDate;
-                if (!str.IsNull)
+                if (!this.AutoPopulateInvoiceDetailDate_WhichDate.IsNull)
                 {
-                    NullableString str2 = this.AutoPopulateInvoiceDetailDate_WhichDate;
-                    if (str2.Value == "0")
+                    if (this.AutoPopulateInvoiceDetailDate_WhichDate.Value == "0")
                     {
                         return "Leave date blank";
                     }
-                    NullableString str3 = this.AutoPopulateInvoiceDetailDate_WhichDate;
-                    if (str3.Value == "1")
+                    if (this.AutoPopulateInvoiceDetailDate_WhichDate.Value == "1")
                     {
                         return "Use today's date";
                     }
