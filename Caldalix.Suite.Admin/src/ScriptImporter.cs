@@ -328,11 +328,11 @@ namespace Caldalix.Suite.Admin
             // server id is not numeric.
             if (dataTemplate.DataItemType == typeof(WorkflowProfile))
             {
-                ((WorkflowProfile)(object)dataItem).WorkflowProfile_id = (NullableInt32)Convert.ToInt32(updatedId);
+                ((WorkflowProfile)dataItem).WorkflowProfile_id = (NullableInt32)Convert.ToInt32(updatedId);
             }
             else if (dataTemplate.DataItemType == typeof(AlertProfile))
             {
-                ((AlertProfile)(object)dataItem).AlertProfile_id = (NullableInt32)Convert.ToInt32(updatedId);
+                ((AlertProfile)dataItem).AlertProfile_id = (NullableInt32)Convert.ToInt32(updatedId);
             }
             // Only .norlania imports raise AfterUpdate; for an xml import the search finds nothing and
             // the event is skipped. Example: "C:\r\a.norlania" gives "C:\r\a.xml".
