@@ -74,7 +74,7 @@ namespace Caldalix.Suite.Admin
                 settings.Manager.DataTemplate = ProxySettings.GetProxySettingsTemplate();
                 settings.AcceptChanges();
 
-                ((IList)(IExtBindingList)settingsList).Add(settings);
+                settingsList.Add(settings);
             }
                 
             SetProxySettings(settings);
