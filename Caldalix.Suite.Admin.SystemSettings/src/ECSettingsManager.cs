@@ -779,7 +779,7 @@ namespace Caldalix.Suite.Admin.SystemSettings
         /// </summary>
         public void Show(ECMatterNumbersSettings eCMatterNumbersSettings)
         {
-            Exceptions.ThrowIfNull((object)eCMatterNumbersSettings, "eCMatterNumbersSettings");
+            Exceptions.ThrowIfNull(eCMatterNumbersSettings, "eCMatterNumbersSettings");
 
             UIObject.GetInstance().BreadCrumbTrail = "System Settings » Matter Number Generation » Details"; 
 
@@ -860,7 +860,7 @@ namespace Caldalix.Suite.Admin.SystemSettings
             // approver.
             if (form.ShowDialog() == DialogResult.OK)
             {
-                Exceptions.ThrowIfNull((object)browser.SelectedPerson_id, "Selected Person Id");
+                Exceptions.ThrowIfNull(browser.SelectedPerson_id, "Selected Person Id");
                 e.Entity_eid = browser.SelectedPerson_id;
                 e.EntityName = browser.SelectedPersonName;
             }
