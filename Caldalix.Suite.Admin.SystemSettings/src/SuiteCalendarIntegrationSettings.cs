@@ -289,7 +289,7 @@ namespace Caldalix.Suite.Admin.SystemSettings
 			}
 			else
 			{
-				CalendarIntegrationClientId = (NullableString)(string)null; // without a calendar link integration the client ID is reset
+				CalendarIntegrationClientId = NullableString.Null; // without a calendar link integration the client ID is reset
 				svr.Put("SERVERSIDE CALENDAR LINK CLIENT ID", NullableString.Empty);
 				svr.Put("SERVERSIDE CALENDAR LINK URL", NullableString.Empty);
 				
