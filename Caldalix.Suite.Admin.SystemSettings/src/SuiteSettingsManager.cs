@@ -401,12 +401,12 @@ namespace Caldalix.Suite.Admin.SystemSettings {
 
 
         IExtBindingList GetAvailableCurrencies() {
-            DataFactory foctory = new DataFactory();
+            DataFactory factory = new DataFactory();
             IDictionary<string, string> parameters = new Dictionary<string, string>(1);
             // The currency category is passed as its integer value in string form, because all
             // query parameters are strings.
             parameters.Add("lookupCodeCategory_id", ((Int32)SuiteLookupCodeCategory.Currency).ToString());
-            IExtBindingList list = foctory.GetItems(AdminTemplates.GetLookupCodeTemplate(), parameters, false);
+            IExtBindingList list = factory.GetItems(AdminTemplates.GetLookupCodeTemplate(), parameters, false);
             return list;
         }
 
