@@ -32,19 +32,19 @@ namespace Caldalix.Suite.Admin.SystemSettings
             param.Add( "p0", emailAddress );
             param.Add( "p1", taxID );
 
-            Caldalix.XmlTraverser travser = ServerLogicExecutor.ExecCommand( "com.norlania.servlets.InvoiceServlet",
+            Caldalix.XmlTraverser traverser = ServerLogicExecutor.ExecCommand( "com.norlania.servlets.InvoiceServlet",
                                                         "activateeinvoicing", param );
 
             // Cleared on every attempt, so only a response of "SUCCESS" leaves the company marked
             // as activated. Any other value that is not "FAILURE" still fills the login labels
             // below and moves on, with the flag left false.
             CompanyActivated = false;
-            string activated = travser.GetSimpleStringValue( "ACTIVATED" );
+            string activated = traverser.GetSimpleStringValue( "ACTIVATED" );
             // ToUpper makes the match ignore case, so "failure" and "Failure" take this branch
             // too.
             if( activated.ToUpper().Equals( "FAILURE" ) )
             {
-                string error = travser.GetSimpleStringValue( "ACTIVATIONERROR" );
+                string error = traverser.GetSimpleStringValue( "ACTIVATIONERROR" );
                 MessageBox.Show( "There was a problem connecting to the Corridor service.\n" + error, "Corridor Test Connection",
                                  MessageBoxButtons.OK, MessageBoxIcon.Hand );
                 // Returning here keeps the dialog on the first tab with the connect button still
@@ -53,14 +53,14 @@ namespace Caldalix.Suite.Admin.SystemSettings
             }
             else if( activated.ToUpper().Equals( "SUCCESS" ) )
             {
-                string success = travser.GetSimpleStringValue( "ACTIVATIONSUCCESS" );
+                string success = traverser.GetSimpleStringValue( "ACTIVATIONSUCCESS" );
                 CompanyActivated = true;
             }
 
-            companyNameLogin.Text = travser.GetSimpleStringValue( "ENAME" );
-            webLogin.Text = travser.GetSimpleStringValue( "MISC" );
-            userNameLogin.Text = travser.GetSimpleStringValue( "UNAME" );
-            passwordLogin.Text = travser.GetSimpleStringValue( "TEMPID" );
+            companyNameLogin.Text = traverser.GetSimpleStringValue( "ENAME" );
+            webLogin.Text = traverser.GetSimpleStringValue( "MISC" );
+            userNameLogin.Text = traverser.GetSimpleStringValue( "UNAME" );
+            passwordLogin.Text = traverser.GetSimpleStringValue( "TEMPID" );
 
             connectButton.Visible = false;
             topLabel.Visible = false;
