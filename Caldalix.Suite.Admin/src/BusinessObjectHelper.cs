@@ -136,10 +136,10 @@ namespace Caldalix.Suite.Admin
                 IDictionary<string, string> args = new Dictionary<string, string>();
                 args.Add("forceNoXsl", "true");
                 args.Add("reportWebAppUrl", urlEncode(reportWebAppUrl));
-                string encUserName = urlEncode(encrpytAndEncode(userName));
-                string encPassword = urlEncode(encrpytAndEncode(password));
-                string encServerName = urlEncode(encrpytAndEncode(serverName));
-                string encBoVersion = urlEncode(encrpytAndEncode(boVersion));
+                string encUserName = urlEncode(encryptAndEncode(userName));
+                string encPassword = urlEncode(encryptAndEncode(password));
+                string encServerName = urlEncode(encryptAndEncode(serverName));
+                string encBoVersion = urlEncode(encryptAndEncode(boVersion));
                 args.Add("bo_username", encUserName);
                 args.Add("bo_password", encPassword);
                 args.Add("bo_server", encServerName);
@@ -183,10 +183,10 @@ namespace Caldalix.Suite.Admin
                 IDictionary<string, string> args = new Dictionary<string, string>();
                 args.Add("forceNoXsl", "true");
                 args.Add("reportWebAppUrl", urlEncode(reportWebAppUrl));
-                string encUserName = urlEncode(encrpytAndEncode(userName));
-                string encPassword = urlEncode(encrpytAndEncode(password));
-                string encServerName = urlEncode(encrpytAndEncode(serverName));
-                string encBoVersion = urlEncode(encrpytAndEncode(boVersion));
+                string encUserName = urlEncode(encryptAndEncode(userName));
+                string encPassword = urlEncode(encryptAndEncode(password));
+                string encServerName = urlEncode(encryptAndEncode(serverName));
+                string encBoVersion = urlEncode(encryptAndEncode(boVersion));
                 args.Add("bo_username", encUserName);
                 args.Add("bo_password", encPassword);
                 args.Add("bo_server", encServerName);
@@ -281,7 +281,7 @@ namespace Caldalix.Suite.Admin
         /// <param name="value">The string to encode and encrypt.</param>
         /// <returns>The ecrypted string.</returns>
         /// 
-        public static string encrpytAndEncode(string value)
+        public static string encryptAndEncode(string value)
         {
             value = NORLANIACryptRC4SHA1.EncryptString(value, "ENCODE_KEY_PLACEHOLDER", PKCryptPasswordHashAlgorithm.Unencoded);
             value = System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(value));
