@@ -45,10 +45,10 @@ namespace Caldalix.Suite.Admin
 			InitializeComponent();
 
             setLHInfo(text);
-            validationSuccess = validateFieds();
+            validationSuccess = validateFields();
 		}
 
-        private bool validateFieds()
+        private bool validateFields()
         {
             return !string.IsNullOrEmpty(txtLegalHoldAPI.Text.Trim()) && !string.IsNullOrEmpty(txtAccName.Text.Trim()) && !string.IsNullOrEmpty(txtSharedSecret.Text.Trim());
         }
