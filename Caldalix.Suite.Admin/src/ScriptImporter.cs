@@ -78,7 +78,7 @@ namespace Caldalix.Suite.Admin
         /// <summary>
         /// Event raised when the importer finds supporting scripts for the Rules being imported
         /// </summary>
-        public event EventHandler<OnSupportScriptEventAgrs> OnSupportScript
+        public event EventHandler<OnSupportScriptEventArgs> OnSupportScript
         {
             add { Events.AddHandler(onSupportScript, value); }
             remove { Events.RemoveHandler(onSupportScript, value); }
@@ -213,12 +213,12 @@ namespace Caldalix.Suite.Admin
 
                 if (scriptData.supportScriptsElement != null)
                 {
-                    OnSupportScriptEventAgrs args = new OnSupportScriptEventAgrs();
+                    OnSupportScriptEventArgs args = new OnSupportScriptEventArgs();
                     // Handlers run before the info request, so they see the support scripts before
                     // the main rule is fetched.
                     if (this.Events[this.onSupportScript] != null)
                     {
-                        EventHandler<OnSupportScriptEventAgrs> eh = (EventHandler<OnSupportScriptEventAgrs>)this.Events[this.onSupportScript];
+                        EventHandler<OnSupportScriptEventArgs> eh = (EventHandler<OnSupportScriptEventArgs>)this.Events[this.onSupportScript];
                         eh(scriptData.supportScriptsElement, args);
                     }
                 }

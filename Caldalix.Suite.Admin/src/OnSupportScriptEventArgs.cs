@@ -2,12 +2,12 @@ using System;
 
 namespace Caldalix.Suite.Admin
 {
-    public class OnSupportScriptEventAgrs: EventArgs
+    public class OnSupportScriptEventArgs: EventArgs
     {
         /// <summary>
         /// Carries no data; the sender is the support scripts element from the xml.
         /// </summary>
-        public OnSupportScriptEventAgrs()
+        public OnSupportScriptEventArgs()
             :base()
         { }
     }
