@@ -126,7 +126,7 @@ namespace Caldalix.Suite.Admin
                 switch (ComboProxyEnabled.SelectedIndex)
                 {
                     case 0:
-                        proxySettings.Enabled = default(NullableString);
+                        proxySettings.Enabled = NullableString.Null;
                         break;
 
                     case 1:
