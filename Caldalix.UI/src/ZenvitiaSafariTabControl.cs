@@ -82,18 +82,18 @@ namespace Caldalix.UI
 
         protected override string GetToolTip(Point point)
         {
-            bool flag;
-            int num = this.TabHitTest(point, out flag);
-            if (num == -1)
+            bool closeButton;
+            int index = this.TabHitTest(point, out closeButton);
+            if (index == -1)
             {
                 return null;
             }
             // The close button gets its own tooltip rather than the page caption.
-            if (flag)
+            if (closeButton)
             {
                 return "Close this page";
             }
-            return this.GetTabPages()[num].Text;
+            return this.GetTabPages()[index].Text;
         }
 
         protected override int MeasureTabStripHeight(Graphics graphics)
@@ -110,13 +110,13 @@ namespace Caldalix.UI
                 // Press and hover states are recomputed from scratch on every press.
                 this.closeButtonPressedIndex = -1;
                 this.closeButtonTrackedIndex = -1;
-                bool flag;
-                int selectedIndex = this.TabHitTest(new Point(e.X, e.Y), out flag);
+                bool closeButton;
+                int selectedIndex = this.TabHitTest(new Point(e.X, e.Y), out closeButton);
                 if (selectedIndex != -1)
                 {
                     // Close buttons are inert in design mode, but clicking one still tries to
                     // select its tab.
-                    if (!base.DesignMode && flag)
+                    if (!base.DesignMode && closeButton)
                     {
                         this.closeButtonPressedIndex = selectedIndex;
                     }
@@ -150,20 +150,20 @@ namespace Caldalix.UI
                 // trackedIndex is -1 when the pointer is off every tab.
                 this.closeButtonPressedIndex = -1;
                 this.closeButtonTrackedIndex = -1;
-                bool flag;
-                int num = this.TabHitTest(new Point(e.X, e.Y), out flag);
-                this.trackedIndex = num;
+                bool closeButton;
+                int index = this.TabHitTest(new Point(e.X, e.Y), out closeButton);
+                this.trackedIndex = index;
                 if (!base.DesignMode)
                 {
-                    if (flag)
+                    if (closeButton)
                     {
                         if (e.Button == MouseButtons.None)
                         {
-                            this.closeButtonTrackedIndex = num;
+                            this.closeButtonTrackedIndex = index;
                         }
                         else
                         {
-                            this.closeButtonPressedIndex = num;
+                            this.closeButtonPressedIndex = index;
                         }
                     }
                 }
@@ -178,11 +178,11 @@ namespace Caldalix.UI
             this.closeButtonPressedIndex = -1;
             this.closeButtonTrackedIndex = -1;
             this.trackedIndex = -1;
-            bool flag;
-            int index = this.TabHitTest(new Point(e.X, e.Y), out flag);
+            bool closeButton;
+            int index = this.TabHitTest(new Point(e.X, e.Y), out closeButton);
             // Whether to close is decided by where the button is released. TabPageRemoving
             // handlers can veto it.
-            if ((!base.DesignMode && (index != -1)) && (flag != false))
+            if ((!base.DesignMode && (index != -1)) && (closeButton != false))
             {
                 ZenvitiaTabCancelEventArgs args = new ZenvitiaTabCancelEventArgs(this.TabPages[index]);
                 this.OnTabPageRemoving(args);
@@ -240,17 +240,17 @@ namespace Caldalix.UI
         {
             using (this.CreateGraphics())
             {
-                bool flag;
-                int num = this.TabHitTest(point, out flag);
-                if (flag)
+                bool closeButton;
+                int index = this.TabHitTest(point, out closeButton);
+                if (closeButton)
                 {
-                    this.closeButtonTrackedIndex = num;
+                    this.closeButtonTrackedIndex = index;
                 }
                 else
                 {
                     this.closeButtonTrackedIndex = -1;
                 }
-                return num;
+                return index;
             }
         }
 
