@@ -53,7 +53,7 @@ namespace Caldalix.UI
             {
                 // Zero up to int.MaxValue is allowed. The control repaints only when the value
                 // changes.
-                Exceptions.ThrowIfOutOfRange(value, 0, 0x7fffffff);
+                Exceptions.ThrowIfOutOfRange(value, 0, int.MaxValue);
                 if (value != this.leftMargin)
                 {
                     this.leftMargin = value;
@@ -71,7 +71,7 @@ namespace Caldalix.UI
             }
             set
             {
-                Exceptions.ThrowIfOutOfRange(value, -1, 0x7fffffff);
+                Exceptions.ThrowIfOutOfRange(value, -1, int.MaxValue);
                 if (value != this.tabStripMinHeight)
                 {
                     this.tabStripMinHeight = value;
