@@ -306,9 +306,9 @@ namespace Caldalix.UI
         protected string[] GetTabPageCaptions()
         {
             string[] captions;
-            Color[] colorArray;
-            bool[] flagArray;
-            this.GetTabPageProperties(out captions, out colorArray, out flagArray);
+            Color[] backColors;
+            bool[] enabledValues;
+            this.GetTabPageProperties(out captions, out backColors, out enabledValues);
             return captions;
         }
 
@@ -348,12 +348,12 @@ namespace Caldalix.UI
 
         protected virtual string GetToolTip(Point point)
         {
-            int num = this.TabHitTest(point);
-            if (num == -1)
+            int index = this.TabHitTest(point);
+            if (index == -1)
             {
                 return null;
             }
-            return this.GetTabPages()[num].Text;
+            return this.GetTabPages()[index].Text;
         }
 
         private void InitializeComponent()
@@ -917,9 +917,9 @@ namespace Caldalix.UI
             /// </summary>
             public bool Remove(ZenvitiaTabPage value)
             {
-                bool flag = this.Contains(value);
+                bool contained = this.Contains(value);
                 this.owner.Controls.Remove(value);
-                return flag;
+                return contained;
             }
 
             public void RemoveAt(int index)
