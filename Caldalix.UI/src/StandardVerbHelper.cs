@@ -848,14 +848,14 @@ namespace Caldalix.UI
             // selection and flags. With the default edit format, one selected item with text Order
             // 7 gives "&Edit “Order 7” ...". One item whose text EmptyStringToNull maps to null
             // gives "&Edit Item ...", and zero or several items give "&Edit Items ...".
-            int num = _control.SelectedItemsCount;
-            string str = _control.SelectedItemText;
-            if ((num == 1) && (ZenvitiaUtil.EmptyStringToNull(str) != null))
+            int selectedCount = _control.SelectedItemsCount;
+            string selectedText = _control.SelectedItemText;
+            if ((selectedCount == 1) && (ZenvitiaUtil.EmptyStringToNull(selectedText) != null))
             {
-                editMenuItem.Text = string.Format(_verbFormatEditItem, "“" + str + "” ");
-                deleteMenuItem.Text = string.Format(_verbFormatDeleteItem, "“" + str + "” ");
+                editMenuItem.Text = string.Format(_verbFormatEditItem, "“" + selectedText + "” ");
+                deleteMenuItem.Text = string.Format(_verbFormatDeleteItem, "“" + selectedText + "” ");
             }
-            else if (num == 1)
+            else if (selectedCount == 1)
             {
                 editMenuItem.Text = string.Format(_verbFormatEditItem, _itemNameSingular + " ");
                 deleteMenuItem.Text = string.Format(_verbFormatDeleteItem, _itemNameSingular + " ");
@@ -872,9 +872,9 @@ namespace Caldalix.UI
             editMenuItem.Enabled = _editItemEnabled;
             // With nothing selected, Edit and Delete are hidden rather than only disabled. Enabled
             // follows the flags alone.
-            editMenuItem.Visible = _editItemVisible && (num > 0);
+            editMenuItem.Visible = _editItemVisible && (selectedCount > 0);
             deleteMenuItem.Enabled = _deleteItemEnabled;
-            deleteMenuItem.Visible = _deleteItemVisible && (num > 0);
+            deleteMenuItem.Visible = _deleteItemVisible && (selectedCount > 0);
             addNewMenuItem.Enabled = _addNewItemEnabled;
             addNewMenuItem.Visible = _addNewItemVisible;
             // The first separator shows only when Refresh and at least one item below it are
