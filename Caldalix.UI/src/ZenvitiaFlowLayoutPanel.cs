@@ -169,7 +169,7 @@ namespace Caldalix.UI
         }
 
         /// <summary>
-        /// See <see cref="IZenvitiaNowhereResettable.ResetBackgroundStyle">ZenvitiaNowhereResettable.ResetBackgroundStyle</see>.
+        /// See <see cref="ZenvitiaControlBackgroundStyleHelper.ResetBackgroundStyle">ZenvitiaControlBackgroundStyleHelper.ResetBackgroundStyle</see>.
         /// </summary>
         public virtual void ResetBackgroundStyle()
         {
@@ -197,7 +197,7 @@ namespace Caldalix.UI
         }
 
         /// <summary>
-        /// See <see cref="IZenvitiaNowhereResettable.ShouldSerializeBackgroundStyle">ZenvitiaNowhereResettable.ShouldSerializeBackgroundStyle</see>.
+        /// See <see cref="ZenvitiaControlBackgroundStyleHelper.ShouldSerializeBackgroundStyle">ZenvitiaControlBackgroundStyleHelper.ShouldSerializeBackgroundStyle</see>.
         /// </summary>
         public virtual bool ShouldSerializeBackgroundStyle()
         {
