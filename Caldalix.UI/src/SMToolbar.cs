@@ -87,7 +87,7 @@ namespace Caldalix.UI
 			set
 			{
 				// Compares references, so assigning the same ImageList again does not repaint.
-				if (((object)value) != ((object)imageList))
+				if (value != imageList)
 				{
 					imageList = value;
 					Invalidate();
