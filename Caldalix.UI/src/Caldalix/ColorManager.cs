@@ -10,16 +10,16 @@ namespace Caldalix
 		/// Clamps only in the direction of the change: a positive diff caps the component at 255, a
 		/// negative diff floors it at 0.
 		/// </summary>
-		static void ColorDiff(ref int ac, int diff)
+		static void ColorDiff(ref int component, int diff)
 		{
-			ac += diff;
+			component += diff;
 			if (diff >= 0)
 			{
-				if (ac > 255)		ac = 255;
+				if (component > 255)		component = 255;
 			}
 			else
 			{
-				if (ac < 0)			ac = 0;
+				if (component < 0)			component = 0;
 			}
 		}
 
