@@ -7,7 +7,7 @@ namespace Caldalix.UI {
 	/// Provides the framework for getting error strings
 	/// </summary>
 	internal class ErrorManager {
-		private static ResourceManager __rm;
+		private static ResourceManager resourceManager;
 		/// <summary>
 		/// Constructor
 		/// </summary>
@@ -17,7 +17,7 @@ namespace Caldalix.UI {
 		/// </summary>
 		static ErrorManager() {
 			Assembly bridgeAssembly = Assembly.GetAssembly(typeof(ErrorManager));
-			__rm = new ResourceManager( "Caldalix.ExceptionStrings", bridgeAssembly);
+			resourceManager = new ResourceManager( "Caldalix.ExceptionStrings", bridgeAssembly);
 		}
 		/// <summary>
 		/// Gets the error message for the given id
@@ -25,7 +25,7 @@ namespace Caldalix.UI {
 		public static string GetErrorString(string id) {
 			// ResourceManager returns null for an unknown id. The formatting overload then throws
 			// ArgumentNullException.
-			return __rm.GetString(id);
+			return resourceManager.GetString(id);
 		}
 
 		/// <summary>
