@@ -688,9 +688,9 @@ namespace Caldalix.UI
             e.Graphics.DrawLine(penDark, captionBounds.Left, captionBounds.Bottom - 1,
               captionBounds.Right, captionBounds.Bottom - 1);
           }
-          using (Pen penDark = new Pen(lightColor))
+          using (Pen penLight = new Pen(lightColor))
           {
-            e.Graphics.DrawLine(penDark, captionBounds.Left, captionBounds.Bottom,
+            e.Graphics.DrawLine(penLight, captionBounds.Left, captionBounds.Bottom,
               captionBounds.Right, captionBounds.Bottom);
           }
         }
