@@ -343,19 +343,19 @@ namespace Caldalix.Suite.Admin.RulesEngine
             thisProfile.Parameters = t;
 
             // Store the Admin parameters as a collection.
-            string lms = "";
+            string adminParameters = "";
             // Admin parameters, including "disabled" and "ruleOrder", are flattened the same way
             // into AdminParameters before the update.
             for (int i = 0; i < thisProfile.AdminParametersCollection.Count; i++)
             {
                 if (i > 0)
-                    lms += WorkflowProfile.param_sep;
+                    adminParameters += WorkflowProfile.param_sep;
 
                 ScriptParameter thisParam = thisProfile.AdminParametersCollection[i];
                 string thisValue = (!thisParam.ParameterValue.IsNull) ? thisParam.ParameterValue.Value : "";
-                lms += thisParam.Name.Value + "=" + thisValue;
+                adminParameters += thisParam.Name.Value + "=" + thisValue;
             } 
-            thisProfile.AdminParameters = lms;
+            thisProfile.AdminParameters = adminParameters;
 
             DataFactory df = new DataFactory();
             df.UpdateItem(profileTemplate, thisProfile);
