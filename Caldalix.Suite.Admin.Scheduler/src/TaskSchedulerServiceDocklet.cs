@@ -134,15 +134,15 @@ namespace Caldalix.Suite.Admin.Scheduler
                 // Restart is never touched here.
                 switch (serviceStatus)
                 {
-                    case (2):
+                    case SchedulerManager.status_paused:
                         this.stoppedZenvitiaPictureBox.Visible = true;	
                         this.schedulerStateZenvitiaLabel.Text = "Stopped.";
                         break;
-                    case (0):
+                    case SchedulerManager.status_stoped:
                         this.stoppedZenvitiaPictureBox.Visible = true;	
                         this.schedulerStateZenvitiaLabel.Text = "Stopped.";
                         break;
-                    case (1):
+                    case SchedulerManager.status_started:
                         this.startedZenvitiaPictureBox.Visible = true;	
                         this.schedulerStateZenvitiaLabel.Text = "Running.";
                         break;
