@@ -67,7 +67,7 @@ namespace Caldalix.Suite.Admin.TemplateImport
             try
             {
                 output.InitFromXmlTemplateFile(path);
-                if (output.Program_id.IsNull || (output.Program_id.Value == 1 && includeECounsel) || (output.Program_id.Value == 2 && includeSecretariat))
+                if (output.Program_id.IsNull || (output.Program_id.Value == Program.ECounsel && includeECounsel) || (output.Program_id.Value == Program.Secretariat && includeSecretariat))
                 {
                     list.Add(output);
                     result = true;
