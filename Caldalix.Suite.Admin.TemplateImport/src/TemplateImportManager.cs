@@ -120,7 +120,7 @@ namespace Caldalix.Suite.Admin.TemplateImport
                 JavaServerTemplateUploader.Cancel = true;
                 return;
             }
-            templateImportBrowser.SetStatusText((string)null, false);
+            templateImportBrowser.SetStatusText(null, false);
             templateImportBrowser.ImportInProgress = true;
             try
             {
