@@ -21,7 +21,7 @@ namespace Caldalix.Suite.Admin.TemplateImport
     /// </summary>
     public class TemplateImportManager :SMModuleManager
     {
-        private delegate void VoidStringBooleanDelegate(string @string, bool Boolean);
+        private delegate void VoidStringBooleanDelegate(string status, bool error);
 
         public const string ECounselStandard = "eCounsel Standard";
 
