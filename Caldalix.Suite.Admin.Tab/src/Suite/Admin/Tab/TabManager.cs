@@ -257,7 +257,7 @@ namespace Caldalix.Suite.Admin.Tab
 
         private void SaveTab(object sender, SaveEventArgs e)
         {
-            object param = (object)e.Data;
+            object param = e.Data;
             if (param is Tab)
             {
                 Tab tab = (Tab)param;
