@@ -63,7 +63,7 @@ namespace Caldalix.Suite.Admin.Scheduler
 				// Reset first, because only the email-link prompt below disables the box.
 				this.textParameterValue.Enabled = true;
 				this.labelParameterPrompt.Text = ((!(this.parameter.Prompt == (NullableString)(string)null).IsTrue) ? this.parameter.Prompt.ToString() : "");
-				if ("Base URL for email links".Equals(this.labelParameterPrompt.Text))
+				if (SchedulerManager.base_url.Equals(this.labelParameterPrompt.Text))
 				{
 					// For this prompt, existing text is kept when there is no stored value.
 					this.textParameterValue.Text = ((this.parameter.ParValue != null) ? this.parameter.ParValue.ToString() : this.textParameterValue.Text);
