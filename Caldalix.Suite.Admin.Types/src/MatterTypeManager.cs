@@ -141,7 +141,7 @@ namespace Caldalix.Suite.Admin.Types
 			IAdminPage page = mtpm.InitUI();
 			matterTypeForm.AddTab(page);
 			matterTypeForm.Text = "Matter Type Configuration";
-			matterTypeForm.Width = (int)((float)matterTypeForm.Width * 1.25f);
+			matterTypeForm.Width = (int)(matterTypeForm.Width * 1.25f);
 			matterTypeForm.ShowDialog();
 		}
 
