@@ -41,7 +41,7 @@ namespace Caldalix.Suite.Admin.Scheduler
 				{
 					// Stays -1 when no item matches the stored value, which leaves the combo
 					// unselected.
-					int num = -1;
+					int selectedIndex = -1;
 					string parValue = (string)this.parameter.ParValue;
 					foreach (TaskParameterItem valuesList in this.parameter.ValuesList)
 					{
@@ -49,12 +49,12 @@ namespace Caldalix.Suite.Admin.Scheduler
 						if (valuesList.ValueText.Equals((NullableString)parValue))
 						{
 							// If several items match, the last one wins.
-							num = this.paramItemsComboBox.Items.Count - 1;
+							selectedIndex = this.paramItemsComboBox.Items.Count - 1;
 						}
 					}
-					if (num >= 0)
+					if (selectedIndex >= 0)
 					{
-						this.paramItemsComboBox.SelectedIndex = num;
+						this.paramItemsComboBox.SelectedIndex = selectedIndex;
 					}
 					this.paramItemsComboBox.Visible = true;
 					this.textParameterValue.Visible = false;
