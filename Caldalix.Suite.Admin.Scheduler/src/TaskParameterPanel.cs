@@ -43,10 +43,10 @@ namespace Caldalix.Suite.Admin.Scheduler
 					// unselected.
 					int selectedIndex = -1;
 					string parValue = (string)this.parameter.ParValue;
-					foreach (TaskParameterItem valuesList in this.parameter.ValuesList)
+					foreach (TaskParameterItem item in this.parameter.ValuesList)
 					{
-						this.paramItemsComboBox.Items.Add(valuesList);
-						if (valuesList.ValueText.Equals((NullableString)parValue))
+						this.paramItemsComboBox.Items.Add(item);
+						if (item.ValueText.Equals((NullableString)parValue))
 						{
 							// If several items match, the last one wins.
 							selectedIndex = this.paramItemsComboBox.Items.Count - 1;
