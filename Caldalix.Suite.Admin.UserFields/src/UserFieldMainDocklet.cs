@@ -529,7 +529,7 @@ namespace Caldalix.Suite.Admin.UserFields
             return grid.Columns[name];
         }
 
-        public void CleatSortKeys()
+        public void ClearSortKeys()
         {
             sortKeys.Clear();
         }

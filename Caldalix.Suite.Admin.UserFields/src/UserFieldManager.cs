@@ -1342,7 +1342,7 @@ namespace Caldalix.Suite.Admin.UserFields
         private void HeaderContextSortBySelection(System.EventArgs e)
         {
             GridEXSortKey sortKey = new GridEXSortKey(page.GetColumn("Edit"), Janus.Windows.GridEX.SortOrder.Descending);
-            page.CleatSortKeys();
+            page.ClearSortKeys();
             page.AddSortKey(sortKey);
         }
 
