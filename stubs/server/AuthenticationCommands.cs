@@ -11,7 +11,7 @@ namespace Caldalix.Server;
 
 public partial class Commands
 {
-	private string LdapSetting(string item) => Setting(item, null)?.Get("VALUE") ?? "";
+	private string SettingValue(string item) => Setting(item, null)?.Get("VALUE") ?? "";
 
 	private static bool Same(string posted, string stored, bool exact = false) =>
 		string.Equals(posted ?? "", stored ?? "", exact ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase);
@@ -27,22 +27,22 @@ public partial class Commands
 		if (digest)
 			server = server.Substring(1);
 		var wrong = new List<string>();
-		if (server == "" || !Same(server, LdapSetting("LDAP SERVER")))
+		if (server == "" || !Same(server, SettingValue("LDAP SERVER")))
 			wrong.Add("server");
-		if (digest != Same(LdapSetting("LDAP DIGEST-MD5 YES/NO"), "True"))
+		if (digest != Same(SettingValue("LDAP DIGEST-MD5 YES/NO"), "True"))
 			wrong.Add("Digest-MD5");
-		if (!Same(request["userName"], LdapSetting("LDAP USERNAME")))
+		if (!Same(request["userName"], SettingValue("LDAP USERNAME")))
 			wrong.Add("user name");
-		if (!Same(request["password"], LdapSetting("LDAP PASSWORD"), true))
+		if (!Same(request["password"], SettingValue("LDAP PASSWORD"), true))
 			wrong.Add("password");
-		if (!Same(request["domain"], LdapSetting("LDAP DOMAIN")))
+		if (!Same(request["domain"], SettingValue("LDAP DOMAIN")))
 			wrong.Add("domain");
-		if (!Same(request["userDomain"], LdapSetting("LDAP USER DOMAIN")))
+		if (!Same(request["userDomain"], SettingValue("LDAP USER DOMAIN")))
 			wrong.Add("user domain");
-		if (!Same(request["accessGroup"], LdapSetting("LDAP ACCESS GROUP")))
+		if (!Same(request["accessGroup"], SettingValue("LDAP ACCESS GROUP")))
 			wrong.Add("access group");
-		if (kerberos && (!Same(request["kerberosDomain"], LdapSetting("LDAP KERBEROS DOMAIN"))
-			|| !Same(request["kerberosDC"], LdapSetting("LDAP KERBEROS DC"))))
+		if (kerberos && (!Same(request["kerberosDomain"], SettingValue("LDAP KERBEROS DOMAIN"))
+			|| !Same(request["kerberosDC"], SettingValue("LDAP KERBEROS DC"))))
 			wrong.Add("Kerberos domain");
 		return wrong.Count == 0 ? new Reply().Status("SERVERSTATUS", true)
 			: new Reply().Status("SERVERSTATUS", false).Value("SERVERERROR", "LDAP bind failed: " + string.Join(", ", wrong) + ".");
@@ -82,14 +82,14 @@ public partial class Commands
 	/// <summary>generatespmetadata: the service provider's SAML 2.0 metadata from the saved SAML SSO SP settings.</summary>
 	private Reply GenerateSpMetadata()
 	{
-		string entityId = LdapSetting("SAML SSO SP ENTITY ID"), baseUrl = LdapSetting("SAML SSO SP CONSUMER SERVICE BASE URL");
+		string entityId = SettingValue("SAML SSO SP ENTITY ID"), baseUrl = SettingValue("SAML SSO SP CONSUMER SERVICE BASE URL");
 		if (entityId == "" || baseUrl == "")
 			return new Reply().Status("SERVERSTATUS", false).Value("SERVERERROR", "The SP entity ID and consumer service base URL must be saved first.");
 		XNamespace md = "urn:oasis:names:tc:SAML:2.0:metadata";
 		var doc = new XElement(md + "EntityDescriptor", new XAttribute("entityID", entityId),
 			new XElement(md + "SPSSODescriptor",
-				new XAttribute("AuthnRequestsSigned", Same(LdapSetting("SAML SSO SP SIGNED AUTH REQUEST"), "True") ? "true" : "false"),
-				new XAttribute("WantAssertionsSigned", Same(LdapSetting("SAML SSO SP SIGNED ASSERTION"), "True") ? "true" : "false"),
+				new XAttribute("AuthnRequestsSigned", Same(SettingValue("SAML SSO SP SIGNED AUTH REQUEST"), "True") ? "true" : "false"),
+				new XAttribute("WantAssertionsSigned", Same(SettingValue("SAML SSO SP SIGNED ASSERTION"), "True") ? "true" : "false"),
 				new XAttribute("protocolSupportEnumeration", "urn:oasis:names:tc:SAML:2.0:protocol"),
 				new XElement(md + "AssertionConsumerService", new XAttribute("index", "0"),
 					new XAttribute("Binding", "urn:oasis:names:tc:SAML:2.0:bindings:HTTP-POST"), new XAttribute("Location", baseUrl))));
