@@ -52,7 +52,7 @@ namespace Caldalix.Tests
 				new AccessLevelSelectionService(grid, new string[] { "Allow", "Deny", "Unspecified" }, access, toggle);
 				grid.CurrentCell = grid.Rows[0].Cells[0];
 
-				typeof(Menu).Assembly.GetType("System.Windows.Forms.ContextMenu").GetMethod("OnPopup", BindingFlags.Instance | BindingFlags.NonPublic)
+				typeof(ContextMenu).GetMethod("OnPopup", BindingFlags.Instance | BindingFlags.NonPublic)
 					.Invoke(grid.ContextMenu, new object[] { System.EventArgs.Empty });
 
 				ArrayList offered = new ArrayList();

@@ -35,7 +35,7 @@ namespace Caldalix.UI.Tests
 		static ContextMenu Popup(ZenvitiaListBox list)
 		{
 			ContextMenu menu = list.ContextMenu;
-			typeof(Menu).Assembly.GetType("System.Windows.Forms.ContextMenu")
+			typeof(ContextMenu)
 				.GetMethod("OnPopup", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
 				.Invoke(menu, new object[] { EventArgs.Empty });
 			return menu;
