@@ -744,7 +744,7 @@ namespace Caldalix.Suite.Admin.UserFields
             this.PositionText.DataBindings.Add("SafeInt32Bind", uf, "FieldPosition");
             this.RequiredCheck.DataBindings.Add("SafeStringBind", uf, "Required");
 
-            this.LookupCatCombo.DataBindings.Add("SelectedItem", uf, "RelatedLookupCodeCatgegory");
+            this.LookupCatCombo.DataBindings.Add("SelectedItem", uf, "RelatedLookupCodeCategory");
             // Also records lastLookupCat, so switching the data type away from and back to Lookup
             // restores this category.
             SelectLookupCat();
@@ -798,7 +798,7 @@ namespace Caldalix.Suite.Admin.UserFields
             for (int i = 0; i < this.LookupCatCombo.Items.Count; i++)
             {
                 currentItem = (LookupCodeCategory)this.LookupCatCombo.Items[i];
-                if (currentItem.CategoryName.Equals(uf.RelatedLookupCodeCatgegory.CategoryName))
+                if (currentItem.CategoryName.Equals(uf.RelatedLookupCodeCategory.CategoryName))
                 {
                     this.LookupCatCombo.SelectedIndex = i;
                     lastLookupCat = currentItem.CategoryName;

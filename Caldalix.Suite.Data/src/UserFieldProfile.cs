@@ -215,7 +215,7 @@ namespace Caldalix.Suite.Data
 				set { tab = value; }
 			}
 			
-			public LookupCodeCategory RelatedLookupCodeCatgegory
+			public LookupCodeCategory RelatedLookupCodeCategory
 			{
 				get { return lookupCodeCategory; }
 				set { lookupCodeCategory = value; }
