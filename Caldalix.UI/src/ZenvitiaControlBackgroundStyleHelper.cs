@@ -60,6 +60,15 @@ namespace Caldalix.UI
             return control.Parent.BackColor;
         }
 
+        /// <summary>
+        /// The colour a control inherits when its BackColor is not set, which ResetBackColor
+        /// returns to: its parent's BackColor, or the framework default without a parent.
+        /// </summary>
+        public static Color GetInheritedBackColor(Control control)
+        {
+            return control.Parent != null ? control.Parent.BackColor : Control.DefaultBackColor;
+        }
+
         private static IZenvitiaControlBackground GetParentAsZenvitiaControlBackground(Control control)
         {
             // A SplitterPanel sits between the control and the split container, so the container

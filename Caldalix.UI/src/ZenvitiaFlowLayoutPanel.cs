@@ -190,7 +190,7 @@ namespace Caldalix.UI
             // from the ambient color that ResetBackColor returns to.
             if (backColor == Color.Empty)
             {
-                return BackColor != (Parent != null ? Parent.BackColor : DefaultBackColor);
+                return BackColor != ZenvitiaControlBackgroundStyleHelper.GetInheritedBackColor(this);
             }
 
             return BackColor != backColor;

@@ -127,7 +127,7 @@ namespace Caldalix.UI
 			Color adaptiveBackColor = ZenvitiaControlBackgroundStyleHelper.CalculateAppropriateBackColor(this);
 			if (adaptiveBackColor == Color.Empty)
 			{
-				return base.BackColor != (Parent != null ? Parent.BackColor : DefaultBackColor);
+				return base.BackColor != ZenvitiaControlBackgroundStyleHelper.GetInheritedBackColor(this);
 			}
 			return base.BackColor != adaptiveBackColor;
 		}

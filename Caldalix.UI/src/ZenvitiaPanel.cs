@@ -164,7 +164,7 @@ namespace Caldalix.UI
             // When the style supplies no colour, BackColor is persisted when it differs from the
             // ambient colour that ResetBackColor returns to.
             if( backColor == Color.Empty )
-                return ( BackColor != ( Parent != null ? Parent.BackColor : DefaultBackColor ) );
+                return ( BackColor != ZenvitiaControlBackgroundStyleHelper.GetInheritedBackColor(this) );
             else
                 return ( BackColor != backColor );
         }

@@ -246,7 +246,7 @@ namespace Caldalix.UI
 		public bool ShouldSerializeBackColor()
 		{
 			Color color = backgroundStyleHelper.GetBackColor();
-			return (color == Color.Empty ? BackColor != (Parent != null ? Parent.BackColor : DefaultBackColor) : BackColor != color);
+			return (color == Color.Empty ? BackColor != ZenvitiaControlBackgroundStyleHelper.GetInheritedBackColor(this) : BackColor != color);
 		}
 
 		public virtual bool ShouldSerializeBackgroundStyle()

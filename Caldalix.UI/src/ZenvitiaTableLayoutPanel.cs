@@ -178,7 +178,7 @@ namespace Caldalix.UI
       // when it differs from the style's colour.
       if (newColor == Color.Empty)
       {
-        return BackColor != (Parent != null ? Parent.BackColor : DefaultBackColor);
+        return BackColor != ZenvitiaControlBackgroundStyleHelper.GetInheritedBackColor(this);
       }
       else
       {

@@ -177,7 +177,7 @@ namespace Caldalix.UI
       // gives none, from the ambient colour that ResetBackColor returns to.
       if (newColor == Color.Empty)
       {
-        return BackColor != (Parent != null ? Parent.BackColor : DefaultBackColor);
+        return BackColor != ZenvitiaControlBackgroundStyleHelper.GetInheritedBackColor(this);
       }
       else
       {
