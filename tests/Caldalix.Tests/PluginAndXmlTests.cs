@@ -7,6 +7,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Xml;
 using Caldalix;
+using Caldalix.Net;
 using Xunit;
 
 namespace Caldalix.Tests
@@ -106,6 +107,20 @@ namespace Caldalix.Tests
 			string expected = string.Concat(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("tokenpässwörd")).Select(b => b.ToString("x")));
 			Assert.Equal(expected, ZenvitiaUtil.GetMD5Hash("pässwörd", "token"));
 			Assert.NotEqual(ZenvitiaUtil.GetSHA1Hash("pässwörd", null), ZenvitiaUtil.GetSHA1Hash("pässwörx", null));
+		}
+
+		[Fact]
+		public void SavingAllCredentialsKeepsTheDomain()
+		{
+			HttpConnectionSettings saved = new HttpConnectionSettings { Url = "http://127.0.0.1/", NeedHttpAuth = true, HttpAuthType = "Basic",
+				HttpUser = "user", HttpPassword = "pass", HttpDomain = "CORP", HttpSaveType = HttpConnectionSettings.AUTH_SAVE_ALL,
+				ProxyServer = "", ProxyPort = "", ProxyAuthType = "", ProxyUser = "", ProxyDomain = "" };
+			saved.SaveToRegistry(@"Software\Caldalix.Tests\Connection");
+			HttpConnectionSettings read = new HttpConnectionSettings();
+			read.ReadFromRegistry(@"Software\Caldalix.Tests\Connection");
+			Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\Caldalix.Tests");
+
+			Assert.Equal(new[] { "user", "pass", "CORP" }, new[] { read.HttpUser, read.HttpPassword, read.HttpDomain });
 		}
 
 		[Fact]

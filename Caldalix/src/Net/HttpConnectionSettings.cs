@@ -251,7 +251,7 @@ namespace Caldalix.Net
 				HttpUser = "";
 			}
 
-			if ( HttpSaveType == AUTH_SAVE_DOMAIN  || HttpSaveType == AUTH_SAVE_DOMAIN_USERNAME )
+			if ( HttpSaveType == AUTH_SAVE_DOMAIN  || HttpSaveType == AUTH_SAVE_DOMAIN_USERNAME || HttpSaveType == AUTH_SAVE_ALL )
 			{
 				HttpDomain = (string) connection_info.GetValue( server_domain_key );
 			}
@@ -327,7 +327,7 @@ namespace Caldalix.Net
 				{}
 			}
 
-			if ( HttpSaveType == AUTH_SAVE_DOMAIN  || HttpSaveType == AUTH_SAVE_DOMAIN_USERNAME )
+			if ( HttpSaveType == AUTH_SAVE_DOMAIN  || HttpSaveType == AUTH_SAVE_DOMAIN_USERNAME || HttpSaveType == AUTH_SAVE_ALL )
 			{
 				connection_info.SetValue( server_domain_key, HttpDomain );
 			}
