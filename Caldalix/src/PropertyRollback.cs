@@ -152,6 +152,7 @@ namespace Caldalix
 			catch(Exception)
 			{
 				Rollback();
+				throw;
 			}
 		}
 

@@ -102,6 +102,14 @@ namespace Caldalix.Tests
 		}
 
 		[Fact]
+		public void PropertyRollbackRestoresAndRaisesWhenAValueIsRejected()
+		{
+			Row row = new Row { Name = "a", Order = 1 };
+			Assert.ThrowsAny<ArgumentException>(() => new PropertyRollback(row, new[] { "Order", "Name" }, new object[] { 2, 3 }));
+			Assert.Equal(1, row.Order);
+		}
+
+		[Fact]
 		public void HashesTakeEveryByteOfTextBeyondAscii()
 		{
 			string expected = string.Concat(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("tokenpässwörd")).Select(b => b.ToString("x")));
