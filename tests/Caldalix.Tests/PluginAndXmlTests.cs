@@ -118,6 +118,20 @@ namespace Caldalix.Tests
 		}
 
 		[Fact]
+		public void RequestProfileListWritesItsRequestsAndServer()
+		{
+			IRequestProfileList list = new HttpRequestProfileList();
+			list.RequestServerUrl = "http://127.0.0.1/caldalix/";
+			list.RequestDatabase = "CALDALIX";
+			list.Init(new System.Collections.Generic.List<IRequestProfile> { new HttpRequestProfile { ServerSideObject = "AdminServlet", Request_ID = 1 } });
+			StringWriter xml = new StringWriter();
+			new System.Xml.Serialization.XmlSerializer(list.GetType()).Serialize(xml, list);
+
+			Assert.Contains("<ServerSideObject>AdminServlet</ServerSideObject>", xml.ToString());
+			Assert.Contains("<ServerUrl>http://127.0.0.1/caldalix/</ServerUrl>", xml.ToString());
+		}
+
+		[Fact]
 		public void SavingAllCredentialsKeepsTheDomain()
 		{
 			HttpConnectionSettings saved = new HttpConnectionSettings { Url = "http://127.0.0.1/", NeedHttpAuth = true, HttpAuthType = "Basic",

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Xml.Serialization;
 
 namespace Caldalix.Net
@@ -7,9 +8,9 @@ namespace Caldalix.Net
 	/// </summary>
 	public class HttpRequestProfileList : IRequestProfileList
 	{
-		private System.Collections.Generic.ICollection<IRequestProfile> RequestProfiles;
-		private string ServerUrl;
-		private string Database;
+		public HttpRequestProfile[] RequestProfiles;
+		public string ServerUrl;
+		public string Database;
 
 		public HttpRequestProfileList()
 		{
@@ -25,7 +26,7 @@ namespace Caldalix.Net
 				return;
 			}
 
-			RequestProfiles = profiles;
+			RequestProfiles = profiles.Cast<HttpRequestProfile>().ToArray();
 		}
 
 		public string RequestServerUrl
