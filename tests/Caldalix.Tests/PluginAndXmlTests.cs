@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
@@ -117,13 +118,49 @@ namespace Caldalix.Tests
 			Assert.NotEqual(ZenvitiaUtil.GetSHA1Hash("pässwörd", null), ZenvitiaUtil.GetSHA1Hash("pässwörx", null));
 		}
 
+		class Connector : IConnector
+		{
+			public IDictionary<string, string> ServerParams { get; set; }
+			public object Response { get { return null; } }
+			public IDictionary<string, string> OriginalParams { get { return null; } }
+			public IDictionary<string, string> OriginalHeaders { set { } }
+			public IDictionary<string, string> SessionParams { get; set; }
+			public string ServerUrl { get { return "http://127.0.0.1/caldalix/"; } }
+			public HttpConnectionSettings ConnectionSettings { get; set; }
+			public string ServerSideObject { get; set; }
+			public bool DesignMode { set { } }
+			public string UniqueDatabaseId { set { } }
+			public bool Compress { get; set; }
+			public IList<string> Files { get; set; }
+			public IStatusUpdater StatusUpdater { get; set; }
+			public void Execute() { }
+			public System.Net.CookieContainer GetSessionCookie() { return null; }
+		}
+
+		[Fact]
+		public void ProfilingTurnedOnAtRunTimeRecordsRequests()
+		{
+			IProfiler profiler = Profiler.GetInstance();
+			profiler.Profile = true;
+			try
+			{
+				profiler.ProfileRequest(new Connector(), new HttpRequestProfile());
+			}
+			finally
+			{
+				profiler.Profile = false;
+				foreach (string dir in Directory.GetDirectories(".", "profile_*"))
+					Directory.Delete(dir, true);
+			}
+		}
+
 		[Fact]
 		public void RequestProfileListWritesItsRequestsAndServer()
 		{
 			IRequestProfileList list = new HttpRequestProfileList();
 			list.RequestServerUrl = "http://127.0.0.1/caldalix/";
 			list.RequestDatabase = "CALDALIX";
-			list.Init(new System.Collections.Generic.List<IRequestProfile> { new HttpRequestProfile { ServerSideObject = "AdminServlet", Request_ID = 1 } });
+			list.Init(new List<IRequestProfile> { new HttpRequestProfile { ServerSideObject = "AdminServlet", Request_ID = 1 } });
 			StringWriter xml = new StringWriter();
 			new System.Xml.Serialization.XmlSerializer(list.GetType()).Serialize(xml, list);
 

@@ -60,6 +60,13 @@ namespace Caldalix.Net
 			set
 			{
 				profile = value;
+				if (profile && profiles == null)
+				{
+					profiles = new System.Collections.Generic.List<IRequestProfile>();
+					profileDirName = "profile_" + System.DateTime.Now.ToString("MM_dd_yyyy_hh_mm_ss");
+					System.IO.Directory.CreateDirectory(profileDirName);
+					Application.ThreadExit += new EventHandler(SaveProfile);
+				}
 			}
 		}
 		public IRequestProfileList RequestProfiles
