@@ -277,19 +277,19 @@ namespace Caldalix.Suite.Admin.UserFields
 
         protected virtual void OnModuleSelected(EventArgs e)
         {
-            if (moduleSelected != null)
+            if (Events[moduleSelected] != null)
                 ((EventHandler)(Events[moduleSelected]))(this, e);
         }
 
         protected virtual void OnTabSelected(EventArgs e)
         {
-            if (tabSelected != null)
+            if (Events[tabSelected] != null)
                 ((EventHandler)(Events[tabSelected]))(this, e);
         }
 
         protected virtual void OnTypeSelected(EventArgs e)
         {
-            if (typeSelected != null)
+            if (Events[typeSelected] != null)
                 ((EventHandler)(Events[typeSelected]))(this, e);
         }
 

@@ -146,6 +146,25 @@ namespace Caldalix.Suite.Admin.UserFields.Tests
 		}
 
 		[Fact]
+		public void BindingTabsAndTypesIntoAnEditorNobodyListensToSelectsTheirFirstEntries()
+		{
+			DataList tabs = new DataList(), types = new DataList();
+			tabs.Add(new Data.Tab());
+			tabs.Add(new Data.Tab());
+			types.Add(new LookupCode());
+			types.Add(new LookupCode());
+			using (Form form = new Form())
+			{
+				UserFieldEditor editor = new UserFieldEditor();
+				form.Controls.Add(editor);
+				editor.RegisteredTabs = tabs;
+				editor.RegisteredTypes = types;
+				Assert.Same(tabs[0], editor.SelectedTab);
+				Assert.Equal(0, TypesScreen.Field<ComboBox>(editor, "TypeEditCombo").SelectedIndex);
+			}
+		}
+
+		[Fact]
 		public void NewFromAGroupHeaderStartsWithTheGroupsModuleAndTab()
 		{
 			List<string> said = new List<string>();
