@@ -133,7 +133,7 @@ namespace Caldalix.Suite.Data
                 Trace.WriteLine("\tLookupCodeCategory IDs dont match.");
             }
 
-            if ((bool)(this.CategoryName != lcc.CategoryName))
+            if (!this.CategoryName.Equals(lcc.CategoryName))
             {
                 Trace.WriteLine("\tLookupCodeCategory names dont match but who cares.");
             }

@@ -138,6 +138,21 @@ namespace Caldalix.Tests
 		}
 
 		[Fact]
+		public void ACategoryReadWithoutItsNameComparesByIdAlone()
+		{
+			Hashtable values = new Hashtable();
+			values.Add("LOOKUPCODECATEGORY_ID", "5");
+			LookupCodeCategory read = new LookupCodeCategory();
+			read.Init(values);
+			LookupCodeCategory named = new LookupCodeCategory();
+			named.LookupCodeCategory_ID = new NullableInt32(5);
+			named.CategoryName = "Country";
+
+			Assert.True(read.Equals(named));
+			Assert.True(named.Equals(read));
+		}
+
+		[Fact]
 		public void ADateWrittenInAnotherCultureLoadsAsNoDate()
 		{
 			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
