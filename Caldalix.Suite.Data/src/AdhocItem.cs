@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 
 using Caldalix;
@@ -187,9 +188,8 @@ namespace Caldalix.Suite.Data
                      return;
                  }
                            
-                 // Convert.ToString uses the current culture, so the decimal separator stored here
-                 // depends on the machine's locale.
-                 valueAsString = new NullableString(Convert.ToString(number.Value));
+                 // Stored in the invariant culture, so the text reads the same on any machine.
+                 valueAsString = new NullableString(Convert.ToString(number.Value, CultureInfo.InvariantCulture));
             }
         }
 
@@ -211,7 +211,12 @@ namespace Caldalix.Suite.Data
                 {
                     // An unparseable value shows a message box and leaves number as it was, which
                     // is null for a fresh item. It also needs profile to be set before Init runs.
-                    number = new NullableDouble(Convert.ToDouble(valueAsString.Value));
+                    // Text that is no invariant number, as one stored under the machine's culture
+                    // before, is read in the current culture.
+                    double value;
+                    if (!double.TryParse(valueAsString.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+                        value = Convert.ToDouble(valueAsString.Value);
+                    number = new NullableDouble(value);
                 }
                 catch ( FormatException )
                 {

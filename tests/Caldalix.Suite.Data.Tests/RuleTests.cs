@@ -174,6 +174,36 @@ namespace Caldalix.Tests
 			}
 		}
 
+		[Fact]
+		public void AFractionalNumberSavedUnderACommaCultureReadsTheSameUnderAnyCulture()
+		{
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			Func<string, string, double> read = delegate(string cultureName, string text)
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(cultureName);
+				XmlDocument doc = new XmlDocument();
+				doc.LoadXml("<USERFIELD><USERFIELDVALUE>" + text + "</USERFIELDVALUE></USERFIELD>");
+				AdhocNumberItem item = new AdhocNumberItem();
+				item.Init(doc.DocumentElement);
+				return item.Number.Value;
+			};
+			try
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+				AdhocNumberItem saved = new AdhocNumberItem();
+				saved.Number = 1.5;
+
+				Assert.Equal(1.5, read("en-US", saved.ValueAsString.Value));
+				Assert.Equal(1.5, read("de-DE", saved.ValueAsString.Value));
+				// A value stored under the comma culture before still reads there.
+				Assert.Equal(1.5, read("de-DE", "1,5"));
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
+
 		/// <summary>A HomePageFactory whose executor answers every request with the given XML.</summary>
 		class CannedHomePages : HomePageFactory
 		{
