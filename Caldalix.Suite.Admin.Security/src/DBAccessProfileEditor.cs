@@ -246,11 +246,15 @@ namespace Caldalix.Suite.Admin.Security
         private void ColumnGrid_Click(object sender, System.EventArgs e)
         {
             lastGridClicked = (int) GRID_REF.column;
+            lastRowClicked = ColumnGrid.CurrentCellAddress.Y;
+            lastColumnClicked = ColumnGrid.CurrentCellAddress.X;
         }
 
         private void TableGrid_Click(object sender, System.EventArgs e)
         {
             lastGridClicked = (int)GRID_REF.table;
+            lastRowClicked = TableGrid.CurrentCellAddress.Y;
+            lastColumnClicked = TableGrid.CurrentCellAddress.X;
         }
 
         private void TableSelectionChanged(object sender, EventArgs e)
