@@ -64,6 +64,15 @@ namespace Caldalix.Suite.Admin.SystemSettings
             this.secrOwnershipEditor.Data = data;
             this.browser.AddSubPage(this.secrOwnershipEditor);
 
+            this.secrSecuritiesEditor = new SecrSecuritiesSettingsEditor();
+            this.secrSecuritiesEditor.OnSave +=
+                new EventHandler<Caldalix.SaveEventArgs>(this.secrSecuritiesEditor_OnSave);
+
+            SecrSecuritiesSettings securities = new SecrSecuritiesSettings();
+            securities.Get();
+            this.secrSecuritiesEditor.Data = securities;
+            this.browser.AddSubPage(this.secrSecuritiesEditor);
+
             this.secrNetViewerEditor = new SecrNetViewerSettingsEditor();
             this.secrNetViewerEditor.OnSave +=
                 new EventHandler<Caldalix.SaveEventArgs>(this.secrNetViewerEditor_OnSave);
@@ -90,6 +99,15 @@ namespace Caldalix.Suite.Admin.SystemSettings
             object sender, SaveEventArgs e)
         {
             ((SecrOwnershipSettings)e.Data).Put();
+        }
+
+        /// <summary>
+        /// Save the Securities settings form
+        /// </summary>
+        private void     secrSecuritiesEditor_OnSave(
+            object sender, SaveEventArgs e)
+        {
+            ((SecrSecuritiesSettings)e.Data).Put();
         }
 
         /// <summary>

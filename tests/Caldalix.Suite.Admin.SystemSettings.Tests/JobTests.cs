@@ -351,7 +351,7 @@ namespace Caldalix.Suite.Admin.SystemSettings.Tests
 		}
 
 		[Fact]
-		public void TheSecrTreeSavesItsHomePageMessageOwnershipAndNetViewerSettings()
+		public void TheSecrTreeSavesItsHomePageMessageOwnershipSecuritiesAndNetViewerSettings()
 		{
 			using (SettingsScreen screen = new SettingsScreen(new SecrSettingsManager().Initialize()))
 			{
@@ -366,6 +366,11 @@ namespace Caldalix.Suite.Admin.SystemSettings.Tests
 				((SecrOwnershipSettings)ownership.Data).EntityOwnershipLimitTo100Percent = true;
 				SettingsScreen.Save(ownership);
 				Assert.True(((SecrOwnershipSettings)SettingsScreen.Reload(ownership.Data)).EntityOwnershipLimitTo100Percent.IsTrue);
+
+				SecrSecuritiesSettingsEditor securities = SettingsScreen.Open<SecrSecuritiesSettingsEditor>(tree);
+				((SecrSecuritiesSettings)securities.Data).DisableTransactionHistoryCalculator = true;
+				SettingsScreen.Save(securities);
+				Assert.True(((SecrSecuritiesSettings)SettingsScreen.Reload(securities.Data)).DisableTransactionHistoryCalculator.IsTrue);
 
 				SecrNetViewerSettingsEditor editor = SettingsScreen.Open<SecrNetViewerSettingsEditor>(tree);
 				SecrNetViewerSettings settings = (SecrNetViewerSettings)editor.Data;
