@@ -753,6 +753,10 @@ namespace Caldalix.UI
             if (Columns[e.ColumnIndex].SortMode == DataGridViewColumnSortMode.NotSortable) {
                 return;
             }
+
+            // The base handler runs first: it sorts an automatic column in its own direction, which
+            // the sort below replaces, so the order and glyph follow customSortOrder.
+            base.OnColumnHeaderMouseClick(e);
             
             // Clicking a new column, or the first click of all, always sorts ascending. Clicking
             // the same column again flips the direction. The last sorted column is remembered so
@@ -773,8 +777,6 @@ namespace Caldalix.UI
             // The glyph is set after Sort so it shows the direction kept in customSortOrder.
             Columns[e.ColumnIndex].HeaderCell.SortGlyphDirection = customSortOrder;
             customSortColumn = Columns[e.ColumnIndex];
-
-            base.OnColumnHeaderMouseClick(e);
         }
 
         /// <summary>

@@ -187,6 +187,32 @@ namespace Caldalix.UI.Tests
 			Assert.Equal(false, grid.Rows[2].Cells[0].Value);
 		}
 
+		class ProbeGrid : ZenvitiaDataGridView
+		{
+			public void ClickHeader(int column)
+			{
+				OnColumnHeaderMouseClick(new DataGridViewCellMouseEventArgs(column, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+			}
+		}
+
+		[Fact]
+		public void HeaderClicksSortAscendingThenDescending()
+		{
+			ProbeGrid grid = new ProbeGrid();
+			Host(grid);
+			grid.Columns.Add(new ZenvitiaDataGridViewTextBoxColumn());
+			grid.Rows.Add("B");
+			grid.Rows.Add("A");
+			grid.Rows.Add("C");
+
+			grid.ClickHeader(0);
+			Assert.Equal("A", grid.Rows[0].Cells[0].Value);
+			Assert.Equal(SortOrder.Ascending, grid.SortOrder);
+			grid.ClickHeader(0);
+			Assert.Equal("C", grid.Rows[0].Cells[0].Value);
+			Assert.Equal(SortOrder.Descending, grid.Columns[0].HeaderCell.SortGlyphDirection);
+		}
+
 		[Fact]
 		public void UnboundDataGridViewCarriesCellValues()
 		{
