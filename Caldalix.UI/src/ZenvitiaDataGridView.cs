@@ -728,11 +728,12 @@ namespace Caldalix.UI
             // types fall straight through to the base handler.
             if (Columns[e.ColumnIndex].CellType == typeof(ZenvitiaDataGridViewCheckBoxCell)) {
                 ZenvitiaDataGridViewCheckBoxCell cell = (ZenvitiaDataGridViewCheckBoxCell)Rows[e.RowIndex].Cells[e.ColumnIndex];
-                // The cell's GetValue reports a bool, so the current state is read as bool and the
-                // opposite "T"/"F" string is written. A checked cell becomes "F" and an unchecked
+                // The cell's GetValue reports a bool for the nullable types and passes any other
+                // value as stored, so true or the TrueValue reads as checked and the opposite
+                // "T"/"F" string is written. A checked cell becomes "F" and an unchecked or empty
                 // one becomes "T". This runs before the base handler so subscribers see the
                 // toggled value.
-                cell.Value = (bool)cell.Value ? "F" : "T";
+                cell.Value = Equals(cell.Value, true) || Equals(cell.Value, cell.TrueValue) ? "F" : "T";
             }
 
             base.OnCellContentClick(e);

@@ -193,6 +193,11 @@ namespace Caldalix.UI.Tests
 			{
 				OnColumnHeaderMouseClick(new DataGridViewCellMouseEventArgs(column, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
 			}
+
+			public void ClickCell(int column, int row)
+			{
+				OnCellContentClick(new DataGridViewCellEventArgs(column, row));
+			}
 		}
 
 		[Fact]
@@ -211,6 +216,21 @@ namespace Caldalix.UI.Tests
 			grid.ClickHeader(0);
 			Assert.Equal("C", grid.Rows[0].Cells[0].Value);
 			Assert.Equal(SortOrder.Descending, grid.Columns[0].HeaderCell.SortGlyphDirection);
+		}
+
+		[Fact]
+		public void CheckBoxClickTogglesPlainValues()
+		{
+			ProbeGrid grid = new ProbeGrid();
+			Host(grid);
+			grid.Columns.Add(new ZenvitiaDataGridViewCheckBoxColumn());
+			grid.Rows.Add("T");
+			grid.Rows.Add();
+
+			grid.ClickCell(0, 0);
+			grid.ClickCell(0, 1);
+			Assert.Equal("F", grid.Rows[0].Cells[0].Value);
+			Assert.Equal("T", grid.Rows[1].Cells[0].Value);
 		}
 
 		[Fact]
