@@ -59,7 +59,7 @@ namespace Caldalix.UI
         /// <summary>
         /// Formats a value as its item's text, a NullableString as a plain string, and a null
         /// NullableString as an empty string, before base formatting. Whether to unwrap is decided
-        /// from the value held in row 0, not from rowIndex.
+        /// from the value being formatted, which may be empty or the item's text of another type.
         /// </summary>
         protected override object GetFormattedValue(
             object value,
@@ -69,8 +69,7 @@ namespace Caldalix.UI
             DataGridViewDataErrorContexts context)
         {
             value = Map(value, ValueMember, DisplayMember);
-            object v = GetValue(0);
-            if (v is NullableString)
+            if (value is NullableString)
             {
                 NullableString ns = (NullableString)value;
                 string s = ns.IsNull ? "" : ((NullableString)value).Value;

@@ -234,6 +234,23 @@ namespace Caldalix.UI.Tests
 		}
 
 		[Fact]
+		public void ComboBoxColumnShowsItemNamesOfNullableStringValues()
+		{
+			ZenvitiaDataGridView grid = new ZenvitiaDataGridView();
+			Host(grid);
+			grid.AutoGenerateColumns = false;
+			ZenvitiaDataGridViewComboBoxColumn column = new ZenvitiaDataGridViewComboBoxColumn();
+			column.DataPropertyName = "Access";
+			column.DataSource = new List<Row> { new Row { Code = "Yes", Access = "T" }, new Row { Code = "No", Access = "F" } };
+			column.ValueMember = "Access";
+			column.DisplayMember = "Code";
+			grid.Columns.Add(column);
+			grid.DataSource = new List<Row> { new Row { Code = "A", Access = "F" } };
+
+			Assert.Equal("No", grid.Rows[0].Cells[0].FormattedValue);
+		}
+
+		[Fact]
 		public void UnboundDataGridViewCarriesCellValues()
 		{
 			ZenvitiaDataGridView grid = new ZenvitiaDataGridView();
