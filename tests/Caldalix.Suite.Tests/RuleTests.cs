@@ -43,6 +43,30 @@ namespace Caldalix.Tests
 		}
 
 		[Fact]
+		public void AnUploadPostsEveryFieldAndFileBeforeTheClosingBoundary()
+		{
+			string file = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllText(file, "file text");
+			using (CaptureServer capture = new CaptureServer())
+			{
+				ServerLogicExecutor executor = new ServerLogicExecutor(false, null, capture.Settings);
+				executor.ServerSideObject = "Echo";
+				executor.AddServerParam("cmd", "import");
+				executor.AddServerParam("note", "kept");
+				executor.AddUploadFile(file);
+
+				executor.Execute();
+
+				string boundary = capture.LastBody.Substring(0, capture.LastBody.IndexOf("\r\n"));
+				string parts = capture.LastBody.Substring(0, capture.LastBody.IndexOf(boundary + "--"));
+				Assert.Contains("name=\"note\"\r\n\r\nkept\r\n", parts);
+				Assert.Contains("\r\n\r\nfile text\r\n", parts);
+				Assert.EndsWith(boundary + "--\r\n", capture.LastBody);
+			}
+			System.IO.File.Delete(file);
+		}
+
+		[Fact]
 		public void ServerStatusOtherThanSuccessThrowsAndFailureCarriesTheServersText()
 		{
 			using (CaptureServer capture = new CaptureServer())

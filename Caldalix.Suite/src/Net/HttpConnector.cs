@@ -359,9 +359,9 @@ namespace Caldalix.Suite.Net
                 }
                 else if (contentType == PostContentType.MultiPartFormData)
                 {
-                    // Each multipart text field is followed by a closing boundary with "--", and
-                    // the file parts appended later use the same boundary string.
-                    postData += "Content-Disposition: form-data; name=\"" + key + "\"\r\n\r\n" + val + "\r\n" + multiPartDataBoundary + "--\r\n";
+                    // Each multipart text field is followed by the boundary; the closing boundary
+                    // with "--" comes after the file parts that AppendFileData adds.
+                    postData += "Content-Disposition: form-data; name=\"" + key + "\"\r\n\r\n" + val + "\r\n" + multiPartDataBoundary + "\r\n";
                 }
             }
             TraceUtil.TraceMessage(postData);
