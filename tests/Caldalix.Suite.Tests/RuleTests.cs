@@ -104,7 +104,7 @@ namespace Caldalix.Tests
 		}
 
 		[Fact]
-		public void CsrfTokenIsTakenFromThePathListElseFetchedAnew()
+		public void CsrfTokenIsTakenFromThePathListElseFetchedAnewAndIsEmptyWithoutSettings()
 		{
 			HttpConnectionSettings before = SessionState.GetInstance().ConnectionSettings;
 			MethodInfo getToken = typeof(SessionState).Assembly.GetType("Caldalix.Suite.CsrfUtil").GetMethod("getToken");
@@ -115,6 +115,9 @@ namespace Caldalix.Tests
 				{
 					Assert.Equal("mapped", getToken.Invoke(null, new object[] { "/cap/servlet/Echo" }));
 					Assert.Equal("fetched", getToken.Invoke(null, new object[] { "/cap/servlet/Other" }));
+					// With no connection settings there is no server to ask, so no token.
+					SessionState.GetInstance().ConnectionSettings = null;
+					Assert.Equal("", getToken.Invoke(null, new object[] { "/cap/servlet/Echo" }));
 				}
 				finally
 				{

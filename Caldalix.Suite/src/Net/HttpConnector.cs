@@ -251,12 +251,12 @@ namespace Caldalix.Suite.Net
                 if (designMode)
                     FixServerParams();
 
-                // A null connectionSettings only passes this check for JavaScriptServlet, and the
-                // Url check below then dereferences it.
+                // A null connectionSettings only passes this check for JavaScriptServlet; the Url
+                // check below then throws the ServerLogicException that token fetches catch.
                 if (connectionSettings == null && !"JavaScriptServlet".Equals(serverSideObject))
                     throw new Exception("HttpConnector.Execute() failed.  Connection settings are not defined.");
 
-                if (connectionSettings.Url == null || connectionSettings.Url.Equals(""))
+                if (connectionSettings == null || connectionSettings.Url == null || connectionSettings.Url.Equals(""))
                     throw new ServerLogicException("HttpConnector.Execute() failed.  Server Url not defined.");
 
                 serverUrl = connectionSettings.Url;
