@@ -78,9 +78,9 @@ namespace Caldalix.Suite
                 if (!sType.Equals("SUBMIT") && !sType.Equals("BUTTON") && sName.Length!=0)
                 {
                     string sValue = LookForAttribute(item, "VALUE=");
-                    // Dictionary.Add throws on a repeated name, compared case-insensitively, so
-                    // two inputs with the same name make parsing fail.
-                    inputItems.Add(sName.ToUpper(), new InputItem(sName, sType, sValue));
+                    // A repeated name, compared case-insensitively, such as a radio button
+                    // group, keeps the last input's value.
+                    inputItems[sName.ToUpper()] = new InputItem(sName, sType, sValue);
                 }
                 // Advances past the tag just read, since iPos+iEnd is the position of its '>'.
                 content = content.Substring(iPos+iEnd);

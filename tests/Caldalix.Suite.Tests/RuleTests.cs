@@ -127,6 +127,16 @@ namespace Caldalix.Tests
 		}
 
 		[Fact]
+		public void ALoginFormWithARadioGroupIsReadAndPostedWithOneValuePerName()
+		{
+			object form = Activator.CreateInstance(typeof(SessionState).Assembly.GetType("Caldalix.Suite.HtmlFormHandler"),
+				"<FORM method=post action=login><INPUT type=text name=USER value=u><INPUT type=radio name=mode value=a>"
+				+ "<INPUT type=radio name=mode value=b></FORM>");
+
+			Assert.Equal("USER=u&mode=b", form.GetType().GetMethod("createPostData").Invoke(form, new object[] { true }));
+		}
+
+		[Fact]
 		public void AccessIsAllowedOnlyForAnAttributeGrantedAllow()
 		{
 			AppCredentials credentials = new AppCredentialsFactory(typeof(SuiteAppCredentials)).GetAppCredentials();
