@@ -211,8 +211,11 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 				screen.SelectProfile("Litigation View");
 				screen.PlayEditor("EditButton", delegate(ViewProfileEditor editor)
 				{
+					// Opened a second time, the module's cached tab list still opens one editor per click.
+					ViewProfileScreen.SelectModule(editor, "Matters");
 					ViewProfileScreen.SelectModule(editor, "Contacts");
 					MultiTabViewConfigBrowser tabs = ViewProfileScreen.Find<MultiTabViewConfigBrowser>(editor);
+					int shown = 0;
 					LinkLabel link = (LinkLabel)tabs.Controls.Find("moduleVisibilityLabel", true)[0];
 					Assert.Equal("Available", link.Text);
 					Assert.Equal("People", tabs.Controls.Find("ModuleConfigHeaderLabel", true)[0].Text);
@@ -221,6 +224,7 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 						ViewProfile_ModuleEditor moduleEditor = ViewProfileScreen.Find<ViewProfile_ModuleEditor>(inner);
 						if (moduleEditor == null || !moduleEditor.Visible)
 							return false;
+						shown++;
 						return screen.Within(inner, delegate
 						{
 							ViewProfileScreen.Set(moduleEditor, "hiddenCheck", true);
@@ -229,6 +233,7 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 					}))
 						typeof(MultiTabViewConfigBrowser).GetMethod("ModuleVisibilityLabel_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic)
 							.Invoke(tabs, new object[] { link, null });
+					Assert.Equal(1, shown);
 					// A hidden module's tabs can no longer be edited.
 					Assert.Equal("Hidden", link.Text);
 					Assert.False(ViewProfileScreen.Find<DataGridView>(tabs).Enabled);

@@ -84,6 +84,9 @@ namespace Caldalix.Suite.Admin.ViewProfile
 			/************************************************************
 			 * Edit Module related settings
 			 * **********************************************************/
+			// Each handler is detached before it is attached, so calling InitUI again on a cached
+			// manager keeps one of each.
+			tabViewBrowser.OnEditModuleConfig -= new EventHandler(tabViewBrowser_OnEditModuleConfig);
 			tabViewBrowser.OnEditModuleConfig += new EventHandler(tabViewBrowser_OnEditModuleConfig);
 			// A profile without an id has no stored row yet, so the module visibility label is
 			// disabled.
@@ -98,8 +101,10 @@ namespace Caldalix.Suite.Admin.ViewProfile
 			 * *************************************************************/
 			if (parentTab == null)
 			{
+				tabViewBrowser.OnRefreshSubTabViewList -= new EventHandler<RefreshSubTabViewListEventArgs>(RefreshSubTabViewList);
 				tabViewBrowser.OnRefreshSubTabViewList += new EventHandler<RefreshSubTabViewListEventArgs>(RefreshSubTabViewList);
 			}
+			tabViewBrowser.OnRefreshColumnViewList -= new EventHandler<RefreshColumnViewListEventArgs>(RefreshColumnViewList);
 			tabViewBrowser.OnRefreshColumnViewList += new EventHandler<RefreshColumnViewListEventArgs>(RefreshColumnViewList);
 			return tabViewBrowser;
 		}
@@ -127,8 +132,7 @@ namespace Caldalix.Suite.Admin.ViewProfile
 			}
 			moduleEditor.Dispose();
 			detailsForm.Dispose();
-			// This attaches the handler again after the dialog closes. InitUI also attaches it, so
-			// calling InitUI again on a cached manager adds a duplicate.
+			// This attaches the handler again after the dialog closes.
 			tabViewBrowser.OnEditModuleConfig += new EventHandler(tabViewBrowser_OnEditModuleConfig);
 		}
 
