@@ -242,6 +242,28 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 			}
 		}
 
+		[Fact]
+		public void ATabSelectedAgainBuildsItsFieldListsOnce()
+		{
+			using (ViewProfileScreen screen = new ViewProfileScreen())
+			{
+				screen.SelectProfile("Litigation View");
+				screen.PlayEditor("EditButton", delegate(ViewProfileEditor editor)
+				{
+					ViewProfileScreen.SelectModule(editor, "Matters");
+					MultiTabViewConfigBrowser tabs = ViewProfileScreen.Find<MultiTabViewConfigBrowser>(editor);
+					ViewProfileScreen.SelectRow(tabs, Tab(2));
+					ViewProfileScreen.SelectRow(tabs, Tab(1));
+					int built = 0;
+					tabs.ColumnViewDockSite.ControlAdded += delegate { built++; };
+					ViewProfileScreen.SelectRow(tabs, Tab(2));
+					// The cached sub-tab list of Dates builds its first row's fields once for itself and
+					// once for this list, then Dates' own fields are built.
+					Assert.Equal(3, built);
+				});
+			}
+		}
+
 		/// <summary>
 		/// Opens the Calendar Push editor of a field of Litigation View's Matters tab 2 and plays it.
 		/// </summary>

@@ -362,6 +362,8 @@ namespace Caldalix.Suite.Admin.ViewProfile
 			if (ap is MultiTabViewConfigBrowser)
 			{
 				((MultiTabViewConfigBrowser)ap).ColumnViewDockSite = e.ColumnViewDockSite;
+				// The cached browser may already carry this handler from an earlier visit.
+				((MultiTabViewConfigBrowser)ap).OnRefreshColumnViewList -= new EventHandler<RefreshColumnViewListEventArgs>(RefreshColumnViewList);
 				((MultiTabViewConfigBrowser)ap).OnRefreshColumnViewList += new EventHandler<RefreshColumnViewListEventArgs>(RefreshColumnViewList);
 				((MultiTabViewConfigBrowser)ap).InitTab();
 			}
