@@ -192,10 +192,14 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 					Assert.Equal("Notes*", ((ViewProfile_Tabs)tabs.Data[3]).DefaultTabCaption.Value);
 					Assert.Equal("Key Dates", ((ViewProfile_Tabs)tabs.Data[1]).Caption.Value);
 					((ViewProfile_Tabs)tabs.Data[0]).Caption = "Overview";
-					// The fields of the selected (first) tab.
+					// Dates' sub tabs are listed (out of sight) when it is selected; the fields of the first tab.
+					ViewProfileScreen.SelectRow(tabs, Tab(2));
+					ViewProfileScreen.SelectRow(tabs, Tab(1));
 					MultiColumnViewConfigBrowser fields = ViewProfileScreen.Find<MultiColumnViewConfigBrowser>(editor);
 					Column(fields.Data, "matterName").Caption = "Name";
 					ViewProfileScreen.Click(editor, "SaveButton2");
+					// Saving reads the sub tabs without adding them to the tab list.
+					Assert.Equal(4, tabs.Data.Count);
 				});
 				Assert.Equal("Overview", ((ViewProfile_Tabs)ViewProfileScreen.Rows(AdminTemplates.GetViewProfile_TabsTemplate(), "viewProfile_id$eq$2$tab_id$eq$1")[0]).Caption.Value);
 				Assert.Equal("Key Dates", ((ViewProfile_Tabs)ViewProfileScreen.Rows(AdminTemplates.GetViewProfile_TabsTemplate(), "viewProfile_id$eq$2$tab_id$eq$2")[0]).Caption.Value);

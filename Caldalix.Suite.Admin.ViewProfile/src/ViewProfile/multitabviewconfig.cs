@@ -152,9 +152,17 @@ namespace Caldalix.Suite.Admin.ViewProfile
 		{
 			get
 			{
-				// This is the live myTabViews list, not a copy, so each read appends the
-				// sub-managers' tabs to it again and the list grows every time.
-				IExtBindingList list = myTabViews;
+				// Like ColumnViews, this builds a fresh list on each read, so the sub-managers'
+				// tabs are never added to myTabViews, which is null before InitUI.
+				IExtBindingList list = new BindingList();
+				if (myTabViews != null)
+				{
+					IEnumerator ownTabViews = ((IEnumerable)myTabViews).GetEnumerator();
+					while (ownTabViews.MoveNext())
+					{
+						list.Add(ownTabViews.Current);
+					}
+				}
 
 				if (mySubTabManagers != null)
 				{
@@ -185,9 +193,8 @@ namespace Caldalix.Suite.Admin.ViewProfile
 		{
 			get
 			{
-				// Unlike TabViews, this builds a fresh list on each read. It merges the cached
-				// field lists of every tab this node has opened with those of its sub-tab
-				// managers.
+				// This builds a fresh list on each read. It merges the cached field lists of
+				// every tab this node has opened with those of its sub-tab managers.
 				IExtBindingList list = new BindingList();
 
 				IEnumerator references = myColumnViews.Keys.GetEnumerator();
