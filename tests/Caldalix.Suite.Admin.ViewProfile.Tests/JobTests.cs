@@ -268,6 +268,44 @@ namespace Caldalix.Suite.Admin.ViewProfile.Tests
 			}
 		}
 
+		/// <summary>A sub tab of the Entities module stored on the server; its id.</summary>
+		private static int AddTab(int parentTab_id, string caption, int position)
+		{
+			DataTemplate template = AdminTemplates.GetTabTemplate();
+			Data.Tab tab = (Data.Tab)new DataFactory().CreateItem(template);
+			tab.Module_id = 50;
+			tab.ParentTab_id = parentTab_id;
+			tab.Caption = caption;
+			tab.Description = caption;
+			tab.Position = position;
+			tab.Type_cd = "Dockable";
+			tab.IsAdhocTab = "F";
+			new DataFactory().UpdateItem(template, tab, null);
+			return tab.Tab_id.Value;
+		}
+
+		[Fact]
+		public void TheSubTabsOfSubTabsAreListedOnceUnderTheirOwnSubTab()
+		{
+			int board = AddTab(20, "Board", 1), officers = AddTab(20, "Officers", 2);
+			int minutes = AddTab(board, "Minutes", 1), terms = AddTab(officers, "Terms", 1);
+			using (ViewProfileScreen screen = new ViewProfileScreen())
+			{
+				screen.SelectProfile("Litigation View");
+				screen.PlayEditor("EditButton", delegate(ViewProfileEditor editor)
+				{
+					ViewProfileScreen.SelectModule(editor, "Entities");
+					IList tabs = ViewProfileScreen.Find<MultiTabViewConfigBrowser>(editor).Data;
+					// Sub tabs come in reverse order, each followed by its own sub tabs.
+					int[] ids = new int[tabs.Count];
+					for (int i = 0; i < ids.Length; i++)
+						ids[i] = ((ViewProfile_Tabs)tabs[i]).Tab_id.Value;
+					Assert.Equal(new[] { 20, officers, terms, board, minutes }, ids);
+					Assert.Equal("Entity-Minutes", ((ViewProfile_Tabs)tabs[4]).Tab.Caption.Value);
+				});
+			}
+		}
+
 		/// <summary>
 		/// Opens the Calendar Push editor of a field of Litigation View's Matters tab 2 and plays it.
 		/// </summary>

@@ -277,12 +277,13 @@ namespace Caldalix.Suite.Admin.ViewProfile
 
 				IExtBindingList childTabs = df.GetItems(AdminTemplates.GetViewProfile_TabsTemplate(), "cumulativetabview", childtabprops, null, true);
 				childTabs.AllowNew = false;
+				int subChildTotal = 0;
 
 				for (int j = 0; j < childTabs.Count; j ++)
 				{
 					// Each child tab goes directly after its parent row, so with several children
-					// they end up in reverse query order. The loop counter is moved past them
-					// further down.
+					// they end up in reverse query order. The loop counter is moved past them and
+					// their own child rows further down.
 					items.Insert(i + 1, childTabs[j]);
 					string readOnlyCaption = ((ViewProfile_Tabs)childTabs[j]).Tab.Caption.IsNull ? "" : ((ViewProfile_Tabs)childTabs[j]).Tab.Caption.Value;
 					((ViewProfile_Tabs)childTabs[j]).Tab.Caption = readOnlyCaption == "" ? (NullableString)"" : tabView.OriginalTabCaption + "-" + readOnlyCaption;
@@ -302,8 +303,7 @@ namespace Caldalix.Suite.Admin.ViewProfile
 					for (int k = 0; k < subChildTabs.Count; k ++)
 					{
 						// Grandchild tabs go in at i + 2, just under the most recently inserted
-						// child tab. The outer counter only skips childTabs.Count rows, so the
-						// loop still visits these grandchild rows as top-level tabs.
+						// child tab.
 						items.Insert(i + 1 + 1, subChildTabs[k]);
 						string readOnlyCaption2 = ((ViewProfile_Tabs)subChildTabs[k]).Tab.Caption.IsNull ? "" : ((ViewProfile_Tabs)subChildTabs[k]).Tab.Caption.Value;
 						((ViewProfile_Tabs)subChildTabs[k]).Tab.Caption = readOnlyCaption2 == "" ? (NullableString)"" : tabView.OriginalTabCaption + "-" + readOnlyCaption2;
@@ -311,11 +311,12 @@ namespace Caldalix.Suite.Admin.ViewProfile
 						((ViewProfile_Tabs)subChildTabs[k]).Tab.Description = readOnlyDescription2 == "" ? (NullableString)"" : tabView.OriginalTabCaption + "-" + readOnlyDescription2;
 
 					}
+					subChildTotal += subChildTabs.Count;
 				}
 
-				// This skips the child rows just inserted so they are not queried again as
-				// parents. Grandchild rows are not counted in this skip.
-				i = i + childTabs.Count;
+				// This skips the child and grandchild rows just inserted so they are not queried
+				// again as parents.
+				i = i + childTabs.Count + subChildTotal;
 
 			}
 			return items;
