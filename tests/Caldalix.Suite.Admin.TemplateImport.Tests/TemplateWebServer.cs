@@ -34,6 +34,8 @@ namespace Caldalix.Suite.Admin.TemplateImport.Tests
 			start.RedirectStandardOutput = true;
 			start.RedirectStandardError = true;
 			process = Process.Start(start);
+			// No request goes out before the stand-in says it listens (see ServerFixture).
+			for (string line = ""; line != null && line.IndexOf("listening on") < 0; line = process.StandardOutput.ReadLine()) { }
 			for (DateTime until = DateTime.Now.AddSeconds(60); ; Thread.Sleep(200))
 			{
 				try

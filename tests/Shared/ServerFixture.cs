@@ -152,6 +152,11 @@ namespace Caldalix.Tests
 			{
 				try
 				{
+					// No request goes out before the stand-in says it listens: a connection that
+					// arrives while HttpListener.Start runs can crash the stand-in.
+					lock (output)
+						if (output.ToString().IndexOf("listening on") < 0)
+							throw new WebException("The server stand-in is not listening yet.");
 					using (WebClient client = new WebClient())
 					{
 						client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
