@@ -25,18 +25,9 @@ namespace Caldalix.Net
 			{
 				if (arg.ToUpper() == "PROFILE")
 				{
-					profile = true;
+					Profile = true;
 					break;
 				}
-			}
-
-			if (profile)
-			{
-				profiles = new System.Collections.Generic.List<IRequestProfile>();
-				string nowString = System.DateTime.Now.ToString("MM_dd_yyyy_hh_mm_ss");
-				profileDirName = "profile_" + nowString;
-				System.IO.Directory.CreateDirectory(profileDirName);
-				Application.ThreadExit += new EventHandler(SaveProfile);
 			}
 		}
 
@@ -63,7 +54,8 @@ namespace Caldalix.Net
 				if (profile && profiles == null)
 				{
 					profiles = new System.Collections.Generic.List<IRequestProfile>();
-					profileDirName = "profile_" + System.DateTime.Now.ToString("MM_dd_yyyy_hh_mm_ss");
+					string nowString = System.DateTime.Now.ToString("MM_dd_yyyy_hh_mm_ss");
+					profileDirName = "profile_" + nowString;
 					System.IO.Directory.CreateDirectory(profileDirName);
 					Application.ThreadExit += new EventHandler(SaveProfile);
 				}
