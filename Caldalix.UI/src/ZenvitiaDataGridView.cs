@@ -724,9 +724,9 @@ namespace Caldalix.UI
         {
             Exceptions.ThrowIfNull(e, "e");
         
-            // Only columns whose cells are the custom check-box type are toggled here; other cell
-            // types fall straight through to the base handler.
-            if (Columns[e.ColumnIndex].CellType == typeof(ZenvitiaDataGridViewCheckBoxCell)) {
+            // Only cells of rows (not the column header, row index -1) whose column holds the custom
+            // check-box type are toggled here; the rest fall straight through to the base handler.
+            if (e.RowIndex >= 0 && Columns[e.ColumnIndex].CellType == typeof(ZenvitiaDataGridViewCheckBoxCell)) {
                 ZenvitiaDataGridViewCheckBoxCell cell = (ZenvitiaDataGridViewCheckBoxCell)Rows[e.RowIndex].Cells[e.ColumnIndex];
                 // The cell's GetValue reports a bool for the nullable types and passes any other
                 // value as stored, so true or the TrueValue reads as checked and the opposite
