@@ -22,7 +22,7 @@ namespace Caldalix
 			// used for creating an object from file assembly
 			System.Runtime.Remoting.ObjectHandle instance = System.Activator.CreateInstanceFrom( 
 				assemblyNameWithPath, 
-				className );
+				className, false, BindingFlags.Public | BindingFlags.Instance | BindingFlags.CreateInstance, null, args, null, null );
 
 			return instance.Unwrap();
 		}

@@ -183,6 +183,13 @@ namespace Caldalix.Tests
 		}
 
 		[Fact]
+		public void AnObjectMadeFromAnAssemblyFileTakesTheGivenArguments()
+		{
+			object made = GenericFactory.CreateFrom(typeof(AccessException).Assembly.Location, "Caldalix.AccessException", new object[] { "denied" });
+			Assert.Equal("denied", ((AccessException)made).Message);
+		}
+
+		[Fact]
 		public void EncryptedStringsComeBackWithTheSameKeyOnly()
 		{
 			string enc = NORLANIACryptRC4MD5.EncryptString("secret", "key");
