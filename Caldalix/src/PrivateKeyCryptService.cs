@@ -105,7 +105,7 @@ namespace Caldalix
 				// Create the symmetric algorithm
 				DESCryptoServiceProvider symAlg = new DESCryptoServiceProvider();
 				
-				keyBytes = pdb.CryptDeriveKey( "DES", passwordHashAlgorithm, 128, IVBytes );
+				keyBytes = pdb.CryptDeriveKey( "DES", passwordHashAlgorithm, 64, IVBytes );
 				
 				if (encrypt)
 				{
