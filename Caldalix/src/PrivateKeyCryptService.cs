@@ -62,7 +62,7 @@ namespace Caldalix
 
 			if (IVstr == null)
 			{
-				IVBytes = new byte[8];
+				IVBytes = new byte[serviceProvider == PKCryptServiceProvider.Rijndael ? 16 : 8];
 			}
 			else
 			{
